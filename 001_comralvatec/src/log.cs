@@ -1,7 +1,7 @@
 using System;
 
 namespace com.ralvatec {
-    public class log
+    public partial class log
     {
 
         public static void logstr(string str)

@@ -5,7 +5,7 @@ namespace com.ralvatec {
     /// <summary>
     /// 做log日志记录
     /// </summary>
-    public class log {
+    public partial class log {
         /// <summary>
         /// 指定日志文件的目录
         /// </summary>

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using SystemModel.Agent;
 using SystemBLL.Agent;
 using SystemComm;
-using Config;
 
 public partial class admin_admin_AgentUserStatistics : BasePage
 { private int pageindex = 0; 

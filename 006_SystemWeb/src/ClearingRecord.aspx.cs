@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using SystemModel.Sys;
 using SystemBLL.Sys;
 using SystemComm;
-using Config;
 using System.Net.Sockets;
 
 public partial class admin_admin_ClearingRecord : BasePage

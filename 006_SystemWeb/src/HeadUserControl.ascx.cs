@@ -12,7 +12,6 @@ using SystemModel.Sys;
 using SystemComm;
 using SystemModel.User;
 using SystemBLL.User;
-using SystemBLL.Users;
 
 public partial class HeadUserControl : System.Web.UI.UserControl
 {

@@ -13,7 +13,6 @@ using SystemBLL.User;
 using SystemModel.User;
 using SystemBLL.Game;
 using SystemModel.Game;
-using DALFactory;
 using SystemBLL.Sys;
 using SystemModel.Sys;
 using SystemBLL.Order;
@@ -21,8 +20,6 @@ using SystemModel.Order;
 using com.ralvatec.Model.DropResult;
 using System.Net.Sockets;
 using System.Web.Mail;
-using SystemModel.Log;
-using SystemBLL.Log;
 #endregion
 
 /// <summary>

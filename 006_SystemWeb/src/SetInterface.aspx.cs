@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using SystemModel.Sys;
 using SystemBLL.Sys;
-using SystemComm.Config;
 
 public partial class admin_admin_SetInterface : BasePage
 {

@@ -20,8 +20,6 @@ using SystemBLL.Template;
 using SystemModel.Template;
 using SystemModel.Order;
 using SystemBLL.Order;
-using SystemModel.Log;
-using SystemBLL.Log;
 
 public partial class UserApp_sendMoneyPage : BasePage
 {

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 
 using System.Text;
 
-using SystemCore;
 using SystemBLL.Game;
 using SystemModel.Game;
 using SystemComm;

@@ -10,8 +10,6 @@ using SystemBLL.Game;
 using SystemModel.Game;
 using SystemBLL.Order;
 using SystemComm;
-using SystemModel.SoftWare;
-using SystemBLL.SoftWare;
 using SystemModel.Messageboard;
 using SystemBLL.Messageboard;
 using SystemBLL.User;

@@ -7,8 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using SystemBLL.Order;
 using SystemModel.Order;
-using SystemModel.Users;
-using SystemBLL.Users;
 using SystemBLL.Sys;
 
 namespace SystemWeb

@@ -11,7 +11,6 @@ using SystemModel.Sys;
 using SystemComm;
 using SystemModel.User;
 using SystemBLL.User;
-using SystemBLL.Users;
 
 namespace SystemWeb
 {
