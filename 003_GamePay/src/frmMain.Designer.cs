@@ -40,6 +40,8 @@ namespace GamePay
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.系统ToolStripMenuItem,
+            this.tsbtnAdd,
+            this.tsbtnSync,
             this.tsbtnHelp});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -91,6 +93,7 @@ namespace GamePay
             this.btnClear.Name = "btnClear";
             this.btnClear.Size = new System.Drawing.Size(136, 22);
             this.btnClear.Text = "清空记录&V";
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             // 
             // tsbtnAdd
             // 

@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using System.IO;
 using System.Web;
 using System.Collections;
+using System.Linq;
 using System.Security.Cryptography;
 
 namespace GamePay
@@ -92,7 +93,8 @@ namespace GamePay
         private void frmMain_Load(object sender, System.EventArgs e)
         {
             ini = new iniClass(inipath);
-            foreach (Control ctrl in this.Controls)
+            webUrl = ini.IniReadValue("config", "weburl").TrimEnd('/');
+            foreach (Control ctrl in statusStrip1.Items.OfType<ToolStripControlHost>().Select(h => h.Control))
             {
                 if (ctrl is CheckBox)
                 {
@@ -196,7 +198,7 @@ namespace GamePay
         private void ListenClientConnect()
         {
             //安装验证
-            string instRex = "^" + ini.IniReadValue("config", "key") + "\\^[a-zA-Z]:[\\\\].*?\\^.*?\\^.*?\\^.*?\\^.*?\\^\\d+?\\^.*?\\^.*?\\^.*?\\^\\d+?\\^" + MD5(ini.IniReadValue("config", "key") + ini.IniReadValue("config", "userid"), false) + "$";
+            string instRex = "^" + ini.IniReadValue("config", "key") + "\\^[a-zA-Z]:[\\\\].*?\\^.*?\\^.*?\\^.*?\\^\\d+?\\^.*?\\^.*?\\^.*?\\^\\d+?\\^" + MD5(ini.IniReadValue("config", "key") + ini.IniReadValue("config", "userid"), false) + "$";
             //删除验证
             string delRex = "^" + ini.IniReadValue("config", "key") + "\\^[a-zA-Z]:[\\\\].*?\\^delete\\^" + MD5(ini.IniReadValue("config", "key") + ini.IniReadValue("config", "userid"), false) + "$";
             //充值验证
@@ -827,6 +829,11 @@ namespace GamePay
                 startService();
                 isStart = true;
             }
+        }
+
+        private void btnClear_Click(object sender, EventArgs e)
+        {
+            txtMsg.Clear();
         }
 
         private void btnStop_Click(object sender, EventArgs e)

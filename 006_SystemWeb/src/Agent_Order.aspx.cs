@@ -108,7 +108,7 @@ public partial class Agent_Order : System.Web.UI.Page
             }
             catch
             {
-                orderEntity.status = -1;
+                orderEntity.status = 88;
             }
 
         }

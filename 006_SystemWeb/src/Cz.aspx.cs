@@ -19,8 +19,6 @@ using SystemModel.Game;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using System.Text;
-using com.ralvatec.sdk;
-using com.rh.utils;
 using SystemModel.Order;
 using SystemModel.Pay;
 using SystemModel.User;

@@ -133,7 +133,7 @@ public partial class HeadUserControl : System.Web.UI.UserControl
                     userModel.lastTime = time;
                     int updateResult = UserInfoBLL.UpdateListInfo(userModel);
 
-                    Response.Redirect("user/main.aspx");
+                    Response.Redirect("UserApp/Default.aspx");
                 }
                 else
                 {

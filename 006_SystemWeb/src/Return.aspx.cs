@@ -17,7 +17,6 @@ using SystemBLL.Sys;
 using SystemModel.Sys;
 using SystemBLL.Order;
 using SystemModel.Order;
-using com.ralvatec.Model.DropResult;
 using System.Net.Sockets;
 using System.Web.Mail;
 #endregion

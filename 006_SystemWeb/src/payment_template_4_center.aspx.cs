@@ -15,7 +15,6 @@ using SystemModel.User;
 using SystemBLL.User;
 using SystemModel.Sys;
 using SystemBLL.Sys;
-using com.ralvatec.utils.SZX;
 using SystemComm;
 using System.Net;
 

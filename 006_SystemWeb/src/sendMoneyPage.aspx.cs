@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Net.Sockets;
 using System.Text;
-using com.ralvatec.utils.Buy;
 using SystemComm;
 using System.Net;
 using com.ralvatec.utils;

@@ -40,7 +40,7 @@ public partial class UserApp_servers : BasePage
                         byte[] cmd = System.Text.Encoding.Default.GetBytes(sb.ToString());
                         netStream.Write(cmd, 0, cmd.Length);
                         // read buffer
-                        if (cmd[0] == netStream.ReadByte()) flag = true;
+                        if ((byte)'1' == netStream.ReadByte()) flag = true;
                     }
                     catch
                     {

@@ -401,6 +401,10 @@ namespace SystemBLL.Order
                 {
                     strSql.Append(" b.userName=@userName and  ");
                 }
+                if (orderEntity.agentID != 0)
+                {
+                    strSql.Append(" b.parentID=@parentID and ");
+                }
                 if (orderEntity.gameID != 0)
                 {
                     strSql.Append(" a.gameID=@gameID and ");

@@ -1,0 +1,62 @@
+public partial class Agent_AgentInfo {
+    
+    /// <summary>
+    /// txtUserName 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtUserName;
+    
+    /// <summary>
+    /// txtName 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtName;
+    
+    /// <summary>
+    /// txtIDCard 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtIDCard;
+    
+    /// <summary>
+    /// txtQQ 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtQQ;
+    
+    /// <summary>
+    /// txtEmail 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtEmail;
+    
+    /// <summary>
+    /// txtTel 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtTel;
+    
+    /// <summary>
+    /// txtPostCode 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtPostCode;
+    
+    /// <summary>
+    /// txtAddress 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtAddress;
+    
+    /// <summary>
+    /// txtBankUser 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtBankUser;
+    
+    /// <summary>
+    /// txtBankCard 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtBankCard;
+    
+    /// <summary>
+    /// txtBankAddress 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtBankAddress;
+    
+    /// <summary>
+    /// dropBankType 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.DropDownList dropBankType;
+}

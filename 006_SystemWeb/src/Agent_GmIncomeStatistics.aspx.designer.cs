@@ -1,0 +1,22 @@
+public partial class Agent_GmIncomeStatistics {
+    
+    /// <summary>
+    /// txtUserName 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txtUserName;
+    
+    /// <summary>
+    /// txtDateBegin 控件。
+    /// </summary>
+    protected global::System.Web.UI.HtmlControls.HtmlInputText txtDateBegin;
+    
+    /// <summary>
+    /// txtDateEnd 控件。
+    /// </summary>
+    protected global::System.Web.UI.HtmlControls.HtmlInputText txtDateEnd;
+    
+    /// <summary>
+    /// MGrid 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.GridView MGrid;
+}

@@ -1,0 +1,5 @@
+public partial class admin_admin_UserReckoning
+{
+    protected System.Web.UI.WebControls.Repeater repList;
+    protected Wuqi.Webdiyer.AspNetPager ListPage;
+}

@@ -1,0 +1,6 @@
+public partial class admin_admin_GameStatistics
+{
+    protected System.Web.UI.HtmlControls.HtmlInputText txtDateBegin;
+    protected System.Web.UI.HtmlControls.HtmlInputText txtDateEnd;
+    protected System.Web.UI.WebControls.Repeater repList;
+}

@@ -1,0 +1,4 @@
+public partial class zfbz
+{
+    protected System.Web.UI.WebControls.GridView MGrid;
+}

@@ -1,0 +1,21 @@
+<%@ Page Language="C#" Inherits="Agent_AgentInfo" %>
+<html>
+<head><title>代理资料</title></head>
+<body>
+<form id="form1" runat="server">
+用户名：<asp:TextBox ID="txtUserName" runat="server" ReadOnly="true" /><br />
+姓名：<asp:TextBox ID="txtName" runat="server" /><br />
+身份证：<asp:TextBox ID="txtIDCard" runat="server" /><br />
+QQ：<asp:TextBox ID="txtQQ" runat="server" /><br />
+邮箱：<asp:TextBox ID="txtEmail" runat="server" /><br />
+电话：<asp:TextBox ID="txtTel" runat="server" /><br />
+邮编：<asp:TextBox ID="txtPostCode" runat="server" /><br />
+地址：<asp:TextBox ID="txtAddress" runat="server" /><br />
+银行户名：<asp:TextBox ID="txtBankUser" runat="server" /><br />
+开户银行：<asp:DropDownList ID="dropBankType" runat="server"><asp:ListItem>工商银行</asp:ListItem><asp:ListItem>建设银行</asp:ListItem><asp:ListItem>农业银行</asp:ListItem><asp:ListItem>中国银行</asp:ListItem><asp:ListItem>招商银行</asp:ListItem></asp:DropDownList><br />
+银行卡号：<asp:TextBox ID="txtBankCard" runat="server" /><br />
+开户行地址：<asp:TextBox ID="txtBankAddress" runat="server" /><br />
+<asp:Button ID="btn_Submit" runat="server" Text="保存" OnClick="btn_Submit_Click" />
+</form>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="SystemWeb.Pay.payment.template_1.comBank" %>

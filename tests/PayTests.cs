@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using MySql.Data.MySqlClient;
+using Xunit;
+
+// A merchant, group, template and server that a pay test inserts itself.
+public class PayShop
+{
+    public const string Conn = "Server=127.0.0.1;Port=3306;Database=gamepay;Uid=gamepay;Pwd=gamepay;SslMode=Disabled;CharSet=utf8mb4";
+    public int UserId, GroupId, TemplateId, GameId;
+    public string GameName;
+
+    public static DataTable Query(string sql, params object[] args)
+    {
+        using (MySqlConnection c = new MySqlConnection(Conn))
+        using (MySqlCommand cmd = new MySqlCommand(sql, c))
+        {
+            for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
+            DataTable t = new DataTable();
+            new MySqlDataAdapter(cmd).Fill(t);
+            return t;
+        }
+    }
+
+    public static long Insert(string sql, params object[] args)
+    {
+        using (MySqlConnection c = new MySqlConnection(Conn))
+        using (MySqlCommand cmd = new MySqlCommand(sql, c))
+        {
+            for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
+            c.Open();
+            cmd.ExecuteNonQuery();
+            return cmd.LastInsertedId;
+        }
+    }
+
+    public static DataRow Order(string orderNo)
+    {
+        DataTable t = Query("select * from orders where orderNo=@p0", orderNo);
+        return t.Rows.Count == 0 ? null : t.Rows[0];
+    }
+
+    // bank bonus wyzf 10%, Alipay 5%, cards none; 10 currency units per yuan
+    public static PayShop Create()
+    {
+        PayShop s = new PayShop();
+        string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+        s.UserId = (int)Insert("insert into users (userName, password, state, parentId, regTime) values (@p0, 'pw', 1, 0, now())", "pay" + tag);
+        s.GroupId = (int)Insert("insert into `groups` (userID, groupName) values (@p0, @p1)", s.UserId, "g" + tag);
+        s.TemplateId = (int)Insert("insert into Template (UserId, TemplateName, gametype, GameName, CurrencyName, RechargeProportion, PresentationType, wyzf, zfb, cft, szxqgk, addtime) values (@p0, @p1, 1, 'game', '元宝', 10, 1, '10', '5', '', '', '')", s.UserId, "t" + tag);
+        s.GameName = "srv" + tag;
+        s.GameId = (int)Insert("insert into games (gameName, gameType, version, groupid, userID, sort, host, port, gameKEY, Currency, yuanbao, gamePath, createDate, TempletID) values (@p0, 1, 0, @p1, @p2, 0, '127.0.0.1', 1, 'KEY', '元宝', 10, 'C:\\game', now(), @p3)",
+            s.GameName, "," + s.GroupId + ",", s.UserId, s.TemplateId);
+        return s;
+    }
+
+    // SystemComm.Encry.Encrypt of the site's own assembly, as the merchant pages build the links
+    public static string Encry(string text, string key)
+    {
+        string dir = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "006_SystemWeb/web/bin/SystemWeb.dll"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+        Type t = System.Reflection.Assembly.LoadFrom(Path.Combine(dir, "006_SystemWeb/web/bin/SystemWeb.dll")).GetType("SystemComm.Encry");
+        return (string)t.GetMethod("Encrypt").Invoke(null, new object[] { text, key });
+    }
+
+    public string CenterUrl
+    {
+        get { return "payment/template_4/center.aspx?gameid=" + HttpUtility.UrlEncode(Encry(GameId.ToString(), "CHANGEME")); }
+    }
+}
+
+// A browser on the site: cookies, no automatic redirects, postback with the page's hidden fields.
+public class PayBrowser
+{
+    public const string Site = "http://127.0.0.1:8080/";
+    readonly CookieContainer cookies = new CookieContainer();
+    public string Body, Location;
+    public int Status;
+
+    public string Get(string path)
+    {
+        return Send((HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : Site + path), null);
+    }
+
+    public string Post(string path, IDictionary<string, string> fields)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (KeyValuePair<string, string> f in fields) sb.Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value)).Append('&');
+        HttpWebRequest req = (HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : Site + path);
+        req.Method = "POST";
+        req.ContentType = "application/x-www-form-urlencoded";
+        return Send(req, Encoding.UTF8.GetBytes(sb.ToString()));
+    }
+
+    // posts the form of the page just fetched back to it, with its hidden fields and the given values
+    public string PostBack(string path, IDictionary<string, string> values)
+    {
+        Dictionary<string, string> fields = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(Body, "<input[^>]*type=\"hidden\"[^>]*name=\"(__[A-Z]+)\"[^>]*value=\"([^\"]*)\"", RegexOptions.IgnoreCase))
+            fields[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
+        foreach (KeyValuePair<string, string> v in values) fields[v.Key] = v.Value;
+        return Post(path, fields);
+    }
+
+    string Send(HttpWebRequest req, byte[] body)
+    {
+        req.CookieContainer = cookies;
+        req.AllowAutoRedirect = false;
+        if (body != null)
+            using (Stream s = req.GetRequestStream()) s.Write(body, 0, body.Length);
+        HttpWebResponse resp;
+        try { resp = (HttpWebResponse)req.GetResponse(); }
+        catch (WebException ex) when (ex.Response != null) { resp = (HttpWebResponse)ex.Response; }
+        using (resp)
+        using (StreamReader r = new StreamReader(resp.GetResponseStream(), Encoding.UTF8))
+        {
+            Status = (int)resp.StatusCode;
+            Location = HttpUtility.UrlDecode(resp.Headers["Location"] ?? "");
+            Body = r.ReadToEnd();
+            return Body;
+        }
+    }
+
+    public static Dictionary<string, string> Fields(params string[] kv)
+    {
+        Dictionary<string, string> d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
+    public static string Param(string url, string name)
+    {
+        Match m = Regex.Match(url, "[?&]" + name + "=([^&'\"]*)");
+        return m.Success ? m.Groups[1].Value : null;
+    }
+
+    public static string Hidden(string html, string name)
+    {
+        Match m = Regex.Match(html, "name='" + name + "' value=['\"]?([^'\">]*)");
+        return m.Success ? HttpUtility.HtmlDecode(m.Groups[1].Value) : null;
+    }
+}
+
+// Issue 10: the player pay pages, through HTTP against the running site.
+public class PayTests
+{
+    static Dictionary<string, string> F(params string[] kv) { return PayBrowser.Fields(kv); }
+
+    [Fact]
+    public void AdSnippetLinksTheServerListAndTheFloatScript()
+    {
+        PayBrowser b = new PayBrowser();
+        string js = b.Get("Pay/Code.aspx?id=1&uid=77");
+        Assert.Contains("href='http://127.0.0.1/pay/?id=77'", js);
+        Assert.Contains("/pay/image/ad1.jpg", js);
+        Assert.Contains("/pay/ScriptCode.aspx'></scr\" + \"ipt>", js);
+        Assert.Contains("function changePos()", b.Get("Pay/ScriptCode.aspx"));
+    }
+
+    [Fact]
+    public void ServerListShowsTheServersSharedUnderTheKey()
+    {
+        PayShop s = PayShop.Create();
+        string html = new PayBrowser().Get("pay/?id=" + s.GroupId);
+        Assert.Contains("Voucher.aspx?gameID=" + s.GameId + "\">" + s.GameName, html);
+    }
+
+    [Fact]
+    public void VoucherRefusesMismatchedAccountsAndSendsCardsToCz()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        string url = "Pay/Voucher.aspx?gameID=" + s.GameId;
+        Assert.Contains("value=5 />", b.Get(url));
+        b.PostBack(url, F("txtUserID", "player1", "txtConfirm", "player2", "txtQQ", "", "myradiogroup", "5", "btnSubmit", "下一步"));
+        Assert.Contains("游戏帐号和确认游戏帐号不相同", b.Body);
+        b.Get(url);
+        b.PostBack(url, F("txtUserID", "player1", "txtConfirm", "player1", "txtQQ", "123", "myradiogroup", "5", "btnSubmit", "下一步"));
+        Assert.Equal(302, b.Status);
+        Assert.EndsWith("/Pay/Cz.aspx", b.Location);
+    }
+
+    // Voucher then Cz: returns the order number the card page filed
+    public static string CardOrder(PayShop s, PayBrowser b, string cardNo)
+    {
+        string url = "Pay/Voucher.aspx?gameID=" + s.GameId;
+        b.Get(url);
+        b.PostBack(url, F("txtUserID", "player1", "txtConfirm", "player1", "txtQQ", "123", "myradiogroup", "5", "btnSubmit", "下一步"));
+        Assert.Contains("<option value=\"50\">50</option>", b.Get("Pay/Cz.aspx"));
+        b.PostBack("Pay/Cz.aspx", F("dropMoney", "50", "txtCardNo", cardNo, "txtPass", "pw" + cardNo, "btnSubmit", "提交"));
+        return PayBrowser.Hidden(b.Body, "p2_Order");
+    }
+
+    [Fact]
+    public void CardPageFilesAnUnpaidOrderAndPostsTheCardToTheGateway()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        string orderNo = CardOrder(s, b, "C" + s.GameId);
+        Assert.Contains("action='../pay/RalvaTec/card/AnnulCard.aspx'", b.Body);
+        Assert.Equal("SZX", PayBrowser.Hidden(b.Body, "pd_FrpId"));
+        DataRow o = PayShop.Order(orderNo);
+        Assert.Equal(0, Convert.ToInt32(o["status"]));
+        Assert.Equal(50m, Convert.ToDecimal(o["price"]));
+        Assert.Equal(40m, Convert.ToDecimal(o["userPrice"]));   // payList 5: percentage 80
+        Assert.Equal(s.UserId, Convert.ToInt32(o["userID"]));
+        Assert.Equal("神州行全国卡", o["type"]);
+        Assert.Equal("false", b.Get("Pay/DisposeEvent.aspx?orderNo=" + orderNo));
+    }
+
+    [Fact]
+    public void CentreListsChannelsWithTheTemplatesBonusAndTheFaceValues()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        string html = b.Get(s.CenterUrl);
+        Assert.Contains(s.GameName, html);
+        Assert.Contains("pick('2')\" />支付宝</label> 1元=10", html);
+        Assert.Contains("10</font>%", html);
+        Assert.Contains("<option value=\"15\">15</option><option value=\"30\">30</option>", b.Get("payment/template_4/m_list.ajax.aspx?val=12"));
+        Assert.Contains("center.aspx?gameid=", b.Get("payment/template_4/group.aspx?gid=" + HttpUtility.UrlEncode(PayShop.Encry(s.GroupId.ToString(), "YOUR_KEY"))));
+    }
+
+    // the payment centre's bank payment: order with currency and bonus, then the configured bank gateway
+    public static string CentreBankOrder(PayShop s, PayBrowser b, int money)
+    {
+        b.Get(s.CenterUrl);
+        b.PostBack(s.CenterUrl, F("passport", "player1", "sureport", "player1", "qq", "", "banktype", "a", "czmoney", money.ToString(), "ImageButton1.x", "1", "ImageButton1.y", "1"));
+        Assert.Equal(302, b.Status);
+        return PayBrowser.Param(b.Location, "billNo");
+    }
+
+    [Fact]
+    public void CentreBankPaymentWritesTheOrderAndGoesToTheBankGateway()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        string orderNo = CentreBankOrder(s, b, 100);
+        Assert.Contains("/pay/RalvaTec/bank/idx.aspx?billNo=" + orderNo + "&money=100&Order=", b.Location);
+        DataRow o = PayShop.Order(orderNo);
+        Assert.Equal(0, Convert.ToInt32(o["status"]));
+        Assert.Equal("网银支付", o["type"]);
+        Assert.Equal(1001, Convert.ToInt32(o["ybCount"]));          // 10 x 100 + 10 x 10%, as the code adds the bonus
+        Assert.Equal(110m, Convert.ToDecimal(o["totoalprice"]));    // 100 + 10%
+    }
+
+    [Fact]
+    public void CentreAlipayAndTenpayPaymentsGoToTheirGateways()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        b.Get(s.CenterUrl);
+        b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "2", "tczmoney", "20", "ImageButton2.x", "1", "ImageButton2.y", "1"));
+        Assert.Contains("/Pay/721k/send.aspx?billNo=", b.Location);
+        DataRow o = PayShop.Order(PayBrowser.Param(b.Location, "billNo"));
+        Assert.Equal("支付宝", o["type"]);
+        Assert.Equal(200, Convert.ToInt32(o["ybCount"]));   // 10 x 20 + 10 x 5% rounds to 200
+        b.Get(s.CenterUrl);
+        b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "3", "tczmoney", "20", "ImageButton2.x", "1", "ImageButton2.y", "1"));
+        Assert.Contains("/Pay/721k/md5_pay.aspx?billNo=", b.Location);
+        Assert.Equal("财付通", PayShop.Order(PayBrowser.Param(b.Location, "billNo"))["type"]);
+    }
+
+    [Fact]
+    public void CentreCardPaymentWritesOneOrderPerCard()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        b.Get(s.CenterUrl);
+        b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "5", "dpdcardnum", "1",
+            "cardnumber", "N" + s.GameId, "txtcardpass", "P1", "mlist", "30", "ImageButton3.x", "1", "ImageButton3.y", "1"));
+        string orderNo = PayBrowser.Hidden(b.Body, "p2_Order");
+        Assert.Equal("N" + s.GameId, PayBrowser.Hidden(b.Body, "pa8_cardNo"));
+        DataRow o = PayShop.Order(orderNo);
+        Assert.Equal(30m, Convert.ToDecimal(o["price"]));
+        Assert.Equal("N" + s.GameId, o["sendCode"]);
+    }
+
+    [Fact]
+    public void TemplateOneFormsFileBankAndCardOrders()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        b.Post("payment/template_1/idx.aspx", F("gmsvrid", s.GameId.ToString(), "gmname", "p1", "qqnum", "1", "bank", "a", "money", "100"));
+        Assert.Contains("/pay/RalvaTec/bank/idx.aspx?billNo=", b.Location);
+        Assert.Equal(-1, Convert.ToInt32(PayShop.Order(PayBrowser.Param(b.Location, "billNo"))["status"]));
+        b.Post("payment/template_1/comCard.aspx", F("gmsvrid", s.GameId.ToString(), "gmname", "p1", "gmsvrname", s.GameName, "gmpway", "5",
+            "serRate", "10", "money", "50", "qqnum", "1", "channelid", "5", "cardno", "T" + s.GameId, "cardpwd", "pw"));
+        string orderNo = PayBrowser.Param(b.Body, "p2_Order") ?? PayBrowser.Param(b.Location, "p2_Order");
+        Assert.Equal(50m, Convert.ToDecimal(PayShop.Order(orderNo)["price"]));
+    }
+}
