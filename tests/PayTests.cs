@@ -78,7 +78,7 @@ public class PayShop
 // A browser on the site: cookies, no automatic redirects, postback with the page's hidden fields.
 public class PayBrowser
 {
-    public const string Site = "http://127.0.0.1:8080/";
+    public static readonly string Site = Environment.GetEnvironmentVariable("PAY_SITE") ?? "http://127.0.0.1:8080/";
     readonly CookieContainer cookies = new CookieContainer();
     public string Body, Location;
     public int Status;
@@ -292,7 +292,8 @@ public class PayTests
         Assert.Equal(-1, Convert.ToInt32(PayShop.Order(PayBrowser.Param(b.Location, "billNo"))["status"]));
         b.Post("payment/template_1/comCard.aspx", F("gmsvrid", s.GameId.ToString(), "gmname", "p1", "gmsvrname", s.GameName, "gmpway", "5",
             "serRate", "10", "money", "50", "qqnum", "1", "channelid", "5", "cardno", "T" + s.GameId, "cardpwd", "pw"));
-        string orderNo = PayBrowser.Param(b.Body, "p2_Order") ?? PayBrowser.Param(b.Location, "p2_Order");
+        Assert.Contains("action='../../pay/RalvaTec/card/AnnulCard.aspx'", b.Body);
+        string orderNo = PayBrowser.Hidden(b.Body, "p2_Order");
         Assert.Equal(50m, Convert.ToDecimal(PayShop.Order(orderNo)["price"]));
     }
 }

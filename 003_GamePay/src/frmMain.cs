@@ -764,13 +764,13 @@ namespace GamePay
                 {
                     string zbMlu = filePath + @"HF装备";
                     int maxValue = Convert.ToInt32(arr[3]);
-                    DirectoryInfo Dir = new DirectoryInfo(zbMlu);
+                    DirectoryInfo Dir = new DirectoryInfo(Path.GetDirectoryName(Path.GetFullPath(zbMlu + @"\x")));
                     ArrayList IntList = new ArrayList();
 
                     foreach (FileInfo f in Dir.GetFiles("*.txt"))
                     {
                         int fkint = 0;
-                        if (int.TryParse(f.Name.Replace(".txt", ""), out fkint))
+                        if (int.TryParse(f.Name.Replace(zbMlu + @"\", "").Replace(".txt", ""), out fkint))
                         {
                             if (fkint <= maxValue)
                             {
