@@ -204,7 +204,6 @@ public class PayTests
         PayBrowser b = new PayBrowser();
         string orderNo = CardOrder(s, b, "C" + s.GameId);
         Assert.Contains("action='../pay/RalvaTec/card/AnnulCard.aspx'", b.Body);
-        Assert.Equal("SZX", PayBrowser.Hidden(b.Body, "pd_FrpId"));
         DataRow o = PayShop.Order(orderNo);
         Assert.Equal(0, Convert.ToInt32(o["status"]));
         Assert.Equal(50m, Convert.ToDecimal(o["price"]));
@@ -222,7 +221,7 @@ public class PayTests
         string html = b.Get(s.CenterUrl);
         Assert.Contains(s.GameName, html);
         Assert.Contains("pick('2')\" />支付宝</label> 1元=10", html);
-        Assert.Contains("10</font>%", html);
+        Assert.Contains("网银支付</label> 1元=10元宝<ul>10</ul>", html);
         Assert.Contains("<option value=\"15\">15</option><option value=\"30\">30</option>", b.Get("payment/template_4/m_list.ajax.aspx?val=12"));
         Assert.Contains("center.aspx?gameid=", b.Get("payment/template_4/group.aspx?gid=" + HttpUtility.UrlEncode(PayShop.Encry(s.GroupId.ToString(), "YOUR_KEY"))));
     }

@@ -1016,7 +1016,8 @@ public partial class payment_template_4_center : System.Web.UI.Page
         InterfaceModel im = new InterfaceModel();
         im.id = 2;
         DataSet nidsdata1 = InterfaceBLL.GetList(im);
-        PayModel payInfo = (PayModel)Session["PayInfo"];
+        PayModel payInfo = new PayModel();
+        payInfo.payType = int.Parse(paylisttype.Value.Trim());
         switch (payInfo.payType)
         {
             case 2:
@@ -1106,7 +1107,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
                 }
         }
         //返回URL
-        returnUrl = ViewState["host"].ToString() + "/Pay/RalvaTec/card/Callback.aspx";
+        returnUrl = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority) + "/Pay/RalvaTec/card/Callback.aspx";
         Response.Write("<form name='yeepaysubmit' method='post' action='../../pay/RalvaTec/card/AnnulCard.aspx'>");
         //订单号
         Response.Write("<input type='hidden' name='p2_Order' value=" + billNo + ">");
