@@ -110,9 +110,9 @@ public class AgentTests
         Merchant m = a.AddMerchant();
         a.Login();
         a.Site.Get("/agent/UserSetPrice.aspx?id=" + m.Id);
-        a.Site.PostBack("btnSetPrice", "MGrid$ctl02$txtBili", "70");
+        a.Site.PostBack("btnSetPrice", "MGrid$ctl02$txtBili", "3");
         Assert.StartsWith("设置成功！", SiteClient.Alert(a.Site.Html));
-        Assert.Equal(70.0, Convert.ToDouble(Row("select percentage from ticheng where userID=@p0 and pID=1", m.Id)[0]));
+        Assert.Equal(3.0, Convert.ToDouble(Row("select percentage from ticheng where userID=@p0 and pID=1", m.Id)[0]));
     }
 
     [Fact]

@@ -45,9 +45,14 @@ public class GamePayFixture : IDisposable
         return Db.Id("insert into games(gameName,gameType,userID,host,port,gamePath,TempletID,createDate,yuanbao) values('一区',1,@a,'127.0.0.1',@b,@c,@d,now(),100)", UserId, port, GamePath, TempletId);
     }
 
-    public GamePay.siteServices.GetService Service()
+    AppDomain soapDomain;
+
+    /// <summary>GamePay's own proxy of GetService.asmx, in a domain of its own: under Mono the web services
+    /// client switches the domain's configuration to the web one, where the connection string is gone.</summary>
+    public ServiceCall Service()
     {
-        return new GamePay.siteServices.GetService { Url = SiteClient.BaseUrl + "GetService.asmx" };
+        if (soapDomain == null) soapDomain = AppDomain.CreateDomain("soap", null, AppDomain.CurrentDomain.SetupInformation);
+        return (ServiceCall)soapDomain.CreateInstanceAndUnwrap(typeof(ServiceCall).Assembly.FullName, typeof(ServiceCall).FullName);
     }
 
     /// <summary>The signature both sides compute: md5(secretkey + userName), lowercase hex.</summary>
@@ -77,6 +82,31 @@ public class GamePayFixture : IDisposable
         On.Dispose();
         NoBf.Dispose();
         if (xvfb != null) { try { xvfb.Kill(); } catch { } }
+        if (soapDomain != null) AppDomain.Unload(soapDomain);
+    }
+}
+
+public class ServiceCall : MarshalByRefObject
+{
+    static GamePay.siteServices.GetService Proxy()
+    {
+        return new GamePay.siteServices.GetService { Url = SiteClient.BaseUrl + "GetService.asmx" };
+    }
+
+    /// <summary>getGameList's msg, and the listed ids as ",1,2,".</summary>
+    public string GameList(string userid, string key, string ip, out string ids)
+    {
+        string msg = "";
+        DataSet ds = Proxy().getGameList(userid, key, ip, ref msg);
+        ids = ",";
+        if (ds != null) foreach (DataRow dr in ds.Tables[0].Rows) ids += dr["id"] + ",";
+        return msg;
+    }
+
+    public string InstallInfo(string userid, string key, int gameId, out string msg)
+    {
+        msg = "";
+        return Proxy().getInstallGameInfo(userid, key, gameId, ref msg);
     }
 }
 
@@ -160,6 +190,8 @@ public class GamePayInstance : IDisposable
 
 static class Db
 {
+    static readonly string connectionString = ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString;
+
     static MySqlCommand Command(MySqlConnection con, string sql, object[] values)
     {
         MySqlCommand cmd = new MySqlCommand(sql, con);
@@ -169,7 +201,7 @@ static class Db
 
     public static object Scalar(string sql, params object[] values)
     {
-        using (MySqlConnection con = new MySqlConnection(ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString))
+        using (MySqlConnection con = new MySqlConnection(connectionString))
         {
             con.Open();
             return Command(con, sql, values).ExecuteScalar();
@@ -201,8 +233,8 @@ public class GamePayTests : IClassFixture<GamePayFixture>
     [Fact]
     public void InstallFromTheSitesInstallInfoWritesScriptsNpcAndMerChantLine()
     {
-        string msg = "";
-        string install = f.Service().getInstallGameInfo(f.UserName, f.Key, f.GameId, ref msg);
+        string msg;
+        string install = f.Service().InstallInfo(f.UserName, f.Key, f.GameId, out msg);
         Assert.Equal("ok", msg);
 
         Assert.Equal("1", f.On.Send(install));
@@ -244,14 +276,11 @@ public class GamePayTests : IClassFixture<GamePayFixture>
     [Fact]
     public void GetServiceListsTheMerchantsPartitionsAndRefusesAWrongKey()
     {
-        string msg = "";
-        DataSet ds = f.Service().getGameList(f.UserName, f.Key, "127.0.0.1", ref msg);
-        Assert.Equal("OK", msg);
-        Assert.NotEmpty(ds.Tables[0].Select("id=" + f.GameId));
+        string ids;
+        Assert.Equal("OK", f.Service().GameList(f.UserName, f.Key, "127.0.0.1", out ids));
+        Assert.Contains("," + f.GameId + ",", ids);
 
-        msg = "";
-        f.Service().getGameList(f.UserName, "wrong", "127.0.0.1", ref msg);
-        Assert.Equal("用户名或密钥错误", msg);
+        Assert.Equal("用户名或密钥错误", f.Service().GameList(f.UserName, "wrong", "127.0.0.1", out ids));
     }
 
     [Fact]

@@ -41,7 +41,7 @@ public class Merchant
     public long AddOrder(int status, decimal price, string orderNo = null, int clientstate = 1)
     {
         return PayShop.Insert("insert into orders (userID, gameID, gameUser, orderNo, status, clientstate, price, userPrice, agentPrice, type, sendCode, createDate)"
-            + " values (@p0, 0, 'player1', @p1, @p2, @p3, @p4, @p5, 1, 'szxqgk', 'card1', now())",
+            + " values (@p0, 0, 'player1', @p1, @p2, @p3, @p4, @p5, 1, 'szxqgk', 'card1', now() - interval 5 second)",
             Id, orderNo ?? Unique("o"), status, clientstate, price, price * 0.9m);
     }
 }

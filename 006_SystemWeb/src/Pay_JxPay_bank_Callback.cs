@@ -52,7 +52,14 @@ public partial class Pay_JxPay_bank_Callback : System.Web.UI.Page
             if (result.Equals("Y")){
                 if (SystemBLL.Order.OrderBLL.GetOrderPrice(order_id) <= float.Parse(amount))
                 {
-                   
+                    lock (thisLock)
+                    {
+                        if (SystemBLL.Order.OrderBLL.CheckStatus(order_id))
+                        {
+                            OrderState.OrderUpdateState(order_id);
+                            new SensYb().SendYb(order_id, 0);
+                        }
+                    }
                     Response.Write("支付成功!<br>订单号:" + order_id + "<br>支付金额:" + amount + "<br><BR>");
                     Response.End();
 

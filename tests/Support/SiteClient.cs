@@ -6,7 +6,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 
 namespace Tests.Support
 {
@@ -14,6 +13,8 @@ namespace Tests.Support
     /// A small browser for the web tests: GET, Web Forms postbacks (__VIEWSTATE/__EVENTVALIDATION and
     /// the page's other fields are sent back), cookies (the session), the captcha read off its image,
     /// and the administrator's sign-in. Each instance is one browser session.
+    /// (System.Web's HttpUtility is not used here: under Mono it switches the test process to the web
+    /// configuration, and ConnectionStrings from Tests.dll.config then read as missing.)
     /// </summary>
     public class SiteClient
     {
@@ -93,12 +94,12 @@ namespace Tests.Support
                 {
                     if (Regex.IsMatch(o.Groups[1].Value, "selected", RegexOptions.IgnoreCase)) chosen = o;
                 }
-                form[name] = Attr(chosen.Groups[1].Value, "value") ?? HttpUtility.HtmlDecode(chosen.Groups[2].Value.Trim());
+                form[name] = Attr(chosen.Groups[1].Value, "value") ?? WebUtility.HtmlDecode(chosen.Groups[2].Value.Trim());
             }
             foreach (Match m in Regex.Matches(html, "<textarea([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
                 string name = Attr(m.Groups[1].Value, "name");
-                if (name != null) form[name] = HttpUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
+                if (name != null) form[name] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
             }
             return form;
         }
@@ -214,7 +215,7 @@ namespace Tests.Support
                 foreach (KeyValuePair<string, string> kv in form)
                 {
                     if (body.Length > 0) body.Append('&');
-                    body.Append(HttpUtility.UrlEncode(kv.Key)).Append('=').Append(HttpUtility.UrlEncode(kv.Value ?? ""));
+                    body.Append(Uri.EscapeDataString(kv.Key)).Append('=').Append(Uri.EscapeDataString(kv.Value ?? ""));
                 }
                 byte[] data = Encoding.UTF8.GetBytes(body.ToString());
                 req.Method = "POST";
@@ -245,7 +246,7 @@ namespace Tests.Support
         static string Attr(string tag, string name)
         {
             Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
-            return m.Success ? HttpUtility.HtmlDecode(m.Groups[1].Value) : null;
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
         }
     }
 }

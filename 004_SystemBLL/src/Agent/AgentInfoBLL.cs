@@ -320,7 +320,7 @@ namespace SystemBLL.Agent
                     // The agentName field is reused as the member userName filter here.
                     parameters.Add(new SqlParameter("@userName", agentEntity.agentName ?? ""));
                 }
-                sb.Append(" createDate between @dateBegin and @dateEnd and");
+                sb.Append(" createDate between @dateBegin and @dateEnd+' 23:59:59' and");
                 // A null date becomes "", which SQL Server converts to 1900-01-01. A null dateEnd
                 // therefore leaves the range ending at 1900-01-01, which matches nothing.
                 parameters.Add(new SqlParameter("@dateBegin", agentEntity.dateBegin ?? ""));
@@ -394,7 +394,7 @@ namespace SystemBLL.Agent
                     parameters.Add(new SqlParameter("@userName", agentEntity.agentName ?? ""));
                 }
                 // With no start date, the range begins at 2000-01-01. With no end date, it ends at
-                // today's midnight, which leaves out today's orders.
+                // the end of today.
                 string dateBegin = "2000-01-01";
                 string dateEnd = DateTime.Now.ToString("yyyy-MM-dd");
                 if (agentEntity.dateBegin != "")
@@ -405,7 +405,7 @@ namespace SystemBLL.Agent
                 {
                     dateEnd = agentEntity.dateEnd;
                 }
-                sb.Append(" createDate between @dateBegin and @dateEnd and");
+                sb.Append(" createDate between @dateBegin and @dateEnd+' 23:59:59' and");
                 parameters.Add(new SqlParameter("@dateBegin", dateBegin ?? ""));
                 parameters.Add(new SqlParameter("@dateEnd", dateEnd ?? ""));
                 sb.Append(" 1=1 group by type");
