@@ -21,15 +21,17 @@ public class GatewayTests
         PayShop.Insert("update interface set customerID='b3', sKey='k3' where id=3");
         PayShop.Insert("update interface set userName='seller@example.com', customerID='2088000000000001', sKey='k6' where id=6");
         PayShop.Insert("update interface set customerID='kb1', sKey='k14' where id=14");
+        for (int id = 7; id <= 16; id++)
+            if (id != 14) PayShop.Insert("update interface set customerID=@p0, sKey=@p1 where id=@p2", "m" + id, "k" + id, id);
     }
 
-    static string Md5(string s, string charset)
+    internal static string Md5(string s, string charset = "utf-8")
     {
         using (MD5 md5 = MD5.Create())
             return string.Concat(md5.ComputeHash(Encoding.GetEncoding(charset).GetBytes(s)).Select(x => x.ToString("x2")));
     }
 
-    static string Hmac(string s)
+    internal static string Hmac(string s)
     {
         using (HMACMD5 h = new HMACMD5(Encoding.UTF8.GetBytes(Setting("RalvaTecKey"))))
             return string.Concat(h.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(x => x.ToString("x2")));
@@ -46,9 +48,9 @@ public class GatewayTests
         return e == null ? "" : e.GetAttribute("value");
     }
 
-    static int Status(string orderNo) { return Convert.ToInt32(PayShop.Order(orderNo)["status"]); }
+    internal static int Status(string orderNo) { return Convert.ToInt32(PayShop.Order(orderNo)["status"]); }
 
-    static string GatewayServer(string path, string body)
+    internal static string GatewayServer(string path, string body)
     {
         using (WebClient c = new WebClient())
         {
@@ -169,5 +171,152 @@ public class GatewayTests
         Assert.Equal(0, Status(orderNo));
         Assert.Equal("ok", b.Get(ret + Md5(q, "utf-8").ToUpper()).Trim());
         Assert.Equal(1, Status(orderNo));
+    }
+
+    [Fact]
+    public void KbpaySxReturnPaysOnlyTheExactAmount()
+    {
+        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), new PayBrowser(), 100);
+        string ret = "Pay/kb/sx/Return.aspx?result=1&user_id=kb1&sp_id=1&sp_billno=" + orderNo + "&sp_extdata=x&total_fee=";
+        Func<string, string> sign = fee => Md5("user_id=kb1&sp_id=1&sp_billno=" + orderNo + "&sp_key=k14&total_fee=" + fee + "&sp_extdata=x").ToUpper();
+        Assert.Equal("签名错误", new PayBrowser().Get(ret + "100&sign=00").Trim());
+        Assert.Equal("fail", new PayBrowser().Get(ret + "90&sign=" + sign("90")).Trim());
+        Assert.Equal(0, Status(orderNo));
+        Assert.Equal("ok", new PayBrowser().Get(ret + "100&sign=" + sign("100")).Trim());
+        Assert.Equal(1, Status(orderNo));
+    }
+
+    // 721k: the card page submits the card server to server (payList 5 routed to 721k for this test), the
+    // player sees the gateway's answer on Result.aspx, and the signed callback pays the amount the gateway reports
+    [Fact]
+    public void Card721kSubmitsTheSignedCardAndItsCallbackPaysTheReportedAmount()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        string card = "K" + s.GameId, orderNo;
+        PayShop.Insert("update payList set parent='15173' where id=5");
+        try
+        {
+            PayTests.CardOrder(s, b, card);
+            orderNo = PayBrowser.Param(b.Location, "OrderNo");
+        }
+        finally { PayShop.Insert("update payList set parent='ralvaTec' where id=5"); }
+        string ask = HttpUtility.UrlDecode(new WebClient().DownloadString("http://127.0.0.1:8099/__last?match=" + card));
+        Assert.StartsWith("http://api.721k.com/api/Pay_digate.aspx?bargainor_id=b3&", ask);
+        Assert.Contains("&total_fee=50&", ask);
+        string signed = "bargainor_id=b3&sp_billno=" + orderNo + "&pay_type=" + PayBrowser.Param(ask, "pay_type") + "&return_url=" + PayBrowser.Param(ask, "return_url") + "&attach=www.paysite.example";
+        Assert.Equal(Md5(signed + "&key=k3").ToUpper(), PayBrowser.Param(ask, "sign"));
+        Assert.Contains("提交失败", b.Get("Pay/Result.aspx?OrderNo=" + orderNo));
+
+        string q = "pay_result=0&bargainor_id={0}&sp_billno=" + orderNo + "&total_fee=40&attach=a";
+        string cb = "Pay/721k/Callback.aspx?transaction_id=t&" + string.Format(q, "b3") + "&sign=";
+        Assert.Equal("sp商号错误", b.Get("Pay/721k/Callback.aspx?transaction_id=t&" + string.Format(q, "x") + "&sign=00").Trim());
+        Assert.Equal("签名错误", b.Get(cb + "00").Trim());
+        Assert.Equal(0, Status(orderNo));
+        Assert.Equal("OK", b.Get(cb + Md5(string.Format(q, "b3") + "&key=k3").ToUpper()).Trim());
+        Assert.Equal(1, Status(orderNo));
+        Assert.Equal(40m, Convert.ToDecimal(PayShop.Order(orderNo)["price"]));   // repaired to the amount paid
+    }
+
+    [Fact]
+    public void IpsSignsTheRequestAndItsReturnPaysOnlyTheFullAmount()
+    {
+        PayBrowser b = new PayBrowser();
+        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), b, 100), date = DateTime.Now.ToString("yyyyMMdd");
+        string form = b.Get("Pay/ips/Send.aspx?billNo=" + orderNo + "&money=100&type=a");
+        Assert.Contains("name=\"Mer_code\" value=\"m13\"", form);
+        Assert.Contains("name=\"SignMD5\" value=\"" + Md5(orderNo + "100" + date + "RMBk13") + "\"", form);
+        string ret = "Pay/ips/Return.aspx?billno=" + orderNo + "&date=" + date + "&succ=Y&ipsbillno=i1&Currency_type=RMB&amount=";
+        Assert.Contains("签名不正确", b.Get(ret + "100&signature=00"));
+        Assert.Contains("提交金额与支付金额不符", b.Get(ret + "90&signature=" + Md5(orderNo + "90" + date + "Yi1RMBk13")));
+        Assert.Equal(0, Status(orderNo));
+        Assert.Contains("支付成功!,请到指定NPC领取元宝<br>订单号:" + orderNo, b.Get(ret + "100&signature=" + Md5(orderNo + "100" + date + "Yi1RMBk13")));
+        Assert.Equal(1, Status(orderNo));
+    }
+
+    // 19pay: the bank send form and its return (which now marks the order paid), and the card notification
+    [Fact]
+    public void JxPaySignsTheBankFormAndItsBankAndCardNotificationsPayTheOrder()
+    {
+        PayBrowser b = new PayBrowser();
+        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), b, 100);
+        string form = b.Get("Pay/JxPay/bank/send.aspx?billNo=" + orderNo + "&money=100");
+        string date = PayBrowser.Hidden(form.Replace('"', '\''), "order_date"), returl = PayBrowser.Hidden(form.Replace('"', '\''), "returl");
+        Assert.Equal(Md5("version_id=2.00&merchant_id=m10&order_date=" + date + "&order_id=" + orderNo + "&amount=100&currency=RMB&returl=" + returl + "&pm_id=BC&pc_id=&merchant_key=k10"),
+            PayBrowser.Hidden(form.Replace('"', '\''), "verifystring"));
+        string bank = "version_id=2.00&merchant_id=m10&order_date=" + date + "&order_id=" + orderNo + "&amount=100&currency=RMB&pay_sq=q1&pay_date=" + date + "&pc_id=&result=Y";
+        Assert.Contains("数据可疑", b.Get("Pay/721k/bank/Callback.aspx?" + bank + "&verifystring=00"));
+        Assert.Contains("支付成功!<br>订单号:" + orderNo, b.Get("Pay/721k/bank/Callback.aspx?" + bank + "&verifystring=" + Md5(bank + "&merchant_key=k10")));
+        Assert.Equal(1, Status(orderNo));
+
+        orderNo = PayTests.CentreBankOrder(PayShop.Create(), b, 100);
+        string card = "version_id=2.00&merchant_id=m11&order_id=" + orderNo + "&result=Y&order_date=" + date + "&amount={0}&currency=RMB&pay_sq=q1&pay_date=" + date
+            + "&count=1&card_num1=c&card_pwd1=p&pc_id1=x&card_status1=0&card_code1=0&card_date1=" + date + "&r1=";
+        Func<string, string> notify = amount => b.Get("Pay/721k/card/Callback.aspx?" + string.Format(card, amount) + "&verifystring=" + Md5(string.Format(card, amount) + "&merchant_key=k11")).Trim();
+        Assert.Contains("数据可疑", b.Get("Pay/721k/card/Callback.aspx?" + string.Format(card, "100") + "&verifystring=00"));
+        Assert.Contains("提交金额与支付金额不符", notify("90"));
+        Assert.Equal(0, Status(orderNo));
+        Assert.Equal("Y", notify("100"));
+        Assert.Equal(1, Status(orderNo));
+    }
+
+    [Fact]
+    public void VovlineCallbackChecksTheSignAndPaysTheOrder()
+    {
+        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), new PayBrowser(), 100);
+        string[] v = { "m16", "GB", orderNo, "20240101", "RMB", "10000", "r", "ref1", "20240101", "Y" };
+        string q = string.Format("p_mid={0}&p_language={1}&p_orderid={2}&p_orderdate={3}&p_currency={4}&p_amount={5}&remark={6}&p_refid={7}&p_refdate={8}&p_paystatus={9}&p_signature=", v);
+        Assert.Equal("[error]", new PayBrowser().Get("Pay/vovline/CallBack.aspx?" + q + "00").Trim());
+        Assert.Equal(0, Status(orderNo));
+        Assert.Equal("[Succeed]", new PayBrowser().Get("Pay/vovline/CallBack.aspx?" + q + Md5(string.Concat(v) + "k16")).Trim());
+        Assert.Equal(1, Status(orderNo));
+    }
+
+    // bank send pages of the gateways the seed routes no payment to: chinabank's form, Ekapay's and cardla's redirects
+    [Fact]
+    public void ChinabankEkapayAndCardlaSignTheirBankRequests()
+    {
+        PayBrowser b = new PayBrowser();
+        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), b, 100);
+        string form = b.Get("Pay/chinabank/Send.aspx?billNo=" + orderNo + "&money=100").Replace('"', '\'');
+        Assert.Equal(Md5("100CNY" + orderNo + "m7" + PayBrowser.Hidden(form, "v_url") + "k7").ToUpper(), PayBrowser.Hidden(form, "v_md5info"));
+
+        b.Get("Pay/Eka/Send.aspx?billNo=" + orderNo + "&money=100&type=a");
+        string raw = b.Location.Substring(b.Location.IndexOf('?') + 1, b.Location.IndexOf("&sign=") - b.Location.IndexOf('?') - 1);
+        Assert.StartsWith("http://port.ekapay.cc/chargebank.aspx?parter=m12&", b.Location);
+        Assert.Contains("&value=100&orderid=" + orderNo + "&", raw);
+        Assert.Equal(Md5(raw + "k12"), PayBrowser.Param(b.Location, "sign"));
+
+        b.Get("Pay/cardla/send.aspx?billNo=" + orderNo + "&money=100&type=a");
+        Assert.StartsWith(Setting("kalaUrl") + "?customerid=10001&orderNumber=" + orderNo + "&ordermoney=100&", b.Location);
+        Assert.Equal(Md5("customerid=10001&ordernumber=" + orderNo + "&cardno=" + PayBrowser.Param(b.Location, "cardNo") + "&ordermoney=100&key=k2"),
+            PayBrowser.Param(b.Location, "sign"), StringComparer.OrdinalIgnoreCase);
+    }
+}
+
+// A paid order reaches GamePay: the order is filed on the partition of the GamePay the fixture starts.
+public class PaidOrderDeliveryTests : IClassFixture<GamePayFixture>
+{
+    readonly GamePayFixture f;
+
+    public PaidOrderDeliveryTests(GamePayFixture fixture)
+    {
+        f = fixture;
+    }
+
+    [Fact]
+    public void SignedCallbackPaysOnceAndDeliversTheCurrencyToGamePay()
+    {
+        PayBrowser b = new PayBrowser();
+        string card = "D" + f.GameId;
+        string orderNo = PayTests.CardOrder(new PayShop { GameId = f.GameId }, b, card);
+        string[] v = { "ChargeCardDirect", "1", "10001", orderNo, "50", "SZX", card, "50", "50", "0", "", "", "" };
+        string q = string.Format("r0_Cmd={0}&r1_Code={1}&p1_MerId={2}&p2_Order={3}&p3_Amt={4}&p4_FrpId={5}&p5_CardNo={6}&p6_confirmAmount={7}&p7_realAmount={8}&p8_cardStatus={9}&p9_MP={10}&pb_BalanceAmt={11}&pc_BalanceAct={12}&hmac=", v);
+        Assert.StartsWith("SUCCESS", b.Get("Pay/RalvaTec/card/Callback.aspx?" + q + GatewayTests.Hmac(string.Concat(v))));
+        Assert.StartsWith("SUCCESS", b.Get("Pay/RalvaTec/card/Callback.aspx?" + q + GatewayTests.Hmac(string.Concat(v))));
+        Assert.Equal("true", b.Get("Pay/DisposeEvent.aspx?orderNo=" + orderNo));
+        Assert.Contains("player1", f.On.WaitFor(@"QuestDiary\HF元宝\50.txt", "player1"));
+        Assert.Equal(1, Convert.ToInt32(PayShop.Order(orderNo)["clientstate"]));
+        Assert.Equal(1, Convert.ToInt32(PayShop.Query("select count(*) from YbState where orderNo=@p0 and state=1", orderNo).Rows[0][0]));
     }
 }

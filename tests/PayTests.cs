@@ -184,6 +184,12 @@ public class PayTests
         b.PostBack(url, F("txtUserID", "player1", "txtConfirm", "player1", "txtQQ", "123", "myradiogroup", "5", "btnSubmit", "下一步"));
         Assert.Equal(302, b.Status);
         Assert.EndsWith("/Pay/Cz.aspx", b.Location);
+        foreach (string[] c in new[] { new[] { "8", "/Pay/BankCz.aspx" }, new[] { "6", "/Pay/MobileInter.aspx?gameID=" + s.GameId + "&user=player1" } })
+        {
+            b.Get(url);
+            b.PostBack(url, F("txtUserID", "player1", "txtConfirm", "player1", "txtQQ", "123", "myradiogroup", c[0], "btnSubmit", "下一步"));
+            Assert.EndsWith(c[1], b.Location);
+        }
     }
 
     // Voucher then Cz: returns the order number the card page filed

@@ -46,7 +46,7 @@ public partial class admin_admin_SetInterface : BasePage
         DataSet mDs = InterfaceBLL.GetList(mModel);
 
         this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[0]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[0]["sKey"].ToString();
+        this.txtWuyiKey.Text = mDs.Tables["ds"].Rows[0]["sKey"].ToString();
         this.hidWuyi.Value = mDs.Tables["ds"].Rows[0]["id"].ToString();
 
         // Row 1 feeds the Ralvatec box, key and hidden id. The hidden id is what btnSetRalvatec_Click
@@ -61,46 +61,46 @@ public partial class admin_admin_SetInterface : BasePage
         this.txtYwyqsKey.Text = mDs.Tables["ds"].Rows[2]["sKey"].ToString();
         this.hidYwyqs.Value = mDs.Tables["ds"].Rows[2]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[4]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[4]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[4]["id"].ToString();
+        this.txtKlUser.Text = mDs.Tables["ds"].Rows[4]["customerID"].ToString();
+        this.txtKlKey.Text = mDs.Tables["ds"].Rows[4]["sKey"].ToString();
+        this.HidKl.Value = mDs.Tables["ds"].Rows[4]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[5]["userName"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[5]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[5]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[5]["id"].ToString();
+        this.txtAlipayEmail.Text = mDs.Tables["ds"].Rows[5]["userName"].ToString();
+        this.txtAlipayUser.Text = mDs.Tables["ds"].Rows[5]["customerID"].ToString();
+        this.txtAlipayKey.Text = mDs.Tables["ds"].Rows[5]["sKey"].ToString();
+        this.hidAlipay.Value = mDs.Tables["ds"].Rows[5]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[6]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[6]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[6]["id"].ToString();
+        this.txtBankUser.Text = mDs.Tables["ds"].Rows[6]["customerID"].ToString();
+        this.txtBankKey.Text = mDs.Tables["ds"].Rows[6]["sKey"].ToString();
+        this.hidBank.Value = mDs.Tables["ds"].Rows[6]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[9]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[9]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[9]["id"].ToString();
+        this.txtXjPayUser.Text = mDs.Tables["ds"].Rows[9]["customerID"].ToString();
+        this.txtXjPayKey.Text = mDs.Tables["ds"].Rows[9]["sKey"].ToString();
+        this.hidXjPay.Value = mDs.Tables["ds"].Rows[9]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[10]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[10]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[10]["id"].ToString();
+        this.txtXjPayCardUser.Text = mDs.Tables["ds"].Rows[10]["customerID"].ToString();
+        this.txtXjPayCardKey.Text = mDs.Tables["ds"].Rows[10]["sKey"].ToString();
+        this.hidXjPayCard.Value = mDs.Tables["ds"].Rows[10]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[11]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[11]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[11]["id"].ToString();
+        this.txtYkUser.Text = mDs.Tables["ds"].Rows[11]["customerID"].ToString();
+        this.txtYkKey.Text = mDs.Tables["ds"].Rows[11]["sKey"].ToString();
+        this.HidYk.Value = mDs.Tables["ds"].Rows[11]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[12]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[12]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[12]["id"].ToString();
+        this.txtIpsUser.Text = mDs.Tables["ds"].Rows[12]["customerID"].ToString();
+        this.txtIpsKey.Text = mDs.Tables["ds"].Rows[12]["sKey"].ToString();
+        this.HidIps.Value = mDs.Tables["ds"].Rows[12]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[13]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[13]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[13]["id"].ToString();
+        this.txtKbUser.Text = mDs.Tables["ds"].Rows[13]["customerID"].ToString();
+        this.txtKbKey.Text = mDs.Tables["ds"].Rows[13]["sKey"].ToString();
+        this.HidKb.Value = mDs.Tables["ds"].Rows[13]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[14]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[14]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[14]["id"].ToString();
+        this.txtQlUser.Text = mDs.Tables["ds"].Rows[14]["customerID"].ToString();
+        this.txtQlKey.Text = mDs.Tables["ds"].Rows[14]["sKey"].ToString();
+        this.HidQl.Value = mDs.Tables["ds"].Rows[14]["id"].ToString();
 
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[15]["customerID"].ToString();
-        this.txtWuyiUser.Text = mDs.Tables["ds"].Rows[15]["sKey"].ToString();
-        this.hidWuyi.Value = mDs.Tables["ds"].Rows[15]["id"].ToString();
+        this.txtTenpayUser.Text = mDs.Tables["ds"].Rows[15]["customerID"].ToString();
+        this.txtTenpayKey.Text = mDs.Tables["ds"].Rows[15]["sKey"].ToString();
+        this.hidTenpay.Value = mDs.Tables["ds"].Rows[15]["id"].ToString();
 
     }
     #endregion

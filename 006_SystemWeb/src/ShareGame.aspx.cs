@@ -87,7 +87,8 @@ public partial class UserApp_ShareGame : System.Web.UI.Page
         {
             for (int i = 0; i < MGrid.Rows.Count + 1; i++)
             {
-                int xgid = int.Parse(e.Row.Cells[1].Text);
+                int xgid;
+                if (!int.TryParse(e.Row.Cells[1].Text, out xgid)) break; //没有分组时的空行
 
                 if (xgid == 126)
                 {

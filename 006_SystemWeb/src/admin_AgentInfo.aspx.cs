@@ -95,7 +95,7 @@ public partial class admin_admin_AgentInfo : BasePage
         int result = AgentInfoBLL.UpdateData(model);
         if (result > 0)
         {
-            ShowMessage("admin_AgentInfo.aspx?type=update&agentID=" + this.ViewState["agentID"].ToString(), "修改成功", 2500);
+            ShowMessage("admin_AgentInfo.aspx?type=up&agentID=" + this.ViewState["agentID"].ToString(), "修改成功", 2500);
         }
         else
         {

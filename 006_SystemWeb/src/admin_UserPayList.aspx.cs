@@ -37,7 +37,7 @@ public partial class admin_admin_UserPayList : BasePage
                 }
                 catch
                 {
-                    Response.Write("<script>alert('参数错误！');location.href = 'body.aspx';</script>");
+                    Response.Write("<script>alert('参数错误！');location.href = 'admin_body.aspx';</script>");
                 }
             }
 

@@ -15,6 +15,7 @@ public partial class admin_admin_UserSetPrice : BasePage
         CheckAdmin();
 
         ViewState["userID"] = Request.QueryString["id"].Trim();
+        if (IsPostBack) return;
 
         UserInfoModel uModel = new UserInfoModel();
         uModel.id = int.Parse(ViewState["userID"].ToString());

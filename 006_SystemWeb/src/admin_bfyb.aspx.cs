@@ -114,9 +114,9 @@ public partial class admin_admin_bfyb : BasePage
                 // Currency amount is money times the per-unit rate, e.g. 10 × 100 = 1000.
                 float jine = price * yuanbao;
                 string yuanbaos = jine.ToString();
-                // gameType 0 or 1 uses the socket protocol in ClientServer; every other type
-                // writes to the game database.
-                if (int.Parse(gameType) < 2)
+                // gameType 0 to 2 (GamePay partitions are 1 and 2) uses the socket protocol in
+                // ClientServer; every other type writes to the game database.
+                if (int.Parse(gameType) < 3)
                 {
                     ClientServer();
                 }
@@ -159,6 +159,7 @@ public partial class admin_admin_bfyb : BasePage
 
 
                                 InsertFillOrder(state);
+                                ShowMessage("admin_bfyb.aspx", state == 1 ? "补发成功" : msg, 2500);
                             }
                             else
                             {
@@ -238,6 +239,7 @@ public partial class admin_admin_bfyb : BasePage
                                     state = 0;
                                 }
                                 InsertFillOrder(state);
+                                ShowMessage("admin_bfyb.aspx", state == 1 ? "补发成功" : msg, 2500);
                             }
                             else
                             {
@@ -247,9 +249,12 @@ public partial class admin_admin_bfyb : BasePage
                             }
                         }
                     }
+                    catch (System.Threading.ThreadAbortException)
+                    {
+                    }
                     catch
                     {
-                        ShowMessage("admin_bfyb.aspx", "补发成功", 2500);
+                        ShowMessage("admin_bfyb.aspx", "补发失败", 2500);
                     }
                 }
             }

@@ -26,6 +26,8 @@ namespace Tests.Support
         public string Html = "";
         public Uri Url = new Uri(BaseUrl);
         public int Status;
+        /// <summary>Sent as the Referer header when set (pages that go back to Request.UrlReferrer).</summary>
+        public string Referer;
 
         /// <summary>GET (path relative to the site root or to the last page, or absolute); follows redirects.</summary>
         public string Get(string url)
@@ -203,6 +205,7 @@ namespace Tests.Support
             req.CookieContainer = Cookies;
             req.AllowAutoRedirect = true;
             req.Timeout = 60000;
+            if (Referer != null) req.Referer = Referer;
             return req;
         }
 

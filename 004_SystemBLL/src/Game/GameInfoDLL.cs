@@ -351,7 +351,7 @@ namespace SystemBLL.Game
         public static DataSet GetShareList(GameInfoModel gameEntity)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select * from games where groupid like '%'+@groupid+'%' order by sort desc ,id desc ");
+            strSql.Append("select * from games where groupid like '%,'+@groupid+',%' order by sort desc ,id desc ");
             SqlParameter[] parameters = {
                 new SqlParameter("@groupid", gameEntity.groupid ?? "")
                                         };

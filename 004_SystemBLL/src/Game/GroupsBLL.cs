@@ -95,7 +95,7 @@ namespace SystemBLL.Game
             {
                 StringBuilder str = new StringBuilder();
                 str.Append("select id from games ");
-                str.Append(" where groupid like '%' + cast(@groupid as varchar(20)) + '%'");
+                str.Append(" where groupid like '%,' + cast(@groupid as varchar(20)) + ',%'");
 
                 SqlParameter[] par =
                     {

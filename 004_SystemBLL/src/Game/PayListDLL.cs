@@ -169,7 +169,7 @@ namespace SystemBLL.Game
         public static DataSet getPay_RechargeProportion_sql(int templateid)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append("select RechargeProportion from TemplateSql where id=" + templateid);
+            sb.Append("select ReProportion as RechargeProportion from TemplateSql where id=" + templateid);
             return DAL.ExecuteDataSet(sb.ToString());
         }
 

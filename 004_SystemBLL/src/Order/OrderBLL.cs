@@ -448,7 +448,7 @@ namespace SystemBLL.Order
                 }
                 if (orderEntity.groupID != -1)
                 {
-                    strSql.Append(" c.groupid=@groupID and ");
+                    strSql.Append(" c.groupid like '%,'+cast(@groupID as varchar(20))+',%' and ");
                 }
 
                 strSql.Append(" 1=1 order by a.id desc ");
@@ -794,7 +794,7 @@ namespace SystemBLL.Order
             }
             if (orderEntity.groupID != -1)
             {
-                strSql.AppendFormat(" groupID={0} and ", orderEntity.groupID);
+                strSql.AppendFormat(" groupID like '%,{0},%' and ", orderEntity.groupID);
             }
             if (orderEntity.type != "0" && orderEntity.type != "")
             {
@@ -865,7 +865,7 @@ namespace SystemBLL.Order
             }
             if (orderEntity.groupID != -1)
             {
-                strSql.AppendFormat(" groupID={0} and ", orderEntity.groupID);
+                strSql.AppendFormat(" groupID like '%,{0},%' and ", orderEntity.groupID);
             }
 
             if (orderEntity.type != "0" && orderEntity.type != "")

@@ -34,8 +34,12 @@ namespace SystemBLL.Order
             {
                 strSql.AppendFormat("  orderNo='{0}' and ", SqlText(stateEntity.orderNo));
             }
+            if (stateEntity.orderDate != DateTime.MinValue)
+            {
+                strSql.Append("  orderDate<@orderDate and ");
+            }
             strSql.Append(" 1=1 ");
-            return DAL.ExecuteNonQuery(strSql.ToString());
+            return DAL.ExecuteNonQuery(strSql.ToString(), new SqlParameter[] { new SqlParameter("@orderDate", stateEntity.orderDate) });
         }
 
         public static DataSet GetErrList(YbStateModel stateEntity)

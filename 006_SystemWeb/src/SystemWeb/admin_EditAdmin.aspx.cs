@@ -128,7 +128,7 @@ namespace SystemWeb
                     AdminInfoModel model = new AdminInfoModel();
                     model.id = int.Parse(ViewState["id"].ToString());
                     model.userName = txtUser.Text.Trim();
-                    model.password = Encrypt.MD5Encrypt(txtPass.Text.Trim());
+                    model.password = txtPass.Text.Trim() == "" ? "" : Encrypt.MD5Encrypt(txtPass.Text.Trim());
                     model.remark = txtRemark.Text.Trim();
                     int result = AdminInfoBLL.UpdateAdminInfo(model);
                     if (result > 0)
