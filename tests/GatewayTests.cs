@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-using System.Web;
 using System.Xml;
 using Xunit;
 
@@ -66,9 +65,9 @@ public class GatewayTests
         PayBrowser b = new PayBrowser();
         string orderNo = GatewayTestsOrder(s, b);
         string page = b.Get(b.Location.Replace("../../", ""));
-        string url = HttpUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page, "id=\"buy\" href=\"([^\"]*)\"").Groups[1].Value);
+        string url = WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page, "id=\"buy\" href=\"([^\"]*)\"").Groups[1].Value);
         Assert.Equal("ICBC-NET-B2C", PayBrowser.Param(url, "pd_FrpId"));
-        Assert.Equal(Hmac("Buy" + Setting("RalvaTecMerId") + orderNo + "100CNYGamePayGamePayGamePay" + HttpUtility.UrlDecode(PayBrowser.Param(url, "p8_Url")) + "0ICBC-NET-B2C1"), PayBrowser.Param(url, "hmac"));
+        Assert.Equal(Hmac("Buy" + Setting("RalvaTecMerId") + orderNo + "100CNYGamePayGamePayGamePay" + WebUtility.UrlDecode(PayBrowser.Param(url, "p8_Url")) + "0ICBC-NET-B2C1"), PayBrowser.Param(url, "hmac"));
 
         string[] v = { "10001", "Buy", "1", "T1", "100", "RMB", "GamePay", orderNo, "", "", "1", "20240101" };
         string q = "p1_MerId={0}&r0_Cmd={1}&r1_Code={2}&r2_TrxId={3}&r3_Amt={4}&r4_Cur={5}&r5_Pid={6}&r6_Order={7}&r7_Uid={8}&r8_MP={9}&r9_BType={10}&rp_PayDate={11}&hmac=";
@@ -92,13 +91,13 @@ public class GatewayTests
         string orderNo = PayTests.CardOrder(s, b, card);
         Dictionary<string, string> form = new Dictionary<string, string>();
         foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(b.Body, "name='(p[^']*)' value=['\"]?([^'\">]*)"))
-            form[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
+            form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
         Assert.Contains("提交失败", b.Post("Pay/RalvaTec/card/AnnulCard.aspx", form));
         string ask = new WebClient().DownloadString("http://127.0.0.1:8099/__last?match=" + card);
         Assert.Contains("p2_Order=" + orderNo, ask);
 
         string answer = "r0_Cmd=ChargeCardDirect\nr1_Code=1\nr6_Order=\nrq_ReturnMsg=\nhmac=" + Hmac("ChargeCardDirect1");
-        GatewayServer("/__set", "match=" + card + "&reply=" + HttpUtility.UrlEncode(answer));
+        GatewayServer("/__set", "match=" + card + "&reply=" + WebUtility.UrlEncode(answer));
         Assert.Contains("提交成功", b.Post("Pay/RalvaTec/card/AnnulCard.aspx", form));
 
         string[] v = { "ChargeCardDirect", "1", "10001", orderNo, "50", "SZX", card, "50", "50", "0", "", "", "" };
@@ -120,7 +119,7 @@ public class GatewayTests
         string form = b.Get("Pay/721k/send.aspx?billNo=" + orderNo + "&money=20");
         SortedDictionary<string, string> fields = new SortedDictionary<string, string>(StringComparer.Ordinal);
         foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(form, "name='([^']*)' value=\"([^\"]*)\""))
-            fields[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
+            fields[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
         string sign = fields["sign"];
         fields.Remove("sign"); fields.Remove("sign_type"); fields["payment_type"] = "1";
         Assert.Equal(Md5(string.Join("&", fields.Select(f => f.Key + "=" + f.Value)) + "k6", "gb2312"), sign);
@@ -201,7 +200,7 @@ public class GatewayTests
             orderNo = PayBrowser.Param(b.Location, "OrderNo");
         }
         finally { PayShop.Insert("update payList set parent='ralvaTec' where id=5"); }
-        string ask = HttpUtility.UrlDecode(new WebClient().DownloadString("http://127.0.0.1:8099/__last?match=" + card));
+        string ask = WebUtility.UrlDecode(new WebClient().DownloadString("http://127.0.0.1:8099/__last?match=" + card));
         Assert.StartsWith("http://api.721k.com/api/Pay_digate.aspx?bargainor_id=b3&", ask);
         Assert.Contains("&total_fee=50&", ask);
         string signed = "bargainor_id=b3&sp_billno=" + orderNo + "&pay_type=" + PayBrowser.Param(ask, "pay_type") + "&return_url=" + PayBrowser.Param(ask, "return_url") + "&attach=www.paysite.example";

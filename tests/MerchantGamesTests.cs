@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Text.RegularExpressions;
-using System.Web;
 using Tests.Support;
 using Xunit;
 
@@ -130,17 +129,28 @@ public class MerchantGamesTests
     {
         Merchant m = SignedIn();
         int a = Group(m, Merchant.Unique("g")), b = Group(m, Merchant.Unique("g"));
-        int t = Template(m, Merchant.Unique("t"));
+        string tn = Merchant.Unique("t");
+        int t = Template(m, tn);
         string s1 = Merchant.Unique("s"), s2 = Merchant.Unique("s"), s3 = Merchant.Unique("s");
         int g1 = Game(m, s1, "," + a + ",", t), g2 = Game(m, s2, "," + a + "," + b + ",", t), g3 = Game(m, s3, "," + b + ",", t);
 
         string all = m.Site.Get("/UserApp/servers.aspx");
         Assert.Contains(s1, all);
         Assert.Contains(s3, all);
+        Assert.Contains(tn, all);
         string byGroup = m.Site.PostBack("referButton", "dpdGameGroup", a.ToString());
         Assert.Contains(s1, byGroup);
         Assert.Contains(s2, byGroup);
         Assert.DoesNotContain(s3, byGroup);
+
+        int q = (int)PayShop.Insert("insert into TemplateSql (userid, templatename, CurrencyName, ReProportion, gametype, addtime) values (@p0, @p1, '元宝', 1, 3, '')", m.Id, Merchant.Unique("q"));
+        string sqlGame = Merchant.Unique("s");
+        Game(m, sqlGame, "," + b + ",", q, 3);
+        m.Site.DoPostBack("dpdGameType", "", "dpdGameType", "3");
+        Assert.Contains("<option value=\"" + q + "\">", m.Site.Html);
+        string bySqlTemplate = m.Site.PostBack("referButton", "dpdTemplet", q.ToString(), "dpdGameGroup", "");
+        Assert.Contains(sqlGame, bySqlTemplate);
+        Assert.DoesNotContain(s3, bySqlTemplate);
 
         m.Site.PostBack("saveIndex", "sort_" + g1, "5");
         Assert.Equal("保存分区排序成功", SiteClient.Alert(m.Site.Html));
@@ -232,5 +242,118 @@ public class MerchantGamesTests
         m.Site.Html = m.Site.Html.Replace("checked=\"checked\"", "");
         m.Site.PostBack("btnShare");
         Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from shareGame where gameID=@p0", id)));
+    }
+
+    static readonly string[] Channels = { "c1", "c2", "c3", "c4", "c7", "c8", "c9", "c10", "c11", "c12", "c13", "c14", "c15", "c16", "c17", "c18", "c19", "c20", "c21", "c22", "c23", "c24" };
+
+    [Fact]
+    public void RechargeTemplateIsChosenAddedListedEditedAndDeleted()
+    {
+        Merchant m = SignedIn();
+        string choose = m.Site.Get("/UserApp/ChooseConfigPage.aspx");
+        Assert.Contains("AddServerConfigInfoPage.aspx?t=2", choose);
+        Assert.Contains("modifySQLServerConfigInfoPage.aspx", choose);
+        m.Site.Get("/UserApp/AddServerConfigInfoPage.aspx?t=2");
+        Assert.Equal("2", m.Site.Form()["gametype"]);
+        string name = Merchant.Unique("t");
+        m.Site.PostBack(null, "configname", name, "moneyname", "元宝", "npcname", "充值使者", "mapcode", "3", "x", "330", "y", "331", "scale", "10",
+            "fujiabox", "1", "fujianame", "1", "fjcom", "@fj", "fujiascale", "2", "zbeibox", "1", "zbmoney", "100", "givecommand", "item1", "zbeiname", "屠龙",
+            "jinbibox", "1", "jinbimoney", "50", "jinbigive", "500", "tipcount", "3", "gifttype", "1", "wyzf", "10", "zfb", "5");
+        Assert.Equal("模板添加成功！", SiteClient.Alert(m.Site.Html));
+        DataRow r = PayShop.Query("select * from Template where UserId=@p0 and TemplateName=@p1", m.Id, name).Rows[0];
+        int id = Convert.ToInt32(r["ID"]);
+        Assert.Equal(2, Convert.ToInt32(r["gametype"]));
+        Assert.Equal("3:330,331", r["NPCCoordinate"]);
+        Assert.Equal(10, Convert.ToInt32(r["RechargeProportion"]));
+        Assert.Equal(1, Convert.ToInt32(r["ShowName"]));
+        Assert.Equal(2, Convert.ToInt32(r["ReProportion"]));
+        Assert.Equal("100,item1,屠龙", r["Incentivegift"]);
+        Assert.Equal("50,500", r["RechargeMoney"]);
+        Assert.Equal("10", r["wyzf"]);
+        Assert.Contains("modifyServerConfigInfoPage.aspx?id=" + id, m.Site.Get("/UserApp/serverConfigInfoList.aspx"));
+
+        string edit = m.Site.Get("/UserApp/modifyServerConfigInfoPage.aspx?id=" + id);
+        Assert.Contains("name=\"mapcode\" value=\"3\"", edit);
+        Assert.Contains("name=\"zbeiname\" value=\"屠龙\"", edit);
+        Assert.Equal("1", m.Site.Form()["fujianame"]);
+        // a browser posts the prefilled row and the blank one under the same names
+        m.Site.PostBack(null, "configname", name + "x", "scale", "20", "mapcode", "3,", "x", "330,", "y", "331,",
+            "zbmoney", "100,", "givecommand", "item1,", "zbeiname", "屠龙,", "jinbimoney", "50,", "jinbigive", "500,", "wyzf", "12", "zfb", "5");
+        Assert.Equal("模板修改成功！", SiteClient.Alert(m.Site.Html));
+        r = PayShop.Query("select * from Template where ID=@p0", id).Rows[0];
+        Assert.Equal(name + "x", r["TemplateName"]);
+        Assert.Equal(20, Convert.ToInt32(r["RechargeProportion"]));
+        Assert.Equal("3:330,331", r["NPCCoordinate"]);
+        Assert.Equal(1, Convert.ToInt32(r["IsPresentation"]));
+        Assert.Equal("100,item1,屠龙", r["Incentivegift"]);
+        Assert.Equal("12", r["wyzf"]);
+
+        Merchant other = SignedIn();
+        other.Site.Get("/UserApp/deleteServerConfigInfo.aspx?id=" + id);
+        Assert.Equal("模板删除失败！", SiteClient.Alert(other.Site.Html));
+        m.Site.Get("/UserApp/deleteServerConfigInfo.aspx?id=" + id);
+        Assert.Equal("模板删除成功！", SiteClient.Alert(m.Site.Html));
+        Assert.Null(Scalar("select ID from Template where ID=@p0", id));
+    }
+
+    [Fact]
+    public void TemplateFormRefusesAnEmptyNameOrRatio()
+    {
+        Merchant m = SignedIn();
+        m.Site.Get("/UserApp/AddServerConfigInfoPage.aspx?t=1");
+        m.Site.PostBack(null, "configname", "", "moneyname", "元宝");
+        Assert.Equal("模板名称不能为空！", SiteClient.Alert(m.Site.Html));
+        m.Site.Get("/UserApp/AddServerConfigInfoPage.aspx?t=1");
+        m.Site.PostBack(null, "configname", Merchant.Unique("t"), "moneyname", "元宝", "scale", "x");
+        Assert.Equal("请正确填写充值比例！", SiteClient.Alert(m.Site.Html));
+    }
+
+    [Fact]
+    public void GiftTablesArePrefilledFromTheTemplate()
+    {
+        Merchant m = SignedIn();
+        Assert.Contains("name=\"dxzf\"", m.Site.Get("/UserApp/getGiftTypeTemplate.aspx?gifttype=1&id=0"));
+        Assert.Contains("name='moneys' value='2000'", m.Site.Get("/UserApp/getGiftTypeTemplate.aspx?gifttype=0&id=0"));
+        int flat = Template(m, Merchant.Unique("t"), "10");
+        Assert.Matches("name=\"wyzf\"[^>]*value=\"10\"", m.Site.Get("/UserApp/getGiftTypeTemplate.aspx?gifttype=1&id=" + flat));
+        int tiers = Template(m, Merchant.Unique("t"), "0:50,5|1:100,8");
+        string table = m.Site.Get("/UserApp/getGiftTypeTemplate.aspx?gifttype=0&id=" + tiers);
+        Assert.Contains("name='moneys' value='100'", table);
+        Assert.Matches("i1-c\" value=\"8\"", table);
+    }
+
+    [Fact]
+    public void SqlGameTemplateIsAddedAndEdited()
+    {
+        Merchant m = SignedIn();
+        string name = Merchant.Unique("q");
+        m.Site.Get("/UserApp/modifySQLServerConfigInfoPage.aspx");
+        System.Collections.Generic.List<string> f = new System.Collections.Generic.List<string> { "configname", name, "moneyname", "元宝", "scale", "10",
+            "sqltype", "2", "dbname", "gamepay", "dbport", "3306", "dbuser", "gamepay", "dbpwd", "gamepay",
+            "diysql", "update account set point=point+{$point} where name='{$username}'", "gifttype", "0", "moneys", "50,100" };
+        foreach (string c in Channels) { f.Add(c); f.Add(c == "c1" ? "5,8" : ","); }
+        m.Site.PostBack(null, f.ToArray());
+        Assert.Equal("模板添加成功！", SiteClient.Alert(m.Site.Html));
+        DataRow r = PayShop.Query("select * from TemplateSql where userid=@p0 and templatename=@p1", m.Id, name).Rows[0];
+        int id = Convert.ToInt32(r["id"]);
+        Assert.Equal(2, Convert.ToInt32(r["databasetype"]));
+        Assert.Equal(3306, Convert.ToInt32(r["databaseport"]));
+        Assert.Equal("update account set point=point+{$point} where name='{$username}'", r["yselsql"]);
+        Assert.Equal("0:50,5|1:100,8", r["wyzf"]);
+        Assert.Equal(3, Convert.ToInt32(r["gametype"]));
+        Assert.Contains("modifySQLServerConfigInfoPage.aspx?id=" + id, m.Site.Get("/UserApp/serverConfigInfoList.aspx"));
+        Assert.Contains("i1-c\" value=\"8\"", m.Site.Get("/UserApp/getGifTypeSQLTemplate.aspx?gifttype=0&id=" + id));
+
+        m.Site.Get("/UserApp/modifySQLServerConfigInfoPage.aspx?id=" + id);
+        Assert.Equal("2", m.Site.Form()["sqltype"]);
+        Assert.Equal("0", m.Site.Form()["gifttype"]);
+        m.Site.PostBack(null, "dbname", "gamedb", "gifttype", "1", "wyzf", "6");
+        Assert.Equal("模板修改成功！", SiteClient.Alert(m.Site.Html));
+        r = PayShop.Query("select * from TemplateSql where id=@p0", id).Rows[0];
+        Assert.Equal("gamedb", r["databasename"]);
+        Assert.Equal("6", r["wyzf"]);
+        Assert.Matches("name=\"wyzf\"[^>]*value=\"6\"", m.Site.Get("/UserApp/getGifTypeSQLTemplate.aspx?gifttype=1&id=" + id));
+        // the pay page reads a SQL game's ratio from the template's ReProportion
+        Assert.Equal("10", SystemBLL.Game.PayListDLL.getPay_RechargeProportion_sql(id).Tables[0].Rows[0]["RechargeProportion"].ToString());
     }
 }

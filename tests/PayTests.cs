@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 using MySql.Data.MySqlClient;
 using Xunit;
 
@@ -71,7 +70,7 @@ public class PayShop
 
     public string CenterUrl
     {
-        get { return "payment/template_4/center.aspx?gameid=" + HttpUtility.UrlEncode(Encry(GameId.ToString(), "CHANGEME")); }
+        get { return "payment/template_4/center.aspx?gameid=" + WebUtility.UrlEncode(Encry(GameId.ToString(), "CHANGEME")); }
     }
 }
 
@@ -91,7 +90,7 @@ public class PayBrowser
     public string Post(string path, IDictionary<string, string> fields)
     {
         StringBuilder sb = new StringBuilder();
-        foreach (KeyValuePair<string, string> f in fields) sb.Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value)).Append('&');
+        foreach (KeyValuePair<string, string> f in fields) sb.Append(WebUtility.UrlEncode(f.Key)).Append('=').Append(WebUtility.UrlEncode(f.Value)).Append('&');
         HttpWebRequest req = (HttpWebRequest)WebRequest.Create(path.StartsWith("http") ? path : Site + path);
         req.Method = "POST";
         req.ContentType = "application/x-www-form-urlencoded";
@@ -103,7 +102,7 @@ public class PayBrowser
     {
         Dictionary<string, string> fields = new Dictionary<string, string>();
         foreach (Match m in Regex.Matches(Body, "<input[^>]*type=\"hidden\"[^>]*name=\"(__[A-Z]+)\"[^>]*value=\"([^\"]*)\"", RegexOptions.IgnoreCase))
-            fields[m.Groups[1].Value] = HttpUtility.HtmlDecode(m.Groups[2].Value);
+            fields[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
         foreach (KeyValuePair<string, string> v in values) fields[v.Key] = v.Value;
         return Post(path, fields);
     }
@@ -121,7 +120,7 @@ public class PayBrowser
         using (StreamReader r = new StreamReader(resp.GetResponseStream(), Encoding.UTF8))
         {
             Status = (int)resp.StatusCode;
-            Location = HttpUtility.UrlDecode(resp.Headers["Location"] ?? "");
+            Location = WebUtility.UrlDecode(resp.Headers["Location"] ?? "");
             Body = r.ReadToEnd();
             return Body;
         }
@@ -143,7 +142,7 @@ public class PayBrowser
     public static string Hidden(string html, string name)
     {
         Match m = Regex.Match(html, "name='" + name + "' value=['\"]?([^'\">]*)");
-        return m.Success ? HttpUtility.HtmlDecode(m.Groups[1].Value) : null;
+        return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
     }
 }
 
@@ -229,7 +228,7 @@ public class PayTests
         Assert.Contains("pick('2')\" />支付宝</label> 1元=10", html);
         Assert.Contains("网银支付</label> 1元=10元宝<ul>10</ul>", html);
         Assert.Contains("<option value=\"15\">15</option><option value=\"30\">30</option>", b.Get("payment/template_4/m_list.ajax.aspx?val=12"));
-        Assert.Contains("center.aspx?gameid=", b.Get("payment/template_4/group.aspx?gid=" + HttpUtility.UrlEncode(PayShop.Encry(s.GroupId.ToString(), "YOUR_KEY"))));
+        Assert.Contains("center.aspx?gameid=", b.Get("payment/template_4/group.aspx?gid=" + WebUtility.UrlEncode(PayShop.Encry(s.GroupId.ToString(), "YOUR_KEY"))));
     }
 
     // the payment centre's bank payment: order with currency and bonus, then the configured bank gateway
@@ -278,13 +277,16 @@ public class PayTests
         PayShop s = PayShop.Create();
         PayBrowser b = new PayBrowser();
         b.Get(s.CenterUrl);
-        b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "5", "dpdcardnum", "1",
-            "cardnumber", "N" + s.GameId, "txtcardpass", "P1", "mlist", "30", "ImageButton3.x", "1", "ImageButton3.y", "1"));
-        string orderNo = PayBrowser.Hidden(b.Body, "p2_Order");
-        Assert.Equal("N" + s.GameId, PayBrowser.Hidden(b.Body, "pa8_cardNo"));
-        DataRow o = PayShop.Order(orderNo);
-        Assert.Equal(30m, Convert.ToDecimal(o["price"]));
-        Assert.Equal("N" + s.GameId, o["sendCode"]);
+        b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "5", "dpdcardnum", "2",
+            "cardnumber", "N" + s.GameId + ",M" + s.GameId, "txtcardpass", "P1,P2", "mlist", "30,50", "ImageButton3.x", "1", "ImageButton3.y", "1"));
+        MatchCollection orders = Regex.Matches(b.Body, "name='p2_Order' value=([^>]*)>"), cards = Regex.Matches(b.Body, "name='pa8_cardNo' value=\"([^\"]*)");
+        Assert.Equal(2, orders.Count);
+        for (int i = 0; i < 2; i++)
+        {
+            DataRow o = PayShop.Order(orders[i].Groups[1].Value);   // each card under its own order
+            Assert.Equal(i == 0 ? 30m : 50m, Convert.ToDecimal(o["price"]));
+            Assert.Equal(cards[i].Groups[1].Value, o["sendCode"]);
+        }
     }
 
     [Fact]

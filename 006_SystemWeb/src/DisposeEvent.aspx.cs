@@ -19,7 +19,7 @@ public partial class Pay_DisposeEvent : System.Web.UI.Page
             {
                 OrderModel model = new OrderModel();
                 model.orderNo = Request.QueryString["orderNo"].Trim();
-                int count = Convert.ToInt32(OrderBLL.GetOrderList(model).Tables["ds"].Rows[0]["status"].ToString());
+                int count = OrderBLL.GetModel(model.orderNo).status;
                 if (count == 1)
                 {
                     Response.Write("true");

@@ -754,6 +754,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
     //卡提交
     protected void ImageButton3_Click(object sender, ImageClickEventArgs e)
     {
+        System.Collections.Generic.Dictionary<int, string> cardBillNos = new System.Collections.Generic.Dictionary<int, string>(); //每张卡的订单号
 
         //对参数进行合法性检查写这儿
         passports = passport.Text.Trim();
@@ -850,7 +851,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
             {
                 if (!String.IsNullOrEmpty(ssb[i]) && !String.IsNullOrEmpty(passsa[i]) && !String.IsNullOrEmpty(moneysaa[i]))
                 {
-                    billNo = Order.GetCardBillno();
+                    billNo = cardBillNos[i] = Order.GetCardBillno();
                     AddOrder_card(Order.getPaylistType_card(paylisttypeint, tm), paylisttypeint, decimal.Parse(moneysaa[i].ToString()), PayListDLL.GetModel(paylisttypeint).pname, ssb[i].ToString(), passsa[i].ToString(), tm);
                 }
             }
@@ -876,6 +877,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
                     {
                         if (!String.IsNullOrEmpty(ssb[i]) && !String.IsNullOrEmpty(passsa[i]) && !String.IsNullOrEmpty(moneysaa[i]))
                         {
+                            billNo = cardBillNos.ContainsKey(i) ? cardBillNos[i] : billNo;
                             SendRalvatecCard(decimal.Parse(moneysaa[i].ToString()), ssb[i], passsa[i]);
                         }
                     }
@@ -896,6 +898,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
                     {
                         if (!String.IsNullOrEmpty(ssb[i]) && !String.IsNullOrEmpty(passsa[i]) && !String.IsNullOrEmpty(moneysaa[i]))
                         {
+                            billNo = cardBillNos.ContainsKey(i) ? cardBillNos[i] : billNo;
                             SendKlPay(decimal.Parse(moneysaa[i].ToString()), ssb[i], passsa[i], paylisttypei);
                         }
                     }

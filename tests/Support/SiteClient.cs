@@ -218,7 +218,7 @@ namespace Tests.Support
                 foreach (KeyValuePair<string, string> kv in form)
                 {
                     if (body.Length > 0) body.Append('&');
-                    body.Append(Uri.EscapeDataString(kv.Key)).Append('=').Append(Uri.EscapeDataString(kv.Value ?? ""));
+                    body.Append(Escape(kv.Key)).Append('=').Append(Escape(kv.Value ?? ""));
                 }
                 byte[] data = Encoding.UTF8.GetBytes(body.ToString());
                 req.Method = "POST";
@@ -244,6 +244,19 @@ namespace Tests.Support
                 Html = r.ReadToEnd();
             }
             return Html;
+        }
+
+        /// <summary>Uri.EscapeDataString in pieces: it refuses strings longer than about 32 K (large view states).</summary>
+        static string Escape(string value)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0, n; i < value.Length; i += n)
+            {
+                n = Math.Min(30000, value.Length - i);
+                if (i + n < value.Length && char.IsHighSurrogate(value[i + n - 1])) n--;
+                sb.Append(Uri.EscapeDataString(value.Substring(i, n)));
+            }
+            return sb.ToString();
         }
 
         static string Attr(string tag, string name)

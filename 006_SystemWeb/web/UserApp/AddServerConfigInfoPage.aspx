@@ -11,8 +11,8 @@
 NPC名称：<input name="npcname" value="" /><br />
 NPC坐标：地图<input name="mapcode" /> X<input name="x" /> Y<input name="y" /> <br />
 充值比例：<input name="scale" value="1" /><br />
-附加币：<input type="checkbox" name="fujiabox" value="1" /> 名称<input name="fujianame" /> 脚本<input name="fjcom" /> 比例<input name="fujiascale" /><br />
-积分：<input type="checkbox" name="jifenbox" value="1" /> 比例<input name="jifenscale" /> <input name="val1" /><input name="valpath1" /> <input name="val2" /><input name="valpath2" /><br />
+附加币：<input type="checkbox" name="fujiabox" value="1" /> 名称<select name="fujianame"><% for (int i = 0; i < 4; i++) { %><option value="<%= i %>"><%= new GetGame().getFjName(i) %></option><% } %></select> 脚本<input name="fjcom" /> 比例<input name="fujiascale" /><br />
+积分：<input type="checkbox" name="jifenbox" value="1" /> 比例<input name="jifenscale" /> <input name="val1" value="消费积分" /><input name="valpath1" value="..\QuestDiary\充值积分\消费积分Save.txt" /> <input name="val2" value="元宝消费" /><input name="valpath2" value="..\QuestDiary\充值积分\元宝消费Save.txt" /><br />
 装备赠送：<input type="checkbox" name="zbeibox" value="1" /> 金额<input name="zbmoney" /> 命令<input name="givecommand" /> 名称<input name="zbeiname" /><br />
 金币赠送：<input type="checkbox" name="jinbibox" value="1" /> 金额<input name="jinbimoney" /> 数量<input name="jinbigive" /><br />
 提取数量：<input name="tipcount" value="0" /><br />
