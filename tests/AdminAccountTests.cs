@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using SystemBLL.Admin;
 using SystemBLL.Agent;
+using SystemBLL.Messageboard;
 using SystemBLL.Sys;
 using SystemBLL.User;
 using SystemModel.Admin;
@@ -128,5 +129,139 @@ public class AdminAccountTests
         Assert.Equal(qq, SysBLL.getSiteFenliuUrllist(13));
         site.Get("/admin/admin_sysconfig.aspx");
         site.PostBack("dosubmit", "kef1", old);
+    }
+
+    static int NewAgent(string name)
+    {
+        return (int)PayShop.Insert("insert into agent (agentName, password, regTime) values (@p0, 'x', now())", name);
+    }
+
+    [Fact]
+    public void AdminOpensAgentBackOfficeAsThatAgent()
+    {
+        string name = Unique("agt");
+        int id = NewAgent(name);
+        SiteClient site = Admin();
+        site.Get("/admin/admin_GoAgent.aspx?ID=" + id + "&name=" + name);
+        Assert.EndsWith("/agent/main.aspx", site.Url.AbsolutePath);
+        site.Get("/agent/AgentInfo.aspx"); // the agent's own page, in the same (admin's) session
+        Assert.Equal(name, site.Form()["txtUserName"]);
+    }
+
+    [Fact]
+    public void AgentCommissionIsSetPerChannel()
+    {
+        int id = NewAgent(Unique("agt"));
+        DataTable rates = AgentInfoBLL.GetAgentPrice(new AgentInfoModel { id = id }).Tables[0];
+        AgentTichengModel third = new AgentTichengModel { agentID = id, type = Convert.ToInt32(rates.Rows[2]["id"]), percentage = 3 };
+        AgentPriceBLL.InsertData(third);
+
+        SiteClient site = Admin();
+        site.Get("/admin/admin_AgentSetPrice.aspx?id=" + id);
+        Assert.Equal("3", site.Form()["repList$ctl03$txtBili"]);
+        site.PostBack("btnSetPrice", "repList$ctl01$txtBili", "4", "repList$ctl02$txtBili", "1000", "repList$ctl03$txtBili", "");
+        Assert.Contains("设置成功", site.Html);
+        Assert.Contains(rates.Rows[1]["pname"].ToString(), site.Html); // above cost: refused and named
+
+        DataTable after = AgentInfoBLL.GetAgentPrice(new AgentInfoModel { id = id }).Tables[0];
+        Assert.Equal(4f, Convert.ToSingle(after.Rows[0]["percentage"]));
+        Assert.Equal(DBNull.Value, after.Rows[1]["percentage"]);
+        Assert.False(AgentPriceBLL.Exists(third)); // emptied: removed
+    }
+
+    [Fact]
+    public void MerchantProfileIsSavedAndLockedMerchantsListed()
+    {
+        Merchant m = Merchant.Create(false);
+        UserInfoModel locked = new UserInfoModel();
+        locked.state = false;
+        DataTable all = UserInfoBLL.SearchUserList(locked).Tables[0];
+        int page = all.Rows.IndexOf(all.Select("id=" + m.Id)[0]) / 20 + 1;
+        SiteClient site = Admin();
+        Assert.Contains(m.Name, site.Get("/admin/admin_LockedUserList.aspx?pageindex=" + page));
+
+        site.Get("/admin/admin_UserInfo.aspx?id=" + m.Id);
+        Assert.Equal(m.Name, site.Form()["txtUserName"]);
+        Assert.Equal("工商银行", site.Form()["dropBankType"]);
+        site.PostBack("btn_Submit", "txtName", "李四", "dropBankType", "招商银行", "txtMobile", "2");
+        Assert.Contains("修改成功", site.Html);
+        Assert.Contains("admin_UserList.aspx", site.Html);
+        DataRow row = PayShop.Query("select name, bankType, password, mobile from users where id=@p0", m.Id).Rows[0];
+        Assert.Equal("李四", row["name"]);
+        Assert.Equal("招商银行", row["bankType"]);
+        Assert.Equal(m.Password, row["password"]);
+        Assert.Equal(2, Convert.ToInt32(row["mobile"]));
+    }
+
+    [Fact]
+    public void ChannelAndNewsListsShowTheirRows()
+    {
+        string notice = Unique("公告"), news = Unique("新闻");
+        PayShop.Insert("insert into news (agentID, status, typeID, title, content, auther, time) values (0, 1, 4, @p0, 'c', 'admin', now())", notice);
+        PayShop.Insert("insert into news (agentID, status, typeID, title, content, auther, time) values (0, 1, 2, @p0, 'c', 'admin', now())", news);
+        SiteClient site = Admin();
+        string all = site.Get("/admin/admin_NewsList.aspx");
+        Assert.Contains(notice, all);
+        Assert.Contains(news, all);
+        string sys = site.Get("/admin/admin_SysNewsList.aspx");
+        Assert.Contains(notice, sys);
+        Assert.DoesNotContain(news, sys);
+
+        string active = site.Get("/admin/admin_InterfaceList.aspx");
+        Assert.Contains("网银支付", active);
+        Assert.DoesNotContain("声讯一卡通", active);
+        string stopped = site.Get("/admin/admin_StopInterfaceList.aspx");
+        Assert.Contains("声讯一卡通", stopped);
+        Assert.DoesNotContain("网银支付", stopped);
+    }
+
+    [Fact]
+    public void MessageIsListedRepliedAndDeleted()
+    {
+        string text = Unique("msg"), other = Unique("msg");
+        CompLaintsBLL.InsertData(new CompLaintsModel { type = 1, userType = 1, userID = 1, sendMsg = text, sendDate = DateTime.Now });
+        CompLaintsBLL.InsertData(new CompLaintsModel { type = 0, userType = 1, userID = 1, sendMsg = other, sendDate = DateTime.Now });
+        int id = Convert.ToInt32(PayShop.Query("select id from complaints where sendMsg=@p0", text).Rows[0][0]);
+
+        SiteClient site = Admin();
+        string list = site.Get("/admin/admin_Messages.aspx?type=1");
+        Assert.Contains(text, list);
+        Assert.DoesNotContain(other, list);
+
+        site.Get("/admin/admin_message_reply.aspx?id=" + id);
+        Assert.Contains(text, site.Html);
+        site.PostBack(null, "replyData", "已处理");
+        Assert.Contains("admin_Messages.aspx?type=1", site.Html); // back to the list it came from
+        Assert.Equal("已处理", PayShop.Query("select replyMsg from complaints where id=@p0", id).Rows[0][0]);
+
+        site.Referer = SiteClient.BaseUrl + "admin/admin_Messages.aspx?type=1";
+        site.Get("/admin/admin_DeleteMsg.aspx?id=" + id);
+        Assert.Contains("操作成功", site.Html);
+        Assert.Equal(0, PayShop.Query("select id from complaints where id=@p0", id).Rows.Count);
+    }
+
+    [Fact]
+    public void PlayerLeavesMessageForMerchantGame()
+    {
+        Merchant m = Merchant.Create();
+        string game = Unique("区");
+        long gameId = PayShop.Insert("insert into games (gameName, gameType, userID, createDate) values (@p0, 1, @p1, now())", game, m.Id);
+        string url = "/messagebox/Default.aspx?sign=" + System.Net.WebUtility.UrlEncode(PayShop.Encry(gameId.ToString(), "YOUR_KEYCODE"));
+        SiteClient player = new SiteClient();
+        Assert.Equal("留言功能被关闭", SiteClient.Alert(player.Get(url))); // the merchant's board is off
+
+        PayShop.Query("update users set messageboard=1 where id=@p0", m.Id);
+        player.Get(url);
+        Assert.Equal(game, player.Form()["HiddenField1"]);
+        player.PostBack("btnSubmit", "tbName", "", "tbQQ", "10001", "tbDescription", "没到账");
+        Assert.Equal("游戏账号必须填写！", SiteClient.Alert(player.Html));
+        player.Get(url);
+        player.PostBack("btnSubmit", "tbName", "p1", "tbQQ", "10001", "tbtime", "2020-03-05", "ddlHours", "8", "tbDescription", "没到账");
+        Assert.Equal("留言提交成功！", SiteClient.Alert(player.Html));
+
+        DataRow row = PayShop.Query("select gamename, gamepassport, messagetime, state from messageboard where userid=@p0", m.Id).Rows[0];
+        Assert.Equal(game, row["gamename"]);
+        Assert.StartsWith("2020-03-05 8:", row["messagetime"].ToString());
+        Assert.Equal(1, MessageboardBLL.GetMessageListNum_NoRead(m.Id)); // unread for the merchant
     }
 }

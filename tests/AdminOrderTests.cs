@@ -406,6 +406,9 @@ public class AdminOrderTests : IClassFixture<AdminSession>
         s.Get("/admin/admin_tixian_jiesuan.aspx?tid=" + tid);
         Assert.Contains("商户：" + m.Name, s.Html);
         Assert.Contains("已付：105", s.Html);
+        s.PostBack("BtnSettlement");
+        Assert.EndsWith("/admin/admin_tixian.aspx", s.Url.AbsolutePath);
+        s.Get("/admin/admin_tixian_jiesuan.aspx?tid=" + tid);
         s.PostBack("BtnPay");
         Assert.Equal("支付成功！", SiteClient.Alert(s.Html));
         Assert.Equal(1, Convert.ToInt32(Scalar("select ischeck from tixian where id=@p0", tid)));
@@ -507,8 +510,7 @@ public class AdminResendTests : IClassFixture<GamePayFixture>, IClassFixture<Adm
         int gameId = Db.Id("insert into games(gameName,gameType,userID,host,port,gamePath,TempletID,createDate,yuanbao,version) values('一区',1,@a,'127.0.0.1',@b,@c,@d,now(),100,1)", f.UserId, f.NoBf.Port, f.GamePath, f.TempletId);
         string player = "p" + Guid.NewGuid().ToString("N").Substring(0, 8);
         s.Get("/admin/admin_bfyb.aspx");
-        s.PostBack("btn_Submit", "txtID", gameId.ToString(), "txtGameUser", player, "txtMoney", "10"); System.IO.File.WriteAllText("/tmp/orders/bf.html", s.Status + "\n" + s.Html + "\n" + Db.Scalar("select concat(state,type) from YbState where gameID=@a", gameId));
-        Assert.Equal("补发失败", AdminSession.Message(s.Html));
+        Assert.Equal("补发失败", AdminSession.Message(s.PostBack("btn_Submit", "txtID", gameId.ToString(), "txtGameUser", player, "txtMoney", "10")));
         Assert.Equal(0, Convert.ToInt32(Db.Scalar("select state from YbState where gameID=@a and gameUser=@b", gameId, player)));
     }
 }

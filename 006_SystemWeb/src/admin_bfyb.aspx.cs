@@ -64,7 +64,7 @@ public partial class admin_admin_bfyb : BasePage
     }
 
     /// <summary>
-    /// Re-credits currency to one player, either over a socket (gameType below 2) or by running an
+    /// Re-credits currency to one player, either over a socket (gameType below 3) or by running an
     /// update on the game database.
     /// </summary>
     protected void btn_Submit_Click(object sender, EventArgs e)

@@ -18,7 +18,7 @@ Email：<asp:TextBox ID="txtEmail" runat="server" /><br />
 开户名：<asp:TextBox ID="txtBankUser" runat="server" /><br />
 开户银行：<asp:DropDownList ID="dropBankType" runat="server">
 <asp:ListItem Value="">请选择</asp:ListItem>
-<asp:ListItem>中国工商银行</asp:ListItem><asp:ListItem>中国农业银行</asp:ListItem><asp:ListItem>中国建设银行</asp:ListItem><asp:ListItem>中国银行</asp:ListItem>
+<asp:ListItem>工商银行</asp:ListItem><asp:ListItem>农业银行</asp:ListItem><asp:ListItem>建设银行</asp:ListItem><asp:ListItem>中国银行</asp:ListItem>
 <asp:ListItem>招商银行</asp:ListItem><asp:ListItem>交通银行</asp:ListItem><asp:ListItem>中国邮政储蓄银行</asp:ListItem><asp:ListItem>支付宝</asp:ListItem><asp:ListItem>财付通</asp:ListItem>
 </asp:DropDownList><br />
 银行卡号：<asp:TextBox ID="txtBankCard" runat="server" /><br />
