@@ -17,6 +17,7 @@ if [ ! -f "$BIN/config.ini" ]; then
 fi
 export DISPLAY=:99
 if ! pgrep -f "^Xvfb :99" > /dev/null; then
+    rm -f /tmp/.X99-lock /tmp/.X11-unix/X99    # left behind by an Xvfb that was killed
     nohup Xvfb :99 -screen 0 1024x768x24 > "$RUN/xvfb.log" 2>&1 &
     sleep 2
 fi

@@ -19,7 +19,6 @@ public class GatewayTests
         PayShop.Insert("update interface set customerID='10001', sKey='k2' where id=2");
         PayShop.Insert("update interface set customerID='b3', sKey='k3' where id=3");
         PayShop.Insert("update interface set userName='seller@example.com', customerID='2088000000000001', sKey='k6' where id=6");
-        PayShop.Insert("update interface set customerID='kb1', sKey='k14' where id=14");
         for (int id = 7; id <= 16; id++)
             if (id != 14) PayShop.Insert("update interface set customerID=@p0, sKey=@p1 where id=@p2", "m" + id, "k" + id, id);
     }
@@ -46,6 +45,9 @@ public class GatewayTests
         XmlElement e = (XmlElement)doc.SelectSingleNode("//appSettings/add[@key='" + key + "']");
         return e == null ? "" : e.GetAttribute("value");
     }
+
+    // kbpay's row, set where used: the administrator's interface page edits it too
+    static void Kbpay() { PayShop.Insert("update interface set customerID='kb1', sKey='k14' where id=14"); }
 
     internal static int Status(string orderNo) { return Convert.ToInt32(PayShop.Order(orderNo)["status"]); }
 
@@ -159,6 +161,7 @@ public class GatewayTests
     [Fact]
     public void KbpayReturnChecksTheSignAndPaysTheOrder()
     {
+        Kbpay();
         PayShop s = PayShop.Create();
         PayBrowser b = new PayBrowser();
         string orderNo = PayTests.CentreBankOrder(s, b, 100);
@@ -175,6 +178,7 @@ public class GatewayTests
     [Fact]
     public void KbpaySxReturnPaysOnlyTheExactAmount()
     {
+        Kbpay();
         string orderNo = PayTests.CentreBankOrder(PayShop.Create(), new PayBrowser(), 100);
         string ret = "Pay/kb/sx/Return.aspx?result=1&user_id=kb1&sp_id=1&sp_billno=" + orderNo + "&sp_extdata=x&total_fee=";
         Func<string, string> sign = fee => Md5("user_id=kb1&sp_id=1&sp_billno=" + orderNo + "&sp_key=k14&total_fee=" + fee + "&sp_extdata=x").ToUpper();

@@ -87,6 +87,7 @@ namespace SystemWeb
                             HiddenField2.Value = gid.ToString();
                         }
                     }
+                    catch (System.Threading.ThreadAbortException) { throw; }
                     catch (Exception ex)
                     {
                         throw new Exception("请通过充值所在区域留言:" + ex.Message);
