@@ -167,6 +167,10 @@ public class AdminAccountTests
         Assert.Equal(4f, Convert.ToSingle(after.Rows[0]["percentage"]));
         Assert.Equal(DBNull.Value, after.Rows[1]["percentage"]);
         Assert.False(AgentPriceBLL.Exists(third)); // emptied: removed
+
+        site.Get("/admin/admin_AgentInfo.aspx?type=del&agentID=" + id);
+        Assert.Contains("删除成功", site.Html);
+        Assert.Equal(0, PayShop.Query("select id from agent where id=@p0", id).Rows.Count);
     }
 
     [Fact]
@@ -248,7 +252,7 @@ public class AdminAccountTests
         long gameId = PayShop.Insert("insert into games (gameName, gameType, userID, createDate) values (@p0, 1, @p1, now())", game, m.Id);
         string url = "/messagebox/Default.aspx?sign=" + System.Net.WebUtility.UrlEncode(PayShop.Encry(gameId.ToString(), "YOUR_KEYCODE"));
         SiteClient player = new SiteClient();
-        Assert.Equal("留言功能被关闭", SiteClient.Alert(player.Get(url))); // the merchant's board is off // the merchant's board is off
+        Assert.Equal("留言功能被关闭", SiteClient.Alert(player.Get(url))); // the merchant's board is off
 
         PayShop.Query("update users set messageboard=1 where id=@p0", m.Id);
         player.Get(url);

@@ -71,6 +71,22 @@ public class AgentTests
     }
 
     [Fact]
+    public void AgentSignsUpFromTheSignInPageAndATakenNameIsRefused()
+    {
+        Agent a = new Agent();
+        a.Name = Merchant.Unique("r");
+        a.Site.Get("/agent/Default.aspx");
+        a.Site.PostBack("Btn_Reg");
+        Assert.EndsWith("/AgentReg.aspx", a.Site.Url.AbsolutePath);
+        Assert.Equal("注册成功,请先登录！", SiteClient.Alert(a.Site.PostBack("Submit", "txtAgentName", a.Name, "txtPass", a.Password, "txtName", "代理乙")));
+        a.Id = Convert.ToInt32(Row("select id from agent where agentName=@p0", a.Name)[0]);
+        a.Site.Get("/AgentReg.aspx");
+        Assert.Equal("用户名已存在！", SiteClient.Alert(a.Site.PostBack("Submit", "txtAgentName", a.Name, "txtPass", "x")));
+        a.Login();
+        Assert.EndsWith("/agent/main.aspx", a.Site.Url.AbsolutePath);
+    }
+
+    [Fact]
     public void SignInRefusesEmptyAndWrongPassword()
     {
         Agent a = Agent.Create();
