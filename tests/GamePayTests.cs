@@ -5,9 +5,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using Tests.Support;
 using Xunit;
@@ -22,21 +24,19 @@ public class GamePayFixture : IDisposable
     public readonly string Key = Guid.NewGuid().ToString("N");
     public readonly string GamePath = @"D:\gp" + Guid.NewGuid().ToString("N").Substring(0, 6) + @"\Mir200\Envir";
     public int UserId, TempletId, GameId;
-    public GamePayInstance On, NoBf;
+    public GamePayInstance On;
     Process xvfb;
 
     public GamePayFixture()
     {
-        if (!File.Exists(Path.Combine(Path.GetTempPath(), ".X11-unix", "X99")))
-        {
-            xvfb = Process.Start(new ProcessStartInfo("Xvfb", ":99 -screen 0 1024x768x24") { UseShellExecute = false });
-            Thread.Sleep(2000);
-        }
+        // Xvfb exits at once when :99 is already served (a killed one's lock and socket it clears itself)
+        xvfb = Process.Start(new ProcessStartInfo("Xvfb", ":99 -screen 0 1024x768x24") { UseShellExecute = false, RedirectStandardError = true });
+        Thread.Sleep(2000);
+        Environment.SetEnvironmentVariable("DISPLAY", ":99");
         UserId = Db.Id("insert into users(userName,password,state,secretkey,regTime) values(@a,'pw',1,@b,now())", UserName, Key);
         // 元宝 1:100, 附加 and 积分 on, one equipment gift at 100
         TempletId = Db.Id("insert into Template(UserId,TemplateName,gametype,CurrencyName,NPCName,NPCCoordinate,RechargeProportion,IsPresentation,ShowName,ScriptName,ReProportion,IsIntegration,InProportion,name1,address1,name2,address2,IsIncentivegift,Incentivegift,tiqunum) values(@a,'gp',1,'元宝','充值使者','3:330,330',100,1,0,'GAMEDIAMOND',10,1,1,'jf','..\\jf.txt','yb','..\\yb.txt',1,'100,1,屠龙',1)", UserId);
-        On = new GamePayInstance(this, "1");
-        NoBf = new GamePayInstance(this, "0");
+        On = new GamePayInstance(this);
         GameId = NewGame(On.Port);
     }
 
@@ -45,14 +45,33 @@ public class GamePayFixture : IDisposable
         return Db.Id("insert into games(gameName,gameType,userID,host,port,gamePath,TempletID,createDate,yuanbao) values('一区',1,@a,'127.0.0.1',@b,@c,@d,now(),100)", UserId, port, GamePath, TempletId);
     }
 
-    AppDomain soapDomain;
+    AppDomain formsDomain;
 
-    /// <summary>GamePay's own proxy of GetService.asmx, in a domain of its own: under Mono the web services
+    /// <summary>GamePay's own forms in this process, in a domain of their own: under Mono the web services
     /// client switches the domain's configuration to the web one, where the connection string is gone.</summary>
-    public ServiceCall Service()
+    public GamePayForms Forms()
     {
-        if (soapDomain == null) soapDomain = AppDomain.CreateDomain("soap", null, AppDomain.CurrentDomain.SetupInformation);
-        return (ServiceCall)soapDomain.CreateInstanceAndUnwrap(typeof(ServiceCall).Assembly.FullName, typeof(ServiceCall).FullName);
+        if (formsDomain == null) formsDomain = AppDomain.CreateDomain("gamepay", null, AppDomain.CurrentDomain.SetupInformation);
+        return (GamePayForms)formsDomain.CreateInstanceAndUnwrap(typeof(GamePayForms).Assembly.FullName, typeof(GamePayForms).FullName);
+    }
+
+    public static int FreePort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    /// <summary>A config.ini as GamePay's config dialog writes it, in a new directory; returns its path.</summary>
+    public string Config(int port, string key, string bufa)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "gamepay-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "config.ini"), "[config]\r\nport=" + port + "\r\nkey=" + key + "\r\nuserid=" + UserName
+            + "\r\nipaddress=127.0.0.1\r\nweburl=" + SiteClient.BaseUrl + "\r\nbufa=" + bufa + "\r\n");
+        return Path.Combine(dir, "config.ini");
     }
 
     /// <summary>The signature both sides compute: md5(secretkey + userName), lowercase hex.</summary>
@@ -80,33 +99,99 @@ public class GamePayFixture : IDisposable
     public void Dispose()
     {
         On.Dispose();
-        NoBf.Dispose();
-        if (xvfb != null) { try { xvfb.Kill(); } catch { } }
-        if (soapDomain != null) AppDomain.Unload(soapDomain);
+        if (formsDomain != null) AppDomain.Unload(formsDomain);
+        if (!xvfb.HasExited) xvfb.Kill();
     }
 }
 
-public class ServiceCall : MarshalByRefObject
+/// <summary>GamePay's frmMain and frmConfig, each on a UI thread of its own (Application.Run), driven through
+/// their menu items, buttons and handlers. GamePay keeps config.ini beside its exe (in this process the test
+/// runner's directory), so each form is given the config.ini of a temp directory instead.</summary>
+public class GamePayForms : MarshalByRefObject
 {
-    static GamePay.siteServices.GetService Proxy()
+    Form main;
+
+    static object Field(object o, string name)
     {
-        return new GamePay.siteServices.GetService { Url = SiteClient.BaseUrl + "GetService.asmx" };
+        return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
     }
 
-    /// <summary>getGameList's msg, and the listed ids as ",1,2,".</summary>
-    public string GameList(string userid, string key, string ip, out string ids)
+    static void SetField(object o, string name, object value)
     {
-        string msg = "";
-        DataSet ds = Proxy().getGameList(userid, key, ip, ref msg);
-        ids = ",";
-        if (ds != null) foreach (DataRow dr in ds.Tables[0].Rows) ids += dr["id"] + ",";
-        return msg;
+        o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
     }
 
-    public string InstallInfo(string userid, string key, int gameId, out string msg)
+    static Form Run(Func<Form> create)
     {
-        msg = "";
-        return Proxy().getInstallGameInfo(userid, key, gameId, ref msg);
+        Form form = null;
+        Thread ui = new Thread(() => { Form f = create(); form = f; Application.Run(f); });
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.IsBackground = true;
+        ui.Start();
+        while (form == null || !form.IsHandleCreated) Thread.Sleep(50);
+        form.Invoke((MethodInvoker)delegate { });   // shown, Load done
+        return form;
+    }
+
+    /// <summary>The config dialog: fills its boxes, presses 保存 and closes the message box it shows.</summary>
+    public void Configure(string ini, string port, string key, string user, string ip, string weburl)
+    {
+        Form dlg = Run(() => { GamePay.frmConfig c = new GamePay.frmConfig(); SetField(c, "ini", new GamePay.iniClass(ini)); return c; });
+        dlg.Invoke((MethodInvoker)delegate
+        {
+            ((TextBox)Field(dlg, "txtPort")).Text = port;
+            ((TextBox)Field(dlg, "txtKey")).Text = key;
+            ((TextBox)Field(dlg, "txtUserid")).Text = user;
+            ((TextBox)Field(dlg, "txtIp")).Text = ip;
+            ((TextBox)Field(dlg, "txtWebUrl")).Text = weburl;
+        });
+        dlg.BeginInvoke((MethodInvoker)delegate { ((Button)Field(dlg, "btnSave")).PerformClick(); });
+        for (int i = 0; i < 100; i++)
+        {
+            Thread.Sleep(100);
+            Form box = null;
+            dlg.Invoke((MethodInvoker)delegate { foreach (Form o in Application.OpenForms) if (o != dlg) box = o; });
+            if (box != null)
+            {
+                dlg.Invoke((MethodInvoker)delegate { box.Close(); });
+                return;
+            }
+        }
+        throw new Exception("frmConfig showed no message box");
+    }
+
+    /// <summary>Opens frmMain (its Load lists the partitions and starts the service).</summary>
+    public void Open(string ini)
+    {
+        main = Run(() => { GamePay.frmMain m = new GamePay.frmMain(); SetField(m, "inipath", ini); return m; });
+    }
+
+    /// <summary>Clicks a menu item (btnStart, btnStop, btnClear, tsbtnSync); returns when its handler is done.</summary>
+    public void Click(string item)
+    {
+        main.Invoke((MethodInvoker)delegate { ((ToolStripItem)Field(main, item)).PerformClick(); });
+    }
+
+    /// <summary>The Text of a control or status label (lblport, lblstate, txtMsg).</summary>
+    public string Text(string name)
+    {
+        return (string)main.Invoke((Func<string>)(() => { object c = Field(main, name); return (string)c.GetType().GetProperty("Text").GetValue(c); }));
+    }
+
+    /// <summary>The partition tree as "name#id," per node.</summary>
+    public string Tree()
+    {
+        return (string)main.Invoke((Func<string>)(() => { string s = ""; foreach (TreeNode n in ((TreeView)Field(main, "gameList")).Nodes) s += n.Text + "#" + n.Tag + ","; return s; }));
+    }
+
+    public void Check(int gameId)
+    {
+        main.Invoke((MethodInvoker)delegate { foreach (TreeNode n in ((TreeView)Field(main, "gameList")).Nodes) n.Checked = n.Tag.ToString() == gameId.ToString(); });
+    }
+
+    public void Close()
+    {
+        main.Invoke((MethodInvoker)delegate { main.Close(); });
     }
 }
 
@@ -118,19 +203,14 @@ public class GamePayInstance : IDisposable
     readonly string gamePath;
     readonly Process process;
 
-    public GamePayInstance(GamePayFixture f, string bufa)
+    public GamePayInstance(GamePayFixture f)
     {
         gamePath = f.GamePath;
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        Port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        Dir = Path.Combine(Path.GetTempPath(), "gamepay-" + Guid.NewGuid().ToString("N"));
+        Port = GamePayFixture.FreePort();
+        Dir = Path.GetDirectoryName(f.Config(Port, f.Key, "1"));
         RunDir = Path.Combine(Dir, "run");
         Directory.CreateDirectory(RunDir);
         File.Copy(typeof(GamePay.frmMain).Assembly.Location, Path.Combine(Dir, "GamePay.exe"));
-        File.WriteAllText(Path.Combine(Dir, "config.ini"), "[config]\r\nport=" + Port + "\r\nkey=" + f.Key + "\r\nuserid=" + f.UserName
-            + "\r\nipaddress=127.0.0.1\r\nweburl=" + SiteClient.BaseUrl + "\r\nbufa=" + bufa + "\r\n");
         File.WriteAllText(GameFile("MerChant.txt"), "");
         ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "GamePay.exe") + "\"") { UseShellExecute = false, WorkingDirectory = RunDir };
         psi.EnvironmentVariables["DISPLAY"] = ":99";
@@ -153,7 +233,12 @@ public class GamePayInstance : IDisposable
     /// <summary>Sends one message as the site's senders do and returns GamePay's reply.</summary>
     public string Send(string message)
     {
-        using (TcpClient c = new TcpClient("127.0.0.1", Port))
+        return Send(Port, message);
+    }
+
+    public static string Send(int port, string message)
+    {
+        using (TcpClient c = new TcpClient("127.0.0.1", port))
         {
             NetworkStream ns = c.GetStream();
             ns.ReadTimeout = 15000;
@@ -230,14 +315,55 @@ public class GamePayTests : IClassFixture<GamePayFixture>
         return orderNo;
     }
 
-    [Fact]
-    public void InstallFromTheSitesInstallInfoWritesScriptsNpcAndMerChantLine()
+    /// <summary>Polls (GamePay logs and lists from its own threads) until read() contains the text.</summary>
+    static string Eventually(Func<string> read, string text)
     {
-        string msg;
-        string install = f.Service().InstallInfo(f.UserName, f.Key, f.GameId, out msg);
-        Assert.Equal("ok", msg);
+        string value = "";
+        for (int i = 0; i < 75 && !(value = read()).Contains(text); i++) Thread.Sleep(200);
+        return value;
+    }
 
-        Assert.Equal("1", f.On.Send(install));
+    [Fact]
+    public void ConfigDialogThenMenuStartsStopsAndClears()
+    {
+        string ini = Path.Combine(Path.GetTempPath(), "gamepay-" + Guid.NewGuid().ToString("N"), "config.ini");
+        Directory.CreateDirectory(Path.GetDirectoryName(ini));
+        int port = GamePayFixture.FreePort();
+        GamePayForms forms = f.Forms();
+        forms.Configure(ini, port.ToString(), f.Key, f.UserName, "127.0.0.1", SiteClient.BaseUrl);
+        string config = File.ReadAllText(ini);
+        Assert.Contains("port=" + port, config);
+        Assert.Contains("key=" + f.Key, config);
+        Assert.Contains("userid=" + f.UserName, config);
+        Assert.Contains("bufa=1", config);
+
+        forms.Open(ini);
+        try
+        {
+            Assert.Equal("已启用", forms.Text("lblstate"));
+            Assert.Equal(port.ToString(), forms.Text("lblport"));
+            forms.Click("btnStop");
+            Assert.Equal("禁用", forms.Text("lblstate"));
+            Assert.Equal("", forms.Text("lblport"));
+            Assert.Throws<SocketException>(() => GamePayInstance.Send(port, "ping"));
+            forms.Click("btnStart");
+            Assert.Equal(port.ToString(), forms.Text("lblport"));
+            Assert.Equal("0", GamePayInstance.Send(port, "ping"));
+            Assert.Contains("启动服务成功", forms.Text("txtMsg"));
+            forms.Click("btnClear");
+            Assert.Equal("", forms.Text("txtMsg"));
+        }
+        finally { forms.Close(); }
+    }
+
+    [Fact]
+    public void CopyServerWithClientUpdateInstallsThePartitionInGamePay()
+    {
+        SiteClient site = f.Merchant();
+        site.Get("/UserApp/CopyServer.aspx?id=" + f.GameId);
+        site.DoPostBack("lbtnSubmit", "", "txtGameName", "二区" + Guid.NewGuid().ToString("N").Substring(0, 6), "rbtnUpdate", "1");
+        Assert.Equal("添加分区成功", SiteClient.Alert(site.Html));
+
         Assert.Contains("GAMEGOLD + 100", f.On.WaitFor(@"QuestDiary\HF元宝\hf.txt", "GAMEGOLD + 100"));
         Assert.Contains("屠龙", f.On.WaitFor(@"QuestDiary\HF装备\hf.txt", "屠龙"));
         Assert.Contains(@"#CALL [\HF积分\hf.txt] @领取积分", f.On.WaitFor(@"Market_Def\充值使者-3.txt", "#CALL"));
@@ -274,28 +400,81 @@ public class GamePayTests : IClassFixture<GamePayFixture>
     }
 
     [Fact]
-    public void GetServiceListsTheMerchantsPartitionsAndRefusesAWrongKey()
+    public void PartitionListOnStartAndSyncInstallsTheCheckedOne()
     {
-        string ids;
-        Assert.Equal("OK", f.Service().GameList(f.UserName, f.Key, "127.0.0.1", out ids));
-        Assert.Contains("," + f.GameId + ",", ids);
-
-        Assert.Equal("用户名或密钥错误", f.Service().GameList(f.UserName, "wrong", "127.0.0.1", out ids));
+        int port = GamePayFixture.FreePort();
+        string ini = f.Config(port, f.Key, "1");
+        string cwd = Environment.CurrentDirectory;
+        GamePayForms forms = f.Forms();
+        forms.Open(ini);
+        try
+        {
+            Assert.Contains("一区#" + f.GameId + ",", Eventually(forms.Tree, "#" + f.GameId + ","));
+            forms.Check(f.GameId);
+            // the game path's files land in the working directory
+            Environment.CurrentDirectory = Path.GetDirectoryName(ini);
+            File.WriteAllText(f.GamePath + "\\MerChant.txt", "");
+            forms.Click("tsbtnSync");
+            Assert.Contains("安装成功", forms.Text("txtMsg"));
+            Assert.Contains("GAMEGOLD + 100", File.ReadAllText(f.GamePath + @"\QuestDiary\HF元宝\hf.txt"));
+        }
+        finally { Environment.CurrentDirectory = cwd; forms.Close(); }
     }
 
     [Fact]
-    public void MessageWithWrongKeyOrSignatureIsRefusedWithZero()
+    public void PartitionListWithAWrongKeyLogsTheServicesMessage()
     {
-        Assert.Equal("0", f.On.Send(f.Key + "^" + f.GamePath + "^delete^" + f.Sign("other")));
-        Assert.Equal("0", f.On.Send("other^" + f.GamePath + "^delete^" + f.Sign(f.Key)));
+        GamePayForms forms = f.Forms();
+        forms.Open(f.Config(GamePayFixture.FreePort(), "wrong", "1"));
+        try
+        {
+            Assert.Contains("用户名或密钥错误", Eventually(() => forms.Text("txtMsg"), "用户名或密钥错误"));
+            Assert.Equal("", forms.Tree());
+        }
+        finally { forms.Close(); }
     }
 
     [Fact]
-    public void GmResendIsRefusedWithTwoWhenBufaIsDisabled()
+    public void MessageWithWrongKeyOrSignatureIsRefusedWithZeroAndLogged()
     {
-        // the message ~/UserApp/sendMoneyPage.aspx sends
-        string gm = f.Key + "^" + f.GamePath + "^gm1^10^10^10^10^1^GM补发^" + f.Sign(f.Key) + "^一区";
-        Assert.Equal("2", f.NoBf.Send(gm));
+        int port = GamePayFixture.FreePort();
+        GamePayForms forms = f.Forms();
+        forms.Open(f.Config(port, f.Key, "1"));
+        try
+        {
+            Assert.Equal("0", GamePayInstance.Send(port, f.Key + "^" + f.GamePath + "^delete^" + f.Sign("other")));
+            Assert.Equal("0", GamePayInstance.Send(port, "other^" + f.GamePath + "^delete^" + f.Sign(f.Key)));
+            Assert.Contains("非法数据请求other^", Eventually(() => forms.Text("txtMsg"), "非法数据请求other^"));
+            Assert.Contains("非法数据请求" + f.Key, forms.Text("txtMsg"));
+        }
+        finally { forms.Close(); }
+    }
+
+    [Fact]
+    public void SendMoneyPageResendsAndIsRefusedWithTwoWhenBufaIsDisabled()
+    {
+        string player = "gm" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        SiteClient site = f.Merchant();
+        site.Get("/UserApp/sendMoneyPage.aspx");
+        site.PostBack("btn_Submit", "myserver", f.GameId.ToString(), "username", player, "money", "12", "giftScale", "0");
+        Assert.Equal("发送成功", SiteClient.Alert(site.Html));
+        Assert.Contains(player, f.On.WaitFor(@"QuestDiary\HF元宝\10.txt", player));
+        Assert.Contains(player, f.On.WaitFor(@"QuestDiary\HF积分\2.txt", player));
+
+        // 禁用补发 saved in config.ini (bufa=0)
+        int port = GamePayFixture.FreePort();
+        int gameId = f.NewGame(port);
+        GamePayForms forms = f.Forms();
+        forms.Open(f.Config(port, f.Key, "0"));
+        try
+        {
+            site.Get("/UserApp/sendMoneyPage.aspx");
+            site.PostBack("btn_Submit", "myserver", gameId.ToString(), "username", player, "money", "12", "giftScale", "0");
+            Assert.Equal("发送失败", SiteClient.Alert(site.Html));
+            Assert.Contains("系统禁用补发", forms.Text("txtMsg"));
+            Assert.Equal(0, Convert.ToInt32(Db.Scalar("select state from YbState where gameID=@a", gameId)));
+        }
+        finally { forms.Close(); }
     }
 
     [Fact]

@@ -10,9 +10,18 @@ using Xunit;
 
 // Issue 11: the gateway send and notify/return pages. The test plays the gateway: it signs the notification
 // itself with the key in the interface table (or, for the RalvaTec SDK, the key in web.config).
-public class GatewayTests
+// The orders are filed on the partition of the GamePay the fixture starts, so each paid one is delivered.
+public class GatewayTests : IClassFixture<GamePayFixture>
 {
     static Dictionary<string, string> F(params string[] kv) { return PayBrowser.Fields(kv); }
+
+    readonly int gameId;
+    PayShop Shop { get { return new PayShop { GameId = gameId }; } }
+
+    public GatewayTests(GamePayFixture fixture)
+    {
+        gameId = fixture.GameId;
+    }
 
     static GatewayTests()
     {
@@ -51,6 +60,14 @@ public class GatewayTests
 
     internal static int Status(string orderNo) { return Convert.ToInt32(PayShop.Order(orderNo)["status"]); }
 
+    // paid, delivered to GamePay and logged in YbState once
+    internal static void Paid(string orderNo)
+    {
+        Assert.Equal(1, Status(orderNo));
+        Assert.Equal(1, Convert.ToInt32(PayShop.Order(orderNo)["clientstate"]));
+        Assert.Equal(1, Convert.ToInt32(PayShop.Query("select count(*) from YbState where orderNo=@p0 and state=1", orderNo).Rows[0][0]));
+    }
+
     internal static string GatewayServer(string path, string body)
     {
         using (WebClient c = new WebClient())
@@ -63,7 +80,7 @@ public class GatewayTests
     [Fact]
     public void RalvaTecBankSignsTheRequestAndItsSignedCallbackPaysTheOrder()
     {
-        PayShop s = PayShop.Create();
+        PayShop s = Shop;
         PayBrowser b = new PayBrowser();
         string orderNo = GatewayTestsOrder(s, b);
         string page = b.Get(b.Location.Replace("../../", ""));
@@ -76,7 +93,7 @@ public class GatewayTests
         Assert.Contains("交易签名无效", b.Get("Pay/RalvaTec/bank/Callback.aspx?" + string.Format(q, v) + "bad"));
         Assert.Equal(0, Status(orderNo));
         Assert.Contains("支付成功!,请到指定NPC领取元宝<br>订单号:" + orderNo, b.Get("pay/Ralvatec/bank/Callback.aspx?" + string.Format(q, v) + Hmac(string.Concat(v))));
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
     static string GatewayTestsOrder(PayShop s, PayBrowser b)
@@ -87,7 +104,7 @@ public class GatewayTests
     [Fact]
     public void RalvaTecCardIsRefusedUnlessTheGatewayTakesItAndItsSignedCallbackPaysTheOrder()
     {
-        PayShop s = PayShop.Create();
+        PayShop s = Shop;
         PayBrowser b = new PayBrowser();
         string card = "RC" + s.GameId;
         string orderNo = PayTests.CardOrder(s, b, card);
@@ -107,13 +124,13 @@ public class GatewayTests
         Assert.Contains("交易签名无效", b.Get("Pay/RalvaTec/card/Callback.aspx?" + q + "00"));
         Assert.Equal(0, Status(orderNo));
         Assert.StartsWith("SUCCESS", b.Get("Pay/RalvaTec/card/Callback.aspx?" + q + Hmac(string.Concat(v))));
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
     [Fact]
     public void AlipaySignsTheRequestAndPaysOnlyWhatAlipayConfirms()
     {
-        PayShop s = PayShop.Create();
+        PayShop s = Shop;
         PayBrowser b = new PayBrowser();
         b.Get(s.CenterUrl);
         b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "2", "tczmoney", "20", "ImageButton2.x", "1", "ImageButton2.y", "1"));
@@ -133,13 +150,13 @@ public class GatewayTests
         Assert.Equal(0, Status(orderNo));
         GatewayServer("/__set", "match=" + notifyId + "&reply=true");
         Assert.Contains("支付成功!,请到指定NPC领取元宝<br>订单号:" + orderNo, b.Get(ret));
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
     [Fact]
     public void TenpaySignsTheRequestAndItsSignedReturnPaysTheOrder()
     {
-        PayShop s = PayShop.Create();
+        PayShop s = Shop;
         PayBrowser b = new PayBrowser();
         b.Get(s.CenterUrl);
         b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "3", "tczmoney", "20", "ImageButton2.x", "1", "ImageButton2.y", "1"));
@@ -155,14 +172,14 @@ public class GatewayTests
         Assert.Contains("认证签名失败", b.Get(ret + "00"));
         Assert.Equal(0, Status(orderNo));
         Assert.Contains("/Pay/721k/ShowPay.aspx", b.Get(ret + Md5(signed + "&key=k2", "gb2312").ToUpper()));
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
     [Fact]
     public void KbpayReturnChecksTheSignAndPaysTheOrder()
     {
         Kbpay();
-        PayShop s = PayShop.Create();
+        PayShop s = Shop;
         PayBrowser b = new PayBrowser();
         string orderNo = PayTests.CentreBankOrder(s, b, 100);
         b.Get("Pay/721k/bank/Send.aspx?billNo=" + orderNo + "&money=100&type=a");
@@ -172,21 +189,21 @@ public class GatewayTests
         Assert.Contains("签名错误", b.Get(ret + "00"));
         Assert.Equal(0, Status(orderNo));
         Assert.Equal("ok", b.Get(ret + Md5(q, "utf-8").ToUpper()).Trim());
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
     [Fact]
     public void KbpaySxReturnPaysOnlyTheExactAmount()
     {
         Kbpay();
-        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), new PayBrowser(), 100);
+        string orderNo = PayTests.CentreBankOrder(Shop, new PayBrowser(), 100);
         string ret = "Pay/kb/sx/Return.aspx?result=1&user_id=kb1&sp_id=1&sp_billno=" + orderNo + "&sp_extdata=x&total_fee=";
         Func<string, string> sign = fee => Md5("user_id=kb1&sp_id=1&sp_billno=" + orderNo + "&sp_key=k14&total_fee=" + fee + "&sp_extdata=x").ToUpper();
         Assert.Equal("签名错误", new PayBrowser().Get(ret + "100&sign=00").Trim());
         Assert.Equal("fail", new PayBrowser().Get(ret + "90&sign=" + sign("90")).Trim());
         Assert.Equal(0, Status(orderNo));
         Assert.Equal("ok", new PayBrowser().Get(ret + "100&sign=" + sign("100")).Trim());
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
     // 721k: the card page submits the card server to server (payList 5 routed to 721k for this test), the
@@ -194,7 +211,7 @@ public class GatewayTests
     [Fact]
     public void Card721kSubmitsTheSignedCardAndItsCallbackPaysTheReportedAmount()
     {
-        PayShop s = PayShop.Create();
+        PayShop s = Shop;
         PayBrowser b = new PayBrowser();
         string card = "K" + s.GameId, orderNo;
         PayShop.Insert("update payList set parent='15173' where id=5");
@@ -217,7 +234,7 @@ public class GatewayTests
         Assert.Equal("签名错误", b.Get(cb + "00").Trim());
         Assert.Equal(0, Status(orderNo));
         Assert.Equal("OK", b.Get(cb + Md5(string.Format(q, "b3") + "&key=k3").ToUpper()).Trim());
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
         Assert.Equal(40m, Convert.ToDecimal(PayShop.Order(orderNo)["price"]));   // repaired to the amount paid
     }
 
@@ -225,7 +242,7 @@ public class GatewayTests
     public void IpsSignsTheRequestAndItsReturnPaysOnlyTheFullAmount()
     {
         PayBrowser b = new PayBrowser();
-        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), b, 100), date = DateTime.Now.ToString("yyyyMMdd");
+        string orderNo = PayTests.CentreBankOrder(Shop, b, 100), date = DateTime.Now.ToString("yyyyMMdd");
         string form = b.Get("Pay/ips/Send.aspx?billNo=" + orderNo + "&money=100&type=a");
         Assert.Contains("name=\"Mer_code\" value=\"m13\"", form);
         Assert.Contains("name=\"SignMD5\" value=\"" + Md5(orderNo + "100" + date + "RMBk13") + "\"", form);
@@ -234,7 +251,7 @@ public class GatewayTests
         Assert.Contains("提交金额与支付金额不符", b.Get(ret + "90&signature=" + Md5(orderNo + "90" + date + "Yi1RMBk13")));
         Assert.Equal(0, Status(orderNo));
         Assert.Contains("支付成功!,请到指定NPC领取元宝<br>订单号:" + orderNo, b.Get(ret + "100&signature=" + Md5(orderNo + "100" + date + "Yi1RMBk13")));
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
     // 19pay: the bank send form and its return (which now marks the order paid), and the card notification
@@ -242,7 +259,7 @@ public class GatewayTests
     public void JxPaySignsTheBankFormAndItsBankAndCardNotificationsPayTheOrder()
     {
         PayBrowser b = new PayBrowser();
-        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), b, 100);
+        string orderNo = PayTests.CentreBankOrder(Shop, b, 100);
         string form = b.Get("Pay/JxPay/bank/send.aspx?billNo=" + orderNo + "&money=100");
         string date = PayBrowser.Hidden(form.Replace('"', '\''), "order_date"), returl = PayBrowser.Hidden(form.Replace('"', '\''), "returl");
         Assert.Equal(Md5("version_id=2.00&merchant_id=m10&order_date=" + date + "&order_id=" + orderNo + "&amount=100&currency=RMB&returl=" + returl + "&pm_id=BC&pc_id=&merchant_key=k10"),
@@ -250,9 +267,9 @@ public class GatewayTests
         string bank = "version_id=2.00&merchant_id=m10&order_date=" + date + "&order_id=" + orderNo + "&amount=100&currency=RMB&pay_sq=q1&pay_date=" + date + "&pc_id=&result=Y";
         Assert.Contains("数据可疑", b.Get("Pay/721k/bank/Callback.aspx?" + bank + "&verifystring=00"));
         Assert.Contains("支付成功!<br>订单号:" + orderNo, b.Get("Pay/721k/bank/Callback.aspx?" + bank + "&verifystring=" + Md5(bank + "&merchant_key=k10")));
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
 
-        orderNo = PayTests.CentreBankOrder(PayShop.Create(), b, 100);
+        orderNo = PayTests.CentreBankOrder(Shop, b, 100);
         string card = "version_id=2.00&merchant_id=m11&order_id=" + orderNo + "&result=Y&order_date=" + date + "&amount={0}&currency=RMB&pay_sq=q1&pay_date=" + date
             + "&count=1&card_num1=c&card_pwd1=p&pc_id1=x&card_status1=0&card_code1=0&card_date1=" + date + "&r1=";
         Func<string, string> notify = amount => b.Get("Pay/721k/card/Callback.aspx?" + string.Format(card, amount) + "&verifystring=" + Md5(string.Format(card, amount) + "&merchant_key=k11")).Trim();
@@ -260,40 +277,61 @@ public class GatewayTests
         Assert.Contains("提交金额与支付金额不符", notify("90"));
         Assert.Equal(0, Status(orderNo));
         Assert.Equal("Y", notify("100"));
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
     [Fact]
     public void VovlineCallbackChecksTheSignAndPaysTheOrder()
     {
-        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), new PayBrowser(), 100);
+        string orderNo = PayTests.CentreBankOrder(Shop, new PayBrowser(), 100);
         string[] v = { "m16", "GB", orderNo, "20240101", "RMB", "10000", "r", "ref1", "20240101", "Y" };
         string q = string.Format("p_mid={0}&p_language={1}&p_orderid={2}&p_orderdate={3}&p_currency={4}&p_amount={5}&remark={6}&p_refid={7}&p_refdate={8}&p_paystatus={9}&p_signature=", v);
         Assert.Equal("[error]", new PayBrowser().Get("Pay/vovline/CallBack.aspx?" + q + "00").Trim());
         Assert.Equal(0, Status(orderNo));
         Assert.Equal("[Succeed]", new PayBrowser().Get("Pay/vovline/CallBack.aspx?" + q + Md5(string.Concat(v) + "k16")).Trim());
-        Assert.Equal(1, Status(orderNo));
+        Paid(orderNo);
     }
 
-    // bank send pages of the gateways the seed routes no payment to: chinabank's form, Ekapay's and cardla's redirects
+    // bank send pages of the gateways the seed routes no payment to: chinabank's form, Ekapay's and cardla's
+    // redirects, and their notifications (chinabank's at the v_url its form names)
     [Fact]
-    public void ChinabankEkapayAndCardlaSignTheirBankRequests()
+    public void ChinabankEkapayAndCardlaSignTheirBankRequestsAndTheirSignedNotificationsPay()
     {
         PayBrowser b = new PayBrowser();
-        string orderNo = PayTests.CentreBankOrder(PayShop.Create(), b, 100);
+        string orderNo = PayTests.CentreBankOrder(Shop, b, 100);
         string form = b.Get("Pay/chinabank/Send.aspx?billNo=" + orderNo + "&money=100").Replace('"', '\'');
         Assert.Equal(Md5("100CNY" + orderNo + "m7" + PayBrowser.Hidden(form, "v_url") + "k7").ToUpper(), PayBrowser.Hidden(form, "v_md5info"));
+        string ret = PayBrowser.Hidden(form, "v_url") + "?v_oid=" + orderNo + "&v_pstatus=20&v_moneytype=CNY&v_amount=";
+        Assert.Contains("校验失败", b.Get(ret + "100&v_md5str=00"));
+        Assert.Contains("提交金额与支付金额不符", b.Get(ret + "90&v_md5str=" + Md5(orderNo + "2090CNYk7").ToUpper()));
+        Assert.Equal(0, Status(orderNo));
+        Assert.Contains("支付成功!,请到指定NPC领取元宝<br>订单号:" + orderNo, b.Get(ret + "100&v_md5str=" + Md5(orderNo + "20100CNYk7").ToUpper()));
+        Paid(orderNo);
 
+        orderNo = PayTests.CentreBankOrder(Shop, b, 100);
         b.Get("Pay/Eka/Send.aspx?billNo=" + orderNo + "&money=100&type=a");
         string raw = b.Location.Substring(b.Location.IndexOf('?') + 1, b.Location.IndexOf("&sign=") - b.Location.IndexOf('?') - 1);
         Assert.StartsWith("http://port.ekapay.cc/chargebank.aspx?parter=m12&", b.Location);
         Assert.Contains("&value=100&orderid=" + orderNo + "&", raw);
         Assert.Equal(Md5(raw + "k12"), PayBrowser.Param(b.Location, "sign"));
+        string eka = "orderid=" + orderNo + "&opstate=0&ovalue=100";
+        Assert.Equal("opstate=-2", b.Get("Pay/Eka/Callback.aspx?" + eka + "&sign=00").Trim());
+        Assert.Equal(0, Status(orderNo));
+        for (int i = 0; i < 2; i++)
+            Assert.Equal("opstate=0", b.Get("Pay/Eka/Callback.aspx?" + eka + "&sign=" + Md5(eka + "k12")).Trim());
+        Paid(orderNo);
 
+        orderNo = PayTests.CentreBankOrder(Shop, b, 100);
         b.Get("Pay/cardla/send.aspx?billNo=" + orderNo + "&money=100&type=a");
         Assert.StartsWith(Setting("kalaUrl") + "?customerid=10001&orderNumber=" + orderNo + "&ordermoney=100&", b.Location);
         Assert.Equal(Md5("customerid=10001&ordernumber=" + orderNo + "&cardno=" + PayBrowser.Param(b.Location, "cardNo") + "&ordermoney=100&key=k2"),
             PayBrowser.Param(b.Location, "sign"), StringComparer.OrdinalIgnoreCase);
+        string kl = "customerid=10001&ordernumber=" + orderNo + "&cardno=icbc&ordermoney=100&state=1";
+        Assert.Equal("签名错误", b.Get("Pay/cardla/Receive.aspx?" + kl + "&sign=00").Trim());
+        Assert.Equal(0, Status(orderNo));
+        for (int i = 0; i < 2; i++)
+            Assert.Equal("OK", b.Get("Pay/cardla/Receive.aspx?" + kl + "&sign=" + Md5(kl + "&key=k2").ToUpper()).Trim());
+        Paid(orderNo);
     }
 }
 
@@ -319,7 +357,6 @@ public class PaidOrderDeliveryTests : IClassFixture<GamePayFixture>
         Assert.StartsWith("SUCCESS", b.Get("Pay/RalvaTec/card/Callback.aspx?" + q + GatewayTests.Hmac(string.Concat(v))));
         Assert.Equal("true", b.Get("Pay/DisposeEvent.aspx?orderNo=" + orderNo));
         Assert.Contains("player1", f.On.WaitFor(@"QuestDiary\HF元宝\50.txt", "player1"));
-        Assert.Equal(1, Convert.ToInt32(PayShop.Order(orderNo)["clientstate"]));
-        Assert.Equal(1, Convert.ToInt32(PayShop.Query("select count(*) from YbState where orderNo=@p0 and state=1", orderNo).Rows[0][0]));
+        GatewayTests.Paid(orderNo);
     }
 }
