@@ -24,7 +24,7 @@ public class GamePayFixture : IDisposable
     public readonly string Key = Guid.NewGuid().ToString("N");
     public readonly string GamePath = @"D:\gp" + Guid.NewGuid().ToString("N").Substring(0, 6) + @"\Mir200\Envir";
     public int UserId, TempletId, GameId;
-    public GamePayInstance On;
+    public GamePayInstance On, NoBf;
     Process xvfb;
 
     public GamePayFixture()
@@ -36,7 +36,8 @@ public class GamePayFixture : IDisposable
         UserId = Db.Id("insert into users(userName,password,state,secretkey,regTime) values(@a,'pw',1,@b,now())", UserName, Key);
         // 元宝 1:100, 附加 and 积分 on, one equipment gift at 100
         TempletId = Db.Id("insert into Template(UserId,TemplateName,gametype,CurrencyName,NPCName,NPCCoordinate,RechargeProportion,IsPresentation,ShowName,ScriptName,ReProportion,IsIntegration,InProportion,name1,address1,name2,address2,IsIncentivegift,Incentivegift,tiqunum) values(@a,'gp',1,'元宝','充值使者','3:330,330',100,1,0,'GAMEDIAMOND',10,1,1,'jf','..\\jf.txt','yb','..\\yb.txt',1,'100,1,屠龙',1)", UserId);
-        On = new GamePayInstance(this);
+        On = new GamePayInstance(this, "1");
+        NoBf = new GamePayInstance(this, "0");
         GameId = NewGame(On.Port);
     }
 
@@ -99,8 +100,10 @@ public class GamePayFixture : IDisposable
     public void Dispose()
     {
         On.Dispose();
-        if (formsDomain != null) AppDomain.Unload(formsDomain);
-        if (!xvfb.HasExited) xvfb.Kill();
+        NoBf.Dispose();
+        // the forms keep their X connection to the end of the process (unloading their domain crashes in
+        // Mono's WinForms finalizers): neither the domain nor Xvfb is ended then
+        if (formsDomain == null && !xvfb.HasExited) xvfb.Kill();
     }
 }
 
@@ -124,12 +127,12 @@ public class GamePayForms : MarshalByRefObject
     static Form Run(Func<Form> create)
     {
         Form form = null;
-        Thread ui = new Thread(() => { Form f = create(); form = f; Application.Run(f); });
+        ManualResetEvent loaded = new ManualResetEvent(false);
+        Thread ui = new Thread(() => { form = create(); form.Load += delegate { loaded.Set(); }; Application.Run(form); });
         ui.SetApartmentState(ApartmentState.STA);
         ui.IsBackground = true;
         ui.Start();
-        while (form == null || !form.IsHandleCreated) Thread.Sleep(50);
-        form.Invoke((MethodInvoker)delegate { });   // shown, Load done
+        if (!loaded.WaitOne(30000)) throw new Exception(form + " did not load");
         return form;
     }
 
@@ -189,9 +192,11 @@ public class GamePayForms : MarshalByRefObject
         main.Invoke((MethodInvoker)delegate { foreach (TreeNode n in ((TreeView)Field(main, "gameList")).Nodes) n.Checked = n.Tag.ToString() == gameId.ToString(); });
     }
 
+    /// <summary>Stops the service and hides the form; it stays open, as GamePay's threads (partition list,
+    /// logging) still call into it and a closed frmMain would make them throw.</summary>
     public void Close()
     {
-        main.Invoke((MethodInvoker)delegate { main.Close(); });
+        main.Invoke((MethodInvoker)delegate { if (((ToolStripItem)Field(main, "btnStop")).Enabled) Click("btnStop"); main.Hide(); });
     }
 }
 
@@ -203,11 +208,11 @@ public class GamePayInstance : IDisposable
     readonly string gamePath;
     readonly Process process;
 
-    public GamePayInstance(GamePayFixture f)
+    public GamePayInstance(GamePayFixture f, string bufa)
     {
         gamePath = f.GamePath;
         Port = GamePayFixture.FreePort();
-        Dir = Path.GetDirectoryName(f.Config(Port, f.Key, "1"));
+        Dir = Path.GetDirectoryName(f.Config(Port, f.Key, bufa));
         RunDir = Path.Combine(Dir, "run");
         Directory.CreateDirectory(RunDir);
         File.Copy(typeof(GamePay.frmMain).Assembly.Location, Path.Combine(Dir, "GamePay.exe"));
