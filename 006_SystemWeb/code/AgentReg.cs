@@ -32,7 +32,7 @@ public class AgentReg : System.Web.UI.Page
         am.bankUser = txtBankUser.Value.Trim();
         am.bankCard = txtBankCard.Value.Trim();
         am.bankAddress = txtBankAddress.Value.Trim();
-        am.listIP = Request.ServerVariables["REMOTE_ADDR"];
+        am.listIP = SystemBLL.Order.pub.GetIp();
         am.listTime = DateTime.Now;
         am.regTime = DateTime.Now;
         if (AgentInfoBLL.Exists(am))

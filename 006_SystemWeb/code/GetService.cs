@@ -1,11 +1,9 @@
 using System;
 using System.Data;
-using System.Text;
 using System.Web.Services;
 using SystemBLL.Game;
 using SystemBLL.Template;
 using SystemBLL.User;
-using SystemComm;
 using SystemModel.Game;
 using SystemModel.Template;
 using SystemModel.User;
@@ -64,46 +62,7 @@ public class GetService : WebService
         }
         TemplateModel tempMod = TemplateBLL.Temp_GetModel(gmod.TempletID);
         UserInfoModel uModel = UserInfoBLL.GetModel(uid);
-        StringBuilder sb = new StringBuilder();
-        sb.Append(uModel.secretkey);    //通讯密钥
-        sb.Append("^" + gmod.gamePath);   //游戏登陆器路径
-        sb.Append("^" + tempMod.CurrencyName);  //游戏货币名称
-        sb.Append("^" + tempMod.NPCName);   //npc名称
-        sb.Append("^" + tempMod.NPCCoordinate.Replace(":", ","));   //npc坐标
-        sb.Append("^" + tempMod.RechargeProportion);    //充值比例
-        if (tempMod.IsPresentation == 1)
-        {
-            sb.Append("^" + new GetGame().getFjName(tempMod.ShowName));
-            sb.Append("," + tempMod.ScriptName);
-            sb.Append("," + tempMod.ReProportion);
-        }
-        else
-        {
-            sb.Append("^null");
-        }
-        if (tempMod.IsIntegration == 1)
-        {
-            sb.Append("^" + tempMod.InProportion);
-            sb.Append("," + tempMod.name1);
-            sb.Append("," + tempMod.address1);
-            sb.Append("," + tempMod.name2);
-            sb.Append("," + tempMod.address2);
-        }
-        else
-        {
-            sb.Append("^null");
-        }
-        if (tempMod.IsIncentivegift == 1)
-        {
-            sb.Append("^" + tempMod.Incentivegift);
-        }
-        else
-        {
-            sb.Append("^null");
-        }
-        sb.Append("^" + tempMod.tiqunum); //提取数量
-        sb.Append("^" + Utils.MD5(uModel.secretkey + userid, false));
         msg = "ok";
-        return sb.ToString();
+        return UserApp_CopyServer.InstallInfo(uModel, gmod.gamePath, tempMod, userid);
     }
 }

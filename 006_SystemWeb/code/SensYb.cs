@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Net.Sockets;
 using System.Text;
@@ -76,8 +74,7 @@ public class SensYb
             //充值金额（整数）
             int money = (int)order.price;
             //到账金额（含赠送），没有时为充值金额
-            object objTotal = SystemDAL.SqlHelper.ExecuteScalar(CommandType.Text, "select totoalprice from orders where orderNo=@orderNo", new SqlParameter("@orderNo", orderNo));
-            decimal total = (objTotal == null || objTotal == DBNull.Value) ? 0 : Convert.ToDecimal(objTotal);
+            decimal total = order.totoalprice;
             if (total <= 0)
             {
                 total = order.price;

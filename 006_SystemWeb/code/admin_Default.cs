@@ -11,7 +11,7 @@ using SystemBLL.Admin;
 /// <summary>
 /// 管理员登录 (~/admin/Default.aspx)
 /// </summary>
-public class admin_Default : System.Web.UI.Page
+public class admin_Default : BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlForm form1;
     protected TextBox txtUser;
@@ -21,14 +21,7 @@ public class admin_Default : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!Checks.CheckView(Request.Url.Host))
-        {
-            Session["adminID"] = null;
-            Session["userID"] = null;
-            Session["agentID"] = null;
-            Response.Write("无权访问！请联系：<a href=\"http://www.vendor.example/?" + Checkurl.CounstsUrl() + "\" target=\"_blank\"><span style=\"color: #000000\">www.vendor.example</span></a>");
-            Response.End();
-        }
+        CheckDomain();
     }
 
     protected void Btn_Login_Click(object sender, EventArgs e)
@@ -62,7 +55,7 @@ public class admin_Default : System.Web.UI.Page
             {
                 Session["adminID"] = ds.Tables["ds"].Rows[0]["id"].ToString();
 
-                string ip = Request.ServerVariables["HTTP_VIA"] != null ? Convert.ToString(Request.ServerVariables["HTTP_X_FORWARDED_FOR"]) : Request.ServerVariables["REMOTE_ADDR"];
+                string ip = SystemBLL.Order.pub.GetIp();
                 DateTime curTime = System.DateTime.Now;
                 am.lastIP = ip;
                 am.lastTime = curTime;

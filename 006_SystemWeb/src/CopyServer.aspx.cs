@@ -130,45 +130,7 @@ public partial class UserApp_CopyServer : BasePage
             {
                 TemplateModel tempMod = TemplateBLL.Temp_GetModel(gmod.TempletID);
                 UserInfoModel uModel = UserInfoBLL.GetModel(userID);
-                StringBuilder sb = new StringBuilder();
-                sb.Append(uModel.secretkey);    //通讯密钥
-                sb.Append("^" + txtPath.Text.Trim());   //游戏登陆器路径
-                sb.Append("^" + tempMod.CurrencyName);  //游戏货币名称
-                sb.Append("^" + tempMod.NPCName);   //npc名称
-                sb.Append("^" + tempMod.NPCCoordinate.Replace(":", ","));   //npc坐标
-                sb.Append("^" + tempMod.RechargeProportion);    //充值比例
-                if (tempMod.IsPresentation == 1)
-                {
-                    sb.Append("^" + new GetGame().getFjName(tempMod.ShowName));
-                    sb.Append("," + tempMod.ScriptName);
-                    sb.Append("," + tempMod.ReProportion);
-                }
-                else
-                {
-                    sb.Append("^null");
-                }
-                if (tempMod.IsIntegration == 1)
-                {
-                    sb.Append("^" + tempMod.InProportion);
-                    sb.Append("," + tempMod.name1);
-                    sb.Append("," + tempMod.address1);
-                    sb.Append("," + tempMod.name2);
-                    sb.Append("," + tempMod.address2);
-                }
-                else
-                {
-                    sb.Append("^null");
-                }
-                if (tempMod.IsIncentivegift == 1)
-                {
-                    sb.Append("^" + tempMod.Incentivegift);
-                }
-                else
-                {
-                    sb.Append("^null");
-                }
-                sb.Append("^" + tempMod.tiqunum); //提取数量
-                sb.Append("^" + Utils.MD5(uModel.secretkey + UserNAME, false));
+                string sb = InstallInfo(uModel, txtPath.Text.Trim(), tempMod, UserNAME);
                 TcpClient tcpc = new TcpClient(); //创建客户端
                 bool isOk = false;
                 try
@@ -210,5 +172,52 @@ public partial class UserApp_CopyServer : BasePage
                 Msg("添加分区成功"); goUrl("servers.aspx");
             }
         }
+    }
+
+    /// <summary>
+    /// 分区安装信息（添加分区时发送给客户端，GetService.getInstallGameInfo 也用它）
+    /// </summary>
+    public static string InstallInfo(UserInfoModel uModel, string gamePath, TemplateModel tempMod, string userName)
+    {
+        StringBuilder sb = new StringBuilder();
+        sb.Append(uModel.secretkey);    //通讯密钥
+        sb.Append("^" + gamePath);   //游戏登陆器路径
+        sb.Append("^" + tempMod.CurrencyName);  //游戏货币名称
+        sb.Append("^" + tempMod.NPCName);   //npc名称
+        sb.Append("^" + tempMod.NPCCoordinate.Replace(":", ","));   //npc坐标
+        sb.Append("^" + tempMod.RechargeProportion);    //充值比例
+        if (tempMod.IsPresentation == 1)
+        {
+            sb.Append("^" + new GetGame().getFjName(tempMod.ShowName));
+            sb.Append("," + tempMod.ScriptName);
+            sb.Append("," + tempMod.ReProportion);
+        }
+        else
+        {
+            sb.Append("^null");
+        }
+        if (tempMod.IsIntegration == 1)
+        {
+            sb.Append("^" + tempMod.InProportion);
+            sb.Append("," + tempMod.name1);
+            sb.Append("," + tempMod.address1);
+            sb.Append("," + tempMod.name2);
+            sb.Append("," + tempMod.address2);
+        }
+        else
+        {
+            sb.Append("^null");
+        }
+        if (tempMod.IsIncentivegift == 1)
+        {
+            sb.Append("^" + tempMod.Incentivegift);
+        }
+        else
+        {
+            sb.Append("^null");
+        }
+        sb.Append("^" + tempMod.tiqunum); //提取数量
+        sb.Append("^" + Utils.MD5(uModel.secretkey + userName, false));
+        return sb.ToString();
     }
 }

@@ -276,7 +276,7 @@ namespace SystemBLL.Order
         public static OrderModel GetModel(string orderNo)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select  top 1 id,userID,gameID,gameUser,qq,orderNo,state,agentstate,status,price,ybCount,description,userPrice,agentPrice,sysPrice,type,sendCode,createDate,sendPass,errmsg from orders ");
+            strSql.Append("select  top 1 id,userID,gameID,gameUser,qq,orderNo,state,agentstate,status,price,ybCount,description,userPrice,agentPrice,sysPrice,type,sendCode,createDate,sendPass,errmsg,totoalprice from orders ");
             strSql.Append(" where orderNo=@orderNo ");
             SqlParameter[] parameters = {new SqlParameter("@orderNo", SqlDbType.VarChar,50)};
             parameters[0].Value = orderNo;
@@ -319,6 +319,10 @@ namespace SystemBLL.Order
                 if (ds.Tables[0].Rows[0]["price"] != null && ds.Tables[0].Rows[0]["price"].ToString() != "")
                 {
                     orderEntity.price = decimal.Parse(ds.Tables[0].Rows[0]["price"].ToString());
+                }
+                if (ds.Tables[0].Rows[0]["totoalprice"].ToString() != "")
+                {
+                    orderEntity.totoalprice = decimal.Parse(ds.Tables[0].Rows[0]["totoalprice"].ToString());
                 }
                 if (ds.Tables[0].Rows[0]["ybCount"] != null && ds.Tables[0].Rows[0]["ybCount"].ToString() != "")
                 {
