@@ -124,15 +124,25 @@ public class GamePayForms : MarshalByRefObject
         o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
     }
 
+    static Control host;
+
+    /// <summary>Shows a form on the domain's one UI thread (Mono's WinForms is not safe with several) and
+    /// returns once it is on screen.</summary>
     static Form Run(Func<Form> create)
     {
+        if (host == null)
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread ui = new Thread(() => { host = new Control(); IntPtr handle = host.Handle; ready.Set(); Application.Run(); });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            ready.WaitOne();
+        }
         Form form = null;
-        ManualResetEvent loaded = new ManualResetEvent(false);
-        Thread ui = new Thread(() => { form = create(); form.Load += delegate { loaded.Set(); }; Application.Run(form); });
-        ui.SetApartmentState(ApartmentState.STA);
-        ui.IsBackground = true;
-        ui.Start();
-        if (!loaded.WaitOne(30000)) throw new Exception(form + " did not load");
+        ManualResetEvent shown = new ManualResetEvent(false);
+        host.BeginInvoke((MethodInvoker)delegate { form = create(); form.Shown += delegate { shown.Set(); }; form.Show(); });
+        if (!shown.WaitOne(30000)) throw new Exception(form + " was not shown");
         return form;
     }
 
@@ -153,7 +163,7 @@ public class GamePayForms : MarshalByRefObject
         {
             Thread.Sleep(100);
             Form box = null;
-            dlg.Invoke((MethodInvoker)delegate { foreach (Form o in Application.OpenForms) if (o != dlg) box = o; });
+            dlg.Invoke((MethodInvoker)delegate { foreach (Form o in Application.OpenForms) if (o != dlg && o.Modal) box = o; });
             if (box != null)
             {
                 dlg.Invoke((MethodInvoker)delegate { box.Close(); });
