@@ -107,7 +107,7 @@ public class GamePayFixture : IDisposable
     }
 }
 
-/// <summary>GamePay's frmMain and frmConfig, each on a UI thread of its own (Application.Run), driven through
+/// <summary>GamePay's frmMain and frmConfig, shown on one UI thread (Application.Run), driven through
 /// their menu items, buttons and handlers. GamePay keeps config.ini beside its exe (in this process the test
 /// runner's directory), so each form is given the config.ini of a temp directory instead.</summary>
 public class GamePayForms : MarshalByRefObject
