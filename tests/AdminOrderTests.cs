@@ -191,11 +191,12 @@ public class AdminOrderTests : IClassFixture<AdminSession>
     {
         Merchant m = Merchant.Create();
         for (int i = 0; i < 19; i++) AdminSession.YbState(m.Id, "pl", 1, DateTime.Now, Merchant.Unique("y"));
-        AdminSession.YbState(m.Id, "pl", 0, DateTime.Now, Merchant.Unique("y"));
+        AdminSession.YbState(m.Id, "pl0", 0, DateTime.Now, Merchant.Unique("y"));
         s.Get("/admin/admin_YbState.aspx");
         Assert.Equal(18, AdminSession.Rows(s.PostBack("btn_Search", "txtUserName", m.Name), m.Name));
         Assert.Equal(2, AdminSession.Rows(s.DoPostBack("ListPage", "2"), m.Name));
         Assert.Equal(1, AdminSession.Rows(s.PostBack("btn_Search", "txtUserName", m.Name, "dropState", "0"), m.Name));
+        Assert.Equal(1, AdminSession.Rows(s.PostBack("btn_Search", "txtUserName", m.Name, "dropState", "-1", "txtGameUser", "pl0"), m.Name));
     }
 
     [Fact]
@@ -465,7 +466,7 @@ public class AdminOrderTests : IClassFixture<AdminSession>
         Merchant m = Merchant.Create();
         Random r = new Random();
         int year = 2009 + r.Next(10), month = 1 + r.Next(12), days = DateTime.DaysInMonth(year, month);
-        s.Get("/admin/admin_TimeStatistics.aspx");
+        Assert.Contains("> 2009年 </option>", s.Get("/admin/admin_TimeStatistics.aspx"));
         string html = s.PostBack("btn_Search", "ddlYear", year.ToString(), "ddlMonth", month.ToString());
         List<decimal> before = AdminSession.Series(html, "订单金额"), sysBefore = AdminSession.Series(html, "平台利润");
         Order(m.Id, 1, 100, new DateTime(year, month, 3, 12, 0, 0));

@@ -110,6 +110,7 @@ public class AgentTests
         a.Site.Get("/agent/AddGm.aspx");
         a.Site.PostBack("btn_Reg", "txtUserName", name, "txtPass", "p1");
         Assert.Equal("用户名已存在！", SiteClient.Alert(a.Site.Html));
+        Assert.Contains("location.href = 'AddGm.aspx'", a.Site.Html);
 
         Merchant other = Merchant.Create();
         string list = a.Site.Get("/agent/GmList.aspx");
@@ -117,6 +118,14 @@ public class AgentTests
         Assert.DoesNotContain(other.Name, list);
         a.Site.PostBack("btn_Search", "txtUserInfo", name);
         Assert.Contains(name, a.Site.Html);
+
+        Merchant rich = a.AddMerchant(), poor = a.AddMerchant();
+        rich.AddOrder(1, 480);
+        poor.AddOrder(1, 40);
+        a.Site.PostBack("btn_Search", "txtUserInfo", "", "txtMoneyFrom", "100", "txtMoneyTo", "1000");
+        Assert.Contains(rich.Name, a.Site.Html);
+        Assert.DoesNotContain(poor.Name, a.Site.Html);
+        Assert.DoesNotContain(name, a.Site.Html);
     }
 
     [Fact]

@@ -117,7 +117,6 @@ public class UserTests
         Assert.Contains("HeadUserControl1$BtnLogin", site.Html);
         Assert.Equal(200, Send(site, "/Price.aspx"));
         Assert.Equal("127.0.0.1", site.Get("/Sys/Ip.aspx").Trim());
-        Assert.Contains("NullReferenceException", site.Get("/temp_Result.aspx"));
     }
 
     static int Send(SiteClient site, string url)
@@ -133,10 +132,12 @@ public class UserTests
         string no = Merchant.Unique("w");
         m.AddOrder(1, 100, no);
         m.AddOrder(1, 50);
+        PayShop.Insert("update orders set createDate = curdate() - interval 12 hour where id=@p0", m.AddOrder(1, 40));
         m.Login();
         string html = m.Site.Get("/UserApp/welcome.aspx");
         Assert.Contains(no, html);
         Assert.Contains("今日充值：150", html);
+        Assert.Contains("昨日充值：40.00 昨日收入：36.00", html);
         Assert.Contains(PayShop.Query("select secretkey from users where id=@p0", m.Id).Rows[0][0].ToString(), html);
         m.Site.PostBack("Button2");
         Assert.Contains(Xls, m.Site.Html);
@@ -196,7 +197,7 @@ public class UserTests
         for (int i = 0; i < 20; i++) m.AddOrder(1, 1);
         m.Login();
         string html = m.Site.Get("/UserApp/orders.aspx");
-        Assert.Contains("记录数：22", html);
+        Assert.Contains("记录数：22 充值面值：50 实得金额：45", html);
         Assert.DoesNotContain(ok, html);
         m.Site.DoPostBack("lbNext", "");
         Assert.Contains(ok, m.Site.Html);

@@ -83,12 +83,12 @@ public partial class Agent_AddGm : System.Web.UI.Page
                 }
                 else
                 {
-                    Response.Write("<script>alert('注册失败！');location.href = 'Register.aspx';</script>");
+                    Response.Write("<script>alert('注册失败！');location.href = 'AddGm.aspx';</script>");
                 }
             }
             else
             {
-                Response.Write("<script>alert('用户名已存在！');location.href = 'Register.aspx';</script>");
+                Response.Write("<script>alert('用户名已存在！');location.href = 'AddGm.aspx';</script>");
             }
 
         }

@@ -32,7 +32,7 @@ public partial class admin_admin_TimeStatistics : BasePage
     {
         for (int i = 2009; i <= DateTime.Now.Year; i++)
         {
-            ddlYear.Items.Add(new ListItem(" " + i.ToString() + "月 ", i.ToString()));
+            ddlYear.Items.Add(new ListItem(" " + i.ToString() + "年 ", i.ToString()));
         }
     }
 

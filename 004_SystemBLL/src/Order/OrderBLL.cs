@@ -1332,10 +1332,10 @@ namespace SystemBLL.Order
         public static string GetYestodayIncomeMmoney(int userID)
         {
             StringBuilder sb = new StringBuilder();
-            string timenow1 = (DateTime.Now.AddDays(-2)).ToShortDateString() + " 00:00:00";
+            string timenow1 = (DateTime.Now.AddDays(-1)).ToShortDateString() + " 00:00:00";
             string timenow2 = (DateTime.Now.AddDays(-1)).ToShortDateString() + " 23:59:59";
             sb.Append("select sum(userPrice) as userPrice from orders ");
-            sb.Append(" where userID=@userID and createDate <'" + timenow1 + "' and createDate >'" + timenow2 + "' and status=1 ");
+            sb.Append(" where userID=@userID and createDate >'" + timenow1 + "' and createDate <'" + timenow2 + "' and status=1 ");
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
@@ -1357,10 +1357,10 @@ namespace SystemBLL.Order
         public static string GetYestodayRechangeMoney(int userID)
         {
             StringBuilder sb = new StringBuilder();
-            string timenow1 = (DateTime.Now.AddDays(-2)).ToShortDateString() + " 00:00:00";
+            string timenow1 = (DateTime.Now.AddDays(-1)).ToShortDateString() + " 00:00:00";
             string timenow2 = (DateTime.Now.AddDays(-1)).ToShortDateString() + " 23:59:59";
             sb.Append("select sum(price) as price from orders ");
-            sb.Append(" where userID=@userID and createDate<'" + timenow1 + "' and createDate>'" + timenow2 + "' and status=1  ");
+            sb.Append(" where userID=@userID and createDate>'" + timenow1 + "' and createDate<'" + timenow2 + "' and status=1  ");
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };

@@ -79,6 +79,10 @@ namespace SystemBLL.Order
             {
                 strSql.AppendFormat(" gameName='{0}' and ", SqlText(stateEntity.gameName));
             }
+            if (stateEntity.gameUser != "")
+            {
+                strSql.Append(" gameUser=@gameUser and ");
+            }
             // The type filter is skipped for the string "0", not for an empty string; an empty
             // type filters on type=''.
             if (stateEntity.type != "0")
@@ -108,7 +112,7 @@ namespace SystemBLL.Order
             }
 
             strSql.Append(" 1=1  order by a.createDate desc");
-            return DAL.ExecuteDataSet(strSql.ToString());
+            return DAL.ExecuteDataSet(strSql.ToString(), new SqlParameter[] { new SqlParameter("@gameUser", stateEntity.gameUser) });
         }
 
         public static int InsertData(YbStateModel stateEntity)

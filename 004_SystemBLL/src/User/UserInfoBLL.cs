@@ -667,17 +667,17 @@ namespace SystemBLL.User
                 parameters.Add(new SqlParameter("@regDateTo", regDateTo ?? ""));
                 if ((userEntity.moneyFrom != 0) && (userEntity.moneyTo != 0))
                 {
-                    strSql.AppendFormat(" a.id in(select id from (select orders.id,sum(price) as countMoney from orders group by orders.id) as t1 where t1.countMoney > {0} and t1.countMoney < {1} and t1.id in(select id from users))", userEntity.moneyFrom, userEntity.moneyTo);
+                    strSql.AppendFormat(" a.id in(select id from (select userID as id,sum(price) as countMoney from orders group by userID) as t1 where t1.countMoney > {0} and t1.countMoney < {1} and t1.id in(select id from users)) and ", userEntity.moneyFrom, userEntity.moneyTo);
                 }
                 else
                 {
                     if (userEntity.moneyFrom != 0)
                     {
-                        strSql.AppendFormat("  a.id in(select id from (select orders.id,sum(price) as countMoney from orders group by orders.id) as t1 where t1.countMoney > {0}  and t1.id in(select id from users))", userEntity.moneyFrom);
+                        strSql.AppendFormat("  a.id in(select id from (select userID as id,sum(price) as countMoney from orders group by userID) as t1 where t1.countMoney > {0}  and t1.id in(select id from users)) and ", userEntity.moneyFrom);
                     }
                     if (userEntity.moneyTo != 0)
                     {
-                        strSql.AppendFormat("  a.id in(select id from (select orders.id,sum(price) as countMoney from orders group by orders.id) as t1 where t1.countMoney < {0}  and t1.id in(select id from users))", userEntity.moneyTo);
+                        strSql.AppendFormat("  a.id in(select id from (select userID as id,sum(price) as countMoney from orders group by userID) as t1 where t1.countMoney < {0}  and t1.id in(select id from users)) and ", userEntity.moneyTo);
                     }
                 }
                 if (userEntity.state == false)

@@ -13,7 +13,7 @@
 状态：<asp:DropDownList ID="status" runat="server"><asp:ListItem Value="88">全部</asp:ListItem><asp:ListItem Value="1">成功</asp:ListItem><asp:ListItem Value="0">失败</asp:ListItem></asp:DropDownList>
 <asp:Button ID="Button1" runat="server" Text="查询" OnClick="Button1_Click" />
 <asp:Button ID="Button2" runat="server" Text="导出Excel" OnClick="Button2_Click" />
-<p>记录数：<%= recordnum %> 充值面值：<%= moneylist %> 实得金额：<%= priceList %></p>
+<p>记录数：<%= recordnum %> 充值面值：<%= priceList %> 实得金额：<%= moneylist %></p>
 <asp:GridView ID="MGrid" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="20">
 <PagerSettings Visible="false" />
 <Columns>
