@@ -168,13 +168,14 @@ create table settlement (
 );
 
 -- seed rows the code reads but never writes
+-- placeholder keys (16 characters, as the card send pages need): the administrator sets the real ones
 insert into interface (id, pType, userName, customerID, sKey, remark) values
- (1, '51Card', '', '', '', '51esales'), (2, 'ralvaTec', '', '', '', 'RalvaTec'), (3, '15173', '', '', '', '721k'),
- (4, 'tenpay', '', '', '', 'TenPay'), (5, 'cardla', '', '', '', 'cardla'), (6, 'alipay', '', '', '', 'Alipay'),
- (7, 'bank', '', '', '', 'chinabank'), (8, '70card', '', '', '', '70card'), (9, 'reserve9', '', '', '', ''),
- (10, 'jxpay', '', '', '', '19pay bank'), (11, 'jxpaycard', '', '', '', '19pay card'), (12, 'ykpay', '', '', '', 'Ekapay'),
- (13, 'ips', '', '', '', 'IPS'), (14, 'kuaibao', '', '', '', 'kbpay'), (15, 'reserve15', '', '', '', ''),
- (16, 'vovline', '', '', '', 'vovline');
+ (1, '51Card', '', '', 'CHANGEME-KEY-001', '51esales'), (2, 'ralvaTec', '', '', 'CHANGEME-KEY-002', 'RalvaTec'), (3, '15173', '', '', 'CHANGEME-KEY-003', '721k'),
+ (4, 'tenpay', '', '', 'CHANGEME-KEY-004', 'TenPay'), (5, 'cardla', '', '', 'CHANGEME-KEY-005', 'cardla'), (6, 'alipay', '', '', 'CHANGEME-KEY-006', 'Alipay'),
+ (7, 'bank', '', '', 'CHANGEME-KEY-007', 'chinabank'), (8, '70card', '', '', 'CHANGEME-KEY-008', '70card'), (9, 'reserve9', '', '', 'CHANGEME-KEY-009', ''),
+ (10, 'jxpay', '', '', 'CHANGEME-KEY-010', '19pay bank'), (11, 'jxpaycard', '', '', 'CHANGEME-KEY-011', '19pay card'), (12, 'ykpay', '', '', 'CHANGEME-KEY-012', 'Ekapay'),
+ (13, 'ips', '', '', 'CHANGEME-KEY-013', 'IPS'), (14, 'kuaibao', '', '', 'CHANGEME-KEY-014', 'kbpay'), (15, 'reserve15', '', '', 'CHANGEME-KEY-015', ''),
+ (16, 'vovline', '', '', 'CHANGEME-KEY-016', 'vovline');
 
 insert into payList (id, pname, type, network, parent, moneyList, percentage, agentPercentage, cost, topList, sort, remark) values
  (1, '网银支付', 1, 'wyzf', 'ralvaTec', '10|20|30|50|100|200|500|1000', 85, 5, 95, 0, 23, ''),

@@ -29,7 +29,8 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         PayShop.Insert("update interface set customerID='b3', sKey='k3' where id=3");
         PayShop.Insert("update interface set userName='seller@example.com', customerID='2088000000000001', sKey='k6' where id=6");
         for (int id = 7; id <= 16; id++)
-            if (id != 14) PayShop.Insert("update interface set customerID=@p0, sKey=@p1 where id=@p2", "m" + id, "k" + id, id);
+            if (id != 14 && id != 11) PayShop.Insert("update interface set customerID=@p0, sKey=@p1 where id=@p2", "m" + id, "k" + id, id);
+        PayShop.Insert("update interface set customerID='m11' where id=11");   // 19pay cards keep the seed's key
     }
 
     internal static string Md5(string s, string charset = "utf-8")
@@ -217,7 +218,11 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         PayShop.Insert("update payList set parent='15173' where id=5");
         try
         {
-            PayTests.CardOrder(s, b, card);
+            for (int i = 0; i < 5; i++)   // five in a row: each answer of the gateway is closed once read
+            {
+                PayTests.CardOrder(s, b, card);
+                Assert.Contains("Result.aspx?OrderNo=", b.Location);
+            }
             orderNo = PayBrowser.Param(b.Location, "OrderNo");
         }
         finally { PayShop.Insert("update payList set parent='ralvaTec' where id=5"); }
@@ -246,7 +251,10 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         string form = b.Get("Pay/ips/Send.aspx?billNo=" + orderNo + "&money=100&type=a");
         Assert.Contains("name=\"Mer_code\" value=\"m13\"", form);
         Assert.Contains("name=\"SignMD5\" value=\"" + Md5(orderNo + "100" + date + "RMBk13") + "\"", form);
-        string ret = "Pay/ips/Return.aspx?billno=" + orderNo + "&date=" + date + "&succ=Y&ipsbillno=i1&Currency_type=RMB&amount=";
+        Assert.Contains("name=\"Merchanturl\" value=\"" + PayBrowser.Hidden(form.Replace('"', '\''), "ServerUrl") + "\"", form);
+        b.Get(PayBrowser.Hidden(form.Replace('"', '\''), "FailUrl"));
+        Assert.Equal(200, b.Status);
+        string ret = PayBrowser.Hidden(form.Replace('"', '\''), "ServerUrl") + "?billno=" + orderNo + "&date=" + date + "&succ=Y&ipsbillno=i1&Currency_type=RMB&amount=";
         Assert.Contains("签名不正确", b.Get(ret + "100&signature=00"));
         Assert.Contains("提交金额与支付金额不符", b.Get(ret + "90&signature=" + Md5(orderNo + "90" + date + "Yi1RMBk13")));
         Assert.Equal(0, Status(orderNo));
@@ -269,10 +277,17 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         Assert.Contains("支付成功!<br>订单号:" + orderNo, b.Get("Pay/721k/bank/Callback.aspx?" + bank + "&verifystring=" + Md5(bank + "&merchant_key=k10")));
         Paid(orderNo);
 
+        PayShop.Insert("update payList set parent='jxpaycard' where id=5");
+        GatewayServer("/__set", "match=orderdirect.do&reply=" + WebUtility.UrlEncode("<response><result>P</result><resultstr></resultstr></response>"));
+        try { PayTests.CardOrder(Shop, b, "J" + gameId); }
+        finally { PayShop.Insert("update payList set parent='ralvaTec' where id=5"); }
+        Assert.Contains("卡已提交，正在充值", b.Get("Pay/Result.aspx?OrderNo=" + PayBrowser.Param(b.Location, "OrderNo")));
+
+        string k11 = PayShop.Query("select sKey from interface where id=11").Rows[0][0].ToString();
         orderNo = PayTests.CentreBankOrder(Shop, b, 100);
         string card = "version_id=2.00&merchant_id=m11&order_id=" + orderNo + "&result=Y&order_date=" + date + "&amount={0}&currency=RMB&pay_sq=q1&pay_date=" + date
             + "&count=1&card_num1=c&card_pwd1=p&pc_id1=x&card_status1=0&card_code1=0&card_date1=" + date + "&r1=";
-        Func<string, string> notify = amount => b.Get("Pay/721k/card/Callback.aspx?" + string.Format(card, amount) + "&verifystring=" + Md5(string.Format(card, amount) + "&merchant_key=k11")).Trim();
+        Func<string, string> notify = amount => b.Get("Pay/721k/card/Callback.aspx?" + string.Format(card, amount) + "&verifystring=" + Md5(string.Format(card, amount) + "&merchant_key=" + k11)).Trim();
         Assert.Contains("数据可疑", b.Get("Pay/721k/card/Callback.aspx?" + string.Format(card, "100") + "&verifystring=00"));
         Assert.Contains("提交金额与支付金额不符", notify("90"));
         Assert.Equal(0, Status(orderNo));
@@ -314,11 +329,11 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         Assert.StartsWith("http://port.ekapay.cc/chargebank.aspx?parter=m12&", b.Location);
         Assert.Contains("&value=100&orderid=" + orderNo + "&", raw);
         Assert.Equal(Md5(raw + "k12"), PayBrowser.Param(b.Location, "sign"));
-        string eka = "orderid=" + orderNo + "&opstate=0&ovalue=100";
-        Assert.Equal("opstate=-2", b.Get("Pay/Eka/Callback.aspx?" + eka + "&sign=00").Trim());
+        string eka = "orderid=" + orderNo + "&opstate=0&ovalue=100", ekaUrl = PayBrowser.Param(b.Location, "callbackurl");
+        Assert.Equal("opstate=-2", b.Get(ekaUrl + "?" + eka + "&sign=00").Trim());
         Assert.Equal(0, Status(orderNo));
         for (int i = 0; i < 2; i++)
-            Assert.Equal("opstate=0", b.Get("Pay/Eka/Callback.aspx?" + eka + "&sign=" + Md5(eka + "k12")).Trim());
+            Assert.Equal("opstate=0", b.Get(ekaUrl + "?" + eka + "&sign=" + Md5(eka + "k12")).Trim());
         Paid(orderNo);
 
         orderNo = PayTests.CentreBankOrder(Shop, b, 100);
@@ -326,11 +341,11 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         Assert.StartsWith(Setting("kalaUrl") + "?customerid=10001&orderNumber=" + orderNo + "&ordermoney=100&", b.Location);
         Assert.Equal(Md5("customerid=10001&ordernumber=" + orderNo + "&cardno=" + PayBrowser.Param(b.Location, "cardNo") + "&ordermoney=100&key=k2"),
             PayBrowser.Param(b.Location, "sign"), StringComparer.OrdinalIgnoreCase);
-        string kl = "customerid=10001&ordernumber=" + orderNo + "&cardno=icbc&ordermoney=100&state=1";
-        Assert.Equal("签名错误", b.Get("Pay/cardla/Receive.aspx?" + kl + "&sign=00").Trim());
+        string kl = "customerid=10001&ordernumber=" + orderNo + "&cardno=icbc&ordermoney=100&state=1", klUrl = PayBrowser.Param(b.Location, "noticeUrl");
+        Assert.Equal("签名错误", b.Get(klUrl + "?" + kl + "&sign=00").Trim());
         Assert.Equal(0, Status(orderNo));
         for (int i = 0; i < 2; i++)
-            Assert.Equal("OK", b.Get("Pay/cardla/Receive.aspx?" + kl + "&sign=" + Md5(kl + "&key=k2").ToUpper()).Trim());
+            Assert.Equal("OK", b.Get(klUrl + "?" + kl + "&sign=" + Md5(kl + "&key=k2").ToUpper()).Trim());
         Paid(orderNo);
     }
 }

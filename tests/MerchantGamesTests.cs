@@ -105,16 +105,19 @@ public class MerchantGamesTests
         string gname = Merchant.Unique("g"), sname = Merchant.Unique("s");
         int g = Group(m, gname);
         Game(m, sname, "," + g + ",", Template(m, Merchant.Unique("t")));
-        object old = Scalar("select value from SysConfig where id=11");
-        PayShop.Insert("update SysConfig set value='127.0.0.1:8080' where id=11");
-        string list;
+        SiteClient admin = new SiteClient();   // the administrator's 分流地址 (系统设置), as the README example sets it
+        admin.LoginAdmin();
+        admin.Get("/admin/admin_sysconfig.aspx");
+        string old = admin.Form()["fenliu"], list;
+        admin.PostBack("dosubmit", "fenliu", "127.0.0.1:8080");
         try
         {
             list = m.Site.Get("/UserApp/serverGroups.aspx");
         }
         finally
         {
-            PayShop.Insert("update SysConfig set value=@p0 where id=11", old);
+            admin.Get("/admin/admin_sysconfig.aspx");
+            admin.PostBack("dosubmit", "fenliu", old);
         }
         Assert.Contains(gname, list);
         Assert.Contains("GameList.aspx?gid=" + g, list);

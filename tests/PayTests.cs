@@ -156,9 +156,10 @@ public class PayTests
     {
         PayBrowser b = new PayBrowser();
         string js = b.Get("Pay/Code.aspx?id=1&uid=77");
-        Assert.Contains("href='http://127.0.0.1/pay/?id=77'", js);
-        Assert.Contains("/pay/image/ad1.jpg", js);
-        Assert.Contains("/pay/ScriptCode.aspx'></scr\" + \"ipt>", js);
+        Assert.Contains("href='http://127.0.0.1:8080/pay/?id=77'", js);
+        Assert.Contains("src='http://127.0.0.1:8080/pay/ScriptCode.aspx'></scr\" + \"ipt>", js);
+        b.Get(Regex.Match(js, "img src='([^']*)'").Groups[1].Value);
+        Assert.Equal(200, b.Status);
         Assert.Contains("function changePos()", b.Get("Pay/ScriptCode.aspx"));
     }
 

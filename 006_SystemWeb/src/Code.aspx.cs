@@ -45,11 +45,12 @@ public partial class Pay_Code : System.Web.UI.Page
             case "3": w = "image/ad3.jpg"; break;
         }
 
+        string host = Request.Url.Port == 80 ? Request.Url.Host : Request.Url.Authority;
         Response.Write("document.write(\"<div id='floatimg' style='Z-INDEX: 100; WIDTH: 250px; HEIGHT: 160px;'>\");\r\n");
-        Response.Write("document.write(\"<a title='点击充值' href='http://" + System.Web.HttpContext.Current.Request.Url.Host + "/pay/?id=" + uid + "' target='_blank'>\");\r\n");
-        Response.Write("document.write(\"<img src='http://" + System.Web.HttpContext.Current.Request.Url.Host + "/pay/" + w + "' border='0'></a>\");\r\n");
+        Response.Write("document.write(\"<a title='点击充值' href='http://" + host + "/pay/?id=" + uid + "' target='_blank'>\");\r\n");
+        Response.Write("document.write(\"<img src='http://" + host + "/pay/" + w + "' border='0'></a>\");\r\n");
         Response.Write("document.write(\"</div>\");\r\n");
-        Response.Write("document.write(\"<script src='http://" + System.Web.HttpContext.Current.Request.Url.Host + "/pay/ScriptCode.aspx'></scr\" + \"ipt>\");");
+        Response.Write("document.write(\"<script src='http://" + host + "/pay/ScriptCode.aspx'></scr\" + \"ipt>\");");
         Response.End();
 
     }

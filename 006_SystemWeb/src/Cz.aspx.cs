@@ -1301,6 +1301,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             Stream ReceiveStream = myResponse.GetResponseStream();
             StreamReader readStream = new StreamReader(ReceiveStream, Encoding.Default);
             string Res = readStream.ReadToEnd().ToString().Trim();
+            myResponse.Close();
             PayStateInfoModel payStateInfo = new PayStateInfoModel();
             if (Res == "OK")
             {
@@ -1758,6 +1759,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             string jg = readStream.ReadToEnd();
             ReceiveStream.Close();
             readStream.Close();
+            myResponse.Close();
             PayStateInfoModel payStateInfo = new PayStateInfoModel();
             payStateInfo.gameName = labGameName.Text.Trim();
             payStateInfo.gameUserName = labGameUserName.Text.Trim();
@@ -1796,6 +1798,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             string jg = readStream.ReadToEnd().Substring(0,2);
             ReceiveStream.Close();
             readStream.Close();
+            myResponse.Close();
             PayStateInfoModel payStateInfo = new PayStateInfoModel();
             payStateInfo.gameName = labGameName.Text.Trim();
             payStateInfo.gameUserName = labGameUserName.Text.Trim();
@@ -2405,6 +2408,7 @@ public partial class Pay_Cz : System.Web.UI.Page
                     strValue += encode.GetString(s, 0, j);
                     j = responsereceiveStream.Read(s, 0, 512);
                 }
+                response.Close();
             }
             catch (Exception e)
             {
@@ -2473,6 +2477,7 @@ public partial class Pay_Cz : System.Web.UI.Page
                     strValue += encode.GetString(s, 0, j);
                     j = responseStream.Read(s, 0, 512);
                 }
+                response.Close();
                 return strValue;
             }
             catch (Exception e)

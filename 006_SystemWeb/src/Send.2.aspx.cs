@@ -38,7 +38,7 @@ public partial class Pay_Eka_Send : System.Web.UI.Page
 
             #region 拿到发送数据包
             //拿到返回的URL
-            callbackurl = ViewState["host"].ToString() + "/Pay/721k/Callback.aspx";
+            callbackurl = ViewState["host"].ToString() + "/Pay/Eka/Callback.aspx";
           
             //拿到请求的订单号，由游戏方产生
             orderid = Request.QueryString["billNo"].Trim();

@@ -30,7 +30,7 @@ public partial class Pay_ips_Send : System.Web.UI.Page
         string Currency_Type = "RMB";
         string Gateway_Type = "01";
         string Lang = "GB";
-        string Merchanturl = ViewState["host"].ToString() + "/Pay/721k/Return.aspx";
+        string Merchanturl = ViewState["host"].ToString() + "/Pay/ips/Return.aspx";
         string FailUrl = ViewState["host"].ToString() + "/Pay/721k/ErrPage.aspx";
         string ErrorUrl = ViewState["host"].ToString() + "/Pay/721k/ErrPage.aspx";
         string Attach = "www.velvoro.cc";
@@ -38,7 +38,7 @@ public partial class Pay_ips_Send : System.Web.UI.Page
         string OrderEncodeType = "0";
         string RetEncodeType = "12";
         string Rettype = "0";
-        string ServerUrl = ViewState["host"].ToString() + "/Pay/721k/Return.aspx";
+        string ServerUrl = ViewState["host"].ToString() + "/Pay/ips/Return.aspx";
         string SignMD5 = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(Billno + Amount + Date + Currency_Type + sKey, "MD5").ToLower();
 
 

@@ -26,7 +26,7 @@ public partial class Pay_cardla_send : System.Web.UI.Page
         string ordernumber = Request.QueryString["billNo"];     //订单号
         string ordermoney = Request.QueryString["money"];       //订单金额
 
-        string noticeUrl = this.ViewState["host"].ToString() + "/Pay/721k/Receive.aspx";       //充值成功后回调地址       
+        string noticeUrl = this.ViewState["host"].ToString() + "/Pay/cardla/Receive.aspx";       //充值成功后回调地址       
         string mark = "sampleuser";        //订单备注
         string url = System.Configuration.ConfigurationManager.AppSettings["kalaUrl"]; //卡拉url
 

@@ -639,6 +639,7 @@ namespace SystemWeb.Pay.payment.template_1
                     System.IO.Stream streamIn = response.GetResponseStream();
                     System.IO.StreamReader sreader = new System.IO.StreamReader(streamIn, System.Text.Encoding.Default);
                     string ss = sreader.ReadToEnd().ToString().Trim();
+                    response.Close();
 
                     //支付返回状态
                     SystemModel.Pay.PayStateInfoModel ikInfoModel = new SystemModel.Pay.PayStateInfoModel();
