@@ -16,6 +16,7 @@ if [ ! -f "$BIN/config.ini" ]; then
         "${GAMEPAY_IP:-127.0.0.1}" "${GAMEPAY_WEBURL:-http://127.0.0.1:8080/}" > "$BIN/config.ini"
 fi
 export DISPLAY=:99
+export PATH="$ROOT/stubs/iexplore:$PATH"    # iexplore.exe, Internet Explorer's stand-in (帮助, 添加分区)
 if ! pgrep -f "^Xvfb :99" > /dev/null; then
     rm -f /tmp/.X99-lock /tmp/.X11-unix/X99    # left behind by an Xvfb that was killed
     nohup Xvfb :99 -screen 0 1024x768x24 > "$RUN/xvfb.log" 2>&1 &

@@ -127,8 +127,8 @@ public class GamePayForms : MarshalByRefObject
     static Control host;
 
     /// <summary>Shows a form on the domain's one UI thread (Mono's WinForms is not safe with several) and
-    /// returns once it is on screen.</summary>
-    static Form Run(Func<Form> create)
+    /// returns once it is on screen, after running meanwhile (the modal boxes its Load shows).</summary>
+    static Form Run(Func<Form> create, Action meanwhile = null)
     {
         if (host == null)
         {
@@ -142,14 +142,45 @@ public class GamePayForms : MarshalByRefObject
         Form form = null;
         ManualResetEvent shown = new ManualResetEvent(false);
         host.BeginInvoke((MethodInvoker)delegate { form = create(); form.Shown += delegate { shown.Set(); }; form.Show(); });
+        if (meanwhile != null) meanwhile();
         if (!shown.WaitOne(30000)) throw new Exception(form + " was not shown");
         return form;
     }
 
-    /// <summary>The config dialog: fills its boxes, presses 保存 and closes the message box it shows.</summary>
-    public void Configure(string ini, string port, string key, string user, string ip, string weburl)
+    /// <summary>The first modal form other than the given one that is open, waited for.</summary>
+    static Form Modal(Form other)
     {
-        Form dlg = Run(() => { GamePay.frmConfig c = new GamePay.frmConfig(); SetField(c, "ini", new GamePay.iniClass(ini)); return c; });
+        for (int i = 0; i < 300; i++)
+        {
+            Form box = null;
+            host.Invoke((MethodInvoker)delegate { foreach (Form o in Application.OpenForms) if (o != other && o.Modal) box = o; });
+            if (box != null) return box;
+            Thread.Sleep(100);
+        }
+        throw new Exception("no modal form");
+    }
+
+    /// <summary>Opens frmMain with no config.ini: closes the message box its Load shows and returns its text,
+    /// then fills in and saves the config dialog it opens after (writing the given config.ini) and waits
+    /// for frmMain.</summary>
+    public string FirstRun(string ini, string port, string key, string user, string ip, string weburl)
+    {
+        string text = null;
+        main = Run(() => { GamePay.frmMain m = new GamePay.frmMain(); SetField(m, "inipath", ini); return m; }, () =>
+        {
+            Form box = Modal(null);
+            text = (string)Field(box, "msgbox_text");
+            host.Invoke((MethodInvoker)delegate { box.Close(); });
+            Form dlg = Modal(box);
+            host.Invoke((MethodInvoker)delegate { SetField(dlg, "ini", new GamePay.iniClass(ini)); });
+            Save(dlg, port, key, user, ip, weburl);
+        });
+        return text;
+    }
+
+    /// <summary>The config dialog: fills its boxes, presses 保存 and closes the message box it shows.</summary>
+    static void Save(Form dlg, string port, string key, string user, string ip, string weburl)
+    {
         dlg.Invoke((MethodInvoker)delegate
         {
             ((TextBox)Field(dlg, "txtPort")).Text = port;
@@ -159,18 +190,8 @@ public class GamePayForms : MarshalByRefObject
             ((TextBox)Field(dlg, "txtWebUrl")).Text = weburl;
         });
         dlg.BeginInvoke((MethodInvoker)delegate { ((Button)Field(dlg, "btnSave")).PerformClick(); });
-        for (int i = 0; i < 100; i++)
-        {
-            Thread.Sleep(100);
-            Form box = null;
-            dlg.Invoke((MethodInvoker)delegate { foreach (Form o in Application.OpenForms) if (o != dlg && o.Modal) box = o; });
-            if (box != null)
-            {
-                dlg.Invoke((MethodInvoker)delegate { box.Close(); });
-                return;
-            }
-        }
-        throw new Exception("frmConfig showed no message box");
+        Form box = Modal(dlg);
+        host.Invoke((MethodInvoker)delegate { box.Close(); });
     }
 
     /// <summary>Opens frmMain (its Load lists the partitions and starts the service).</summary>
@@ -339,24 +360,35 @@ public class GamePayTests : IClassFixture<GamePayFixture>
     }
 
     [Fact]
-    public void ConfigDialogThenMenuStartsStopsAndClears()
+    public void FirstRunAsksForTheSettingsThenMenuStartsInstallsStopsAndClears()
     {
-        string ini = Path.Combine(Path.GetTempPath(), "gamepay-" + Guid.NewGuid().ToString("N"), "config.ini");
+        string ini = Path.Combine(Path.GetTempPath(), "gamepay-" + Guid.NewGuid().ToString("N"), "config.ini"), cwd = Environment.CurrentDirectory;
         Directory.CreateDirectory(Path.GetDirectoryName(ini));
         int port = GamePayFixture.FreePort();
         GamePayForms forms = f.Forms();
-        forms.Configure(ini, port.ToString(), f.Key, f.UserName, "127.0.0.1", SiteClient.BaseUrl);
-        string config = File.ReadAllText(ini);
-        Assert.Contains("port=" + port, config);
-        Assert.Contains("key=" + f.Key, config);
-        Assert.Contains("userid=" + f.UserName, config);
-        Assert.Contains("bufa=1", config);
-
-        forms.Open(ini);
+        Assert.Equal("您还没有设置端口密钥等连接信息，请进行设置", forms.FirstRun(ini, port.ToString(), f.Key, f.UserName, "127.0.0.1", SiteClient.BaseUrl));
         try
         {
+            string config = File.ReadAllText(ini);
+            Assert.Contains("port=" + port, config);
+            Assert.Contains("key=" + f.Key, config);
+            Assert.Contains("userid=" + f.UserName, config);
+            Assert.Contains("bufa=1", config);
+            Assert.Equal("禁用", forms.Text("lblstate"));
+            forms.Click("btnStart");
             Assert.Equal("已启用", forms.Text("lblstate"));
             Assert.Equal(port.ToString(), forms.Text("lblport"));
+
+            // an install fetches its NPC scripts from the site address the dialog set (files land in the working directory)
+            Environment.CurrentDirectory = Path.GetDirectoryName(ini);
+            File.WriteAllText(f.GamePath + "\\MerChant.txt", "");
+            SiteClient site = f.Merchant();
+            site.Get("/UserApp/CopyServer.aspx?id=" + f.GameId);
+            site.DoPostBack("lbtnSubmit", "", "txtGameName", "三区" + Guid.NewGuid().ToString("N").Substring(0, 6), "txtPort", port.ToString(), "rbtnUpdate", "1");
+            Assert.Equal("添加分区成功", SiteClient.Alert(site.Html));
+            Assert.Contains("安装成功", Eventually(() => forms.Text("txtMsg"), "安装成功"));
+            Assert.Contains("一区#" + f.GameId + ",", Eventually(forms.Tree, "#" + f.GameId + ","));
+
             forms.Click("btnStop");
             Assert.Equal("禁用", forms.Text("lblstate"));
             Assert.Equal("", forms.Text("lblport"));
@@ -367,6 +399,51 @@ public class GamePayTests : IClassFixture<GamePayFixture>
             Assert.Contains("启动服务成功", forms.Text("txtMsg"));
             forms.Click("btnClear");
             Assert.Equal("", forms.Text("txtMsg"));
+        }
+        finally { Environment.CurrentDirectory = cwd; forms.Close(); }
+    }
+
+    // 添加分区 (GamePay opens ChooseGame.htm, which the merchant's partition list links too): a kind, then
+    // CopyServer with no partition to copy; with 更新客户端 the new partition is installed in GamePay
+    [Fact]
+    public void NewPartitionFromChooseGameIsAddedAndInstalledInGamePay()
+    {
+        SiteClient site = f.Merchant();
+        Assert.Contains("href=\"ChooseGame.htm\"", site.Get("/UserApp/servers.aspx"));
+        string kinds = site.Get("/userapp/ChooseGame.htm");
+        site.Get(WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(kinds, "href=\"([^\"]*)\">热血传奇").Groups[1].Value));
+        Assert.Contains("热血传奇", site.Html);
+        string name = "新区" + Guid.NewGuid().ToString("N").Substring(0, 6), path = @"D:\gn" + Guid.NewGuid().ToString("N").Substring(0, 6) + @"\Mir200\Envir";
+        string file = Path.Combine(f.On.RunDir, path + @"\QuestDiary\HF元宝\hf.txt");
+        File.WriteAllText(Path.Combine(f.On.RunDir, path + "\\MerChant.txt"), "");
+        site.DoPostBack("lbtnSubmit", "", "txtGameName", name, "txtHost", "127.0.0.1", "txtPort", f.On.Port.ToString(), "txtPath", path,
+            "dpdTemplate", f.TempletId.ToString(), "rbtnUpdate", "1");
+        Assert.Equal("添加分区成功", SiteClient.Alert(site.Html));
+        Assert.Equal(f.On.Port, Convert.ToInt32(Db.Scalar("select port from games where gameName=@a and userID=@b and gameType=1", name, f.UserId)));
+        Assert.Contains("GAMEGOLD + 100", Eventually(() => File.Exists(file) ? File.ReadAllText(file) : "", "GAMEGOLD + 100"));
+    }
+
+    // 帮助 and 添加分区 open their addresses in Internet Explorer's stand-in (stubs/iexplore, on PATH as
+    // scripts/gamepay.sh puts it), which logs each address with its status to .run/iexplore.log
+    [Fact]
+    public void HelpAndAddPartitionOpenTheirPagesAndGamePayGoesOn()
+    {
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "stubs/iexplore"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+        Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "stubs/iexplore") + ":" + Environment.GetEnvironmentVariable("PATH"));
+        string log = Path.Combine(root, ".run/iexplore.log");
+        long seen = File.Exists(log) ? new FileInfo(log).Length : 0;
+        int port = GamePayFixture.FreePort();
+        GamePayForms forms = f.Forms();
+        forms.Open(f.Config(port, f.Key, "1"));
+        try
+        {
+            forms.Click("tsbtnHelp");
+            forms.Click("tsbtnAdd");
+            Func<string> opened = () => File.Exists(log) ? File.ReadAllText(log).Substring((int)seen) : "";
+            Assert.Contains(SiteClient.BaseUrl + "help.html 200", Eventually(opened, "help.html"));
+            Assert.Contains(SiteClient.BaseUrl + "userapp/ChooseGame.htm 200", Eventually(opened, "ChooseGame.htm"));
+            Assert.Equal("0", GamePayInstance.Send(port, "ping"));
         }
         finally { forms.Close(); }
     }

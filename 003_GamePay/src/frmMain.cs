@@ -98,7 +98,7 @@ namespace GamePay
             {
                 if (ctrl is CheckBox)
                 {
-                    if (ini.IniReadValue("config", "bufa") == "1")
+                    if (ini.IniReadValue("config", "bufa") != "0")
                     {
                         ((CheckBox)ctrl).Checked = false;
                     }
@@ -174,6 +174,7 @@ namespace GamePay
                     IPAddress ip = IPAddress.Parse(hostIP);
 
                     int port = Convert.ToInt32(ini.IniReadValue("config", "port"));
+                    webUrl = ini.IniReadValue("config", "weburl").TrimEnd('/');
                     myListener = new TcpListener(ip, port);
                     myListener.Start();
                     lblstate.Text = "已启用";

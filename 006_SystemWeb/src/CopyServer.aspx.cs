@@ -35,6 +35,14 @@ public partial class UserApp_CopyServer : BasePage
             gmod.id = gameID;
             gmod.userID = userID;
             ds = GameInfoDLL.GetGames(gmod);
+            if (ds.Tables["ds"].Rows.Count < 1 && gameID == 0)
+            {
+                //新分区（ChooseGame.htm）：所选类型的空表单
+                DataRow row = ds.Tables["ds"].NewRow();
+                row["gameType"] = Convert.ToInt32(Request["type"]);
+                row["port"] = 0;
+                ds.Tables["ds"].Rows.Add(row);
+            }
             if (ds.Tables["ds"].Rows.Count < 1)
             {
                 Msg("该分区不存在"); goBack();
@@ -124,7 +132,7 @@ public partial class UserApp_CopyServer : BasePage
         gmod.gamePath = txtPath.Text;
 
         bool isok = true;
-        if (rbtnUpdate.SelectedValue == "1" && gameID > 0)
+        if (rbtnUpdate.SelectedValue == "1")
         {
             if (gmod.gameType == 1 || gmod.gameType == 2)
             {

@@ -4,6 +4,7 @@
 <head><title>分区管理</title></head>
 <body>
 <form id="form1" runat="server">
+<p><a href="ChooseGame.htm">添加分区</a></p>
 类型：<asp:DropDownList ID="dpdGameType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="dpdGameType_SelectedIndexChanged"><asp:ListItem Value="-1">所有类型</asp:ListItem><asp:ListItem Value="1">热血传奇</asp:ListItem><asp:ListItem Value="2">传奇世界</asp:ListItem><asp:ListItem Value="3">SQL通用</asp:ListItem><asp:ListItem Value="4">传奇3</asp:ListItem></asp:DropDownList>
 分组：<asp:DropDownList ID="dpdGameGroup" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="">所有分组</asp:ListItem></asp:DropDownList>
 模板：<asp:DropDownList ID="dpdTemplet" runat="server" />
