@@ -99,7 +99,8 @@ class Program
             Console.WriteLine(ask);
             foreach (KeyValuePair<string, string> r in replies)
                 if (ask.Contains(r.Key)) return r.Value;
-            // the gateway's answer for an ask nobody paid for
+            // the gateway's answer for an ask nobody paid for (19pay's card submission answers in XML)
+            if (uri.AbsolutePath.EndsWith("orderdirect.do")) return "<response><result>F</result><resultstr></resultstr></response>";
             return uri.AbsolutePath.EndsWith("gateway.do") ? "false" : "fail";
         }
     }
