@@ -403,7 +403,7 @@ public class GamePayTests : IClassFixture<GamePayFixture>
         finally { Environment.CurrentDirectory = cwd; forms.Close(); }
     }
 
-    // 添加分区 (GamePay opens ChooseGame.htm, which the merchant's partition list links too): a kind, then
+    // 添加分区 (GamePay opens ChooseGame.htm, which the merchant's partition list links to): a kind, then
     // CopyServer with no partition to copy; with 更新客户端 the new partition is installed in GamePay
     [Fact]
     public void NewPartitionFromChooseGameIsAddedAndInstalledInGamePay()

@@ -251,10 +251,11 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         string form = b.Get("Pay/ips/Send.aspx?billNo=" + orderNo + "&money=100&type=a");
         Assert.Contains("name=\"Mer_code\" value=\"m13\"", form);
         Assert.Contains("name=\"SignMD5\" value=\"" + Md5(orderNo + "100" + date + "RMBk13") + "\"", form);
-        Assert.Contains("name=\"Merchanturl\" value=\"" + PayBrowser.Hidden(form.Replace('"', '\''), "ServerUrl") + "\"", form);
+        string serverUrl = PayBrowser.Hidden(form.Replace('"', '\''), "ServerUrl");
+        Assert.Contains("name=\"Merchanturl\" value=\"" + serverUrl + "\"", form);
         b.Get(PayBrowser.Hidden(form.Replace('"', '\''), "FailUrl"));
         Assert.Equal(200, b.Status);
-        string ret = PayBrowser.Hidden(form.Replace('"', '\''), "ServerUrl") + "?billno=" + orderNo + "&date=" + date + "&succ=Y&ipsbillno=i1&Currency_type=RMB&amount=";
+        string ret = serverUrl + "?billno=" + orderNo + "&date=" + date + "&succ=Y&ipsbillno=i1&Currency_type=RMB&amount=";
         Assert.Contains("签名不正确", b.Get(ret + "100&signature=00"));
         Assert.Contains("提交金额与支付金额不符", b.Get(ret + "90&signature=" + Md5(orderNo + "90" + date + "Yi1RMBk13")));
         Assert.Equal(0, Status(orderNo));
