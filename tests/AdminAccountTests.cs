@@ -90,15 +90,24 @@ public class AdminAccountTests
         user.id = userId;
         DataTable rates = UserInfoBLL.GetUserPrice(user).Tables[0];
 
+        UserPriceModel kept = new UserPriceModel { userID = userId, pID = Convert.ToInt32(rates.Rows[2]["id"]), percentage = 5 };
+        UserPriceModel kept2 = new UserPriceModel { userID = userId, pID = Convert.ToInt32(rates.Rows[3]["id"]), percentage = 6 };
+        UserPriceBLL.InsertData(kept);
+        UserPriceBLL.InsertData(kept2);
+
         SiteClient site = Admin();
         site.Get("/admin/admin_UserSetPrice.aspx?id=" + userId);
-        site.PostBack("btnSetPrice", "repList$ctl01$txtBili", "12", "repList$ctl02$txtBili", "1000"); // ctl00 is the header
+        site.PostBack("btnSetPrice", "repList$ctl01$txtBili", "12", "repList$ctl02$txtBili", "1000", // ctl00 is the header
+            "repList$ctl03$txtBili", "1000", "repList$ctl04$txtBili", "x");
         Assert.Contains("设置成功", site.Html);
         Assert.Contains(rates.Rows[1]["pname"].ToString(), site.Html); // above cost: refused and named
 
         DataTable after = UserInfoBLL.GetUserPrice(user).Tables[0];
         Assert.Equal(12f, Convert.ToSingle(after.Rows[0]["percentage"]));
         Assert.False(UserPriceBLL.Exists(new UserPriceModel { userID = userId, pID = Convert.ToInt32(rates.Rows[1]["id"]) }));
+        // a stored ratio stays when the new one is above cost or no number
+        Assert.Equal(5f, Convert.ToSingle(after.Rows[2]["percentage"]));
+        Assert.Equal(6f, Convert.ToSingle(after.Rows[3]["percentage"]));
     }
 
     [Fact]
@@ -106,6 +115,16 @@ public class AdminAccountTests
     {
         string customer = Unique("kb");
         SiteClient site = Admin();
+        site.Get("/admin/Admin_SetInterface.aspx");
+        string keys = "select concat(customerID, '|', sKey) from interface where id in (1, 16) order by id";
+        DataTable before = PayShop.Query(keys);
+        Assert.Equal(before.Rows[0][0], site.Form()["txtWuyiUser"] + "|" + site.Form()["txtWuyiKey"]);
+        site.PostBack("btnSetWuyi"); // saved as loaded: its row unchanged, the last row untouched
+        Assert.Contains("设置成功", site.Html);
+        DataTable after = PayShop.Query(keys);
+        Assert.Equal(before.Rows[0][0], after.Rows[0][0]);
+        Assert.Equal(before.Rows[1][0], after.Rows[1][0]);
+
         site.Get("/admin/Admin_SetInterface.aspx");
         string old = site.Form()["txtKbUser"];
         site.PostBack("btnSetKb", "txtKbUser", customer, "txtKbKey", "k1");
@@ -155,11 +174,16 @@ public class AdminAccountTests
         DataTable rates = AgentInfoBLL.GetAgentPrice(new AgentInfoModel { id = id }).Tables[0];
         AgentTichengModel third = new AgentTichengModel { agentID = id, type = Convert.ToInt32(rates.Rows[2]["id"]), percentage = 3 };
         AgentPriceBLL.InsertData(third);
+        AgentTichengModel fourth = new AgentTichengModel { agentID = id, type = Convert.ToInt32(rates.Rows[3]["id"]), percentage = 2 };
+        AgentTichengModel fifth = new AgentTichengModel { agentID = id, type = Convert.ToInt32(rates.Rows[4]["id"]), percentage = 1 };
+        AgentPriceBLL.InsertData(fourth);
+        AgentPriceBLL.InsertData(fifth);
 
         SiteClient site = Admin();
         site.Get("/admin/admin_AgentSetPrice.aspx?id=" + id);
         Assert.Equal("3", site.Form()["repList$ctl03$txtBili"]);
-        site.PostBack("btnSetPrice", "repList$ctl01$txtBili", "4", "repList$ctl02$txtBili", "1000", "repList$ctl03$txtBili", "");
+        site.PostBack("btnSetPrice", "repList$ctl01$txtBili", "4", "repList$ctl02$txtBili", "1000", "repList$ctl03$txtBili", "",
+            "repList$ctl04$txtBili", "1000", "repList$ctl05$txtBili", "x");
         Assert.Contains("设置成功", site.Html);
         Assert.Contains(rates.Rows[1]["pname"].ToString(), site.Html); // above cost: refused and named
 
@@ -167,6 +191,8 @@ public class AdminAccountTests
         Assert.Equal(4f, Convert.ToSingle(after.Rows[0]["percentage"]));
         Assert.Equal(DBNull.Value, after.Rows[1]["percentage"]);
         Assert.False(AgentPriceBLL.Exists(third)); // emptied: removed
+        Assert.Equal(2f, Convert.ToSingle(after.Rows[3]["percentage"])); // above cost or no number: kept
+        Assert.Equal(1f, Convert.ToSingle(after.Rows[4]["percentage"]));
 
         site.Get("/admin/admin_AgentInfo.aspx?type=del&agentID=" + id);
         Assert.Contains("删除成功", site.Html);
@@ -228,6 +254,14 @@ public class AdminAccountTests
         int id = Convert.ToInt32(PayShop.Query("select id from complaints where sendMsg=@p0", text).Rows[0][0]);
 
         SiteClient site = Admin();
+        // opened without a referrer, a bad parameter or id sends back to the right pane
+        Assert.Contains("alert('参数错误！');location.href = 'admin_body.aspx'", site.Get("/admin/admin_Messages.aspx?type=x"));
+        Assert.Contains("alert('参数错误！');location.href = 'admin_body.aspx'", site.Get("/admin/admin_DeleteMsg.aspx?id=x"));
+        // the referrer is written as a script string
+        site.Referer = SiteClient.BaseUrl + "admin/admin_Messages.aspx?type=1&q=it's";
+        Assert.Matches("location.href = '[^']*admin_Messages[^']*';</script>", site.Get("/admin/admin_DeleteMsg.aspx?id=x"));
+        site.Referer = null;
+
         string list = site.Get("/admin/admin_Messages.aspx?type=1");
         Assert.Contains(text, list);
         Assert.DoesNotContain(other, list);
@@ -241,6 +275,7 @@ public class AdminAccountTests
         site.Referer = SiteClient.BaseUrl + "admin/admin_Messages.aspx?type=1";
         site.Get("/admin/admin_DeleteMsg.aspx?id=" + id);
         Assert.Contains("操作成功", site.Html);
+        Assert.Null(SiteClient.Alert(site.Html)); // PROBE
         Assert.Equal(0, PayShop.Query("select id from complaints where id=@p0", id).Rows.Count);
     }
 
@@ -267,5 +302,16 @@ public class AdminAccountTests
         Assert.Equal(game, row["gamename"]);
         Assert.StartsWith("2020-03-05 8:", row["messagetime"].ToString());
         Assert.Equal(1, MessageboardBLL.GetMessageListNum_NoRead(m.Id)); // unread for the merchant
+
+        // the area, its name and its owner are the signed ones, whatever the hidden fields post; a leap day is kept
+        Merchant other = Merchant.Create();
+        player.Get(url);
+        player.PostBack("btnSubmit", "tbName", "p2", "tbQQ", "10001", "tbtime", "2024-02-29", "ddlHours", "8", "tbDescription", "没到账",
+            "HiddenField1", "别区", "HiddenField2", "1", "HiddenField3", other.Id.ToString());
+        Assert.Equal("留言提交成功！", SiteClient.Alert(player.Html));
+        Assert.Equal(0, PayShop.Query("select id from messageboard where userid=@p0", other.Id).Rows.Count);
+        row = PayShop.Query("select concat(gameareaid, '|', gamename), messagetime from messageboard where userid=@p0 and gamepassport='p2'", m.Id).Rows[0];
+        Assert.Equal(gameId + "|" + game, row[0]);
+        Assert.StartsWith("2024-02-29 8:", row[1].ToString());
     }
 }

@@ -225,6 +225,12 @@ public class AdminOrderTests : IClassFixture<AdminSession>
         Assert.Equal("连接数据库失败,请检查配置信息!", Message(s.PostBack("btn_Submit", "txtID", mssql.ToString(), "txtGameUser", player, "txtMoney", "10")));
         Assert.Equal(0, Convert.ToInt32(Scalar("select state from YbState where gameID=@p0 and gameUser=@p1", mssql, player)));
 
+        // a game path too short for the credentials: reported and logged as failed
+        PayShop.Insert("update games set gamePath='3306' where id=@p0", mysql);
+        s.Get("/admin/admin_bfyb.aspx");
+        Assert.Equal("补发失败", Message(s.PostBack("btn_Submit", "txtID", mysql.ToString(), "txtGameUser", player, "txtMoney", "10")));
+        Assert.Equal("0|10", Convert.ToString(Scalar("select concat(state,'|',price) from YbState where gameID=@p0 and gameUser=@p1 and state=0", mysql, player)));
+
         s.Get("/admin/admin_bfyb.aspx");
         Assert.Equal("金额格式错误", Message(s.PostBack("btn_Submit", "txtID", mysql.ToString(), "txtGameUser", player, "txtMoney", "x")));
     }
@@ -310,6 +316,11 @@ public class AdminOrderTests : IClassFixture<AdminSession>
         Assert.Equal("200.00|300.00", Convert.ToString(Scalar("select concat(pay,'|',notPay) from users where id=@p0", m.Id)));
         Assert.Equal("1|200|张三|工商银行|6222000011112222", Convert.ToString(Scalar("select concat(types,'|',payMoney,'|',bankName,'|',bankType,'|',bankCard) from ClearingRecord where userID=@p0 and remark=@p1", m.Id, remark)));
 
+        // an amount that is no number settles nothing and does not break the page
+        s.Get("/admin/admin_UserPayList.aspx?userID=" + m.Id);
+        Assert.Equal("结算成功", Message(s.PostBack("BtnPay", AdminSession.Field(s.Html, "txtPayMoney"), "x")));
+        Assert.Equal("200.00|300.00", Convert.ToString(Scalar("select concat(pay,'|',notPay) from users where id=@p0", m.Id)));
+
         // a bad parameter sends the browser to the back office's right pane
         Assert.Contains("location.href = 'admin_body.aspx'", s.Get("/admin/admin_UserPayList.aspx?userID=x"));
     }
@@ -324,6 +335,9 @@ public class AdminOrderTests : IClassFixture<AdminSession>
         Assert.Equal("结算成功", Message(s.PostBack("BtnPay", AdminSession.Field(s.Html, "txtPayMoney"), "120", AdminSession.Field(s.Html, "txtRemark"), remark)));
         Assert.Equal("120|180", Convert.ToString(Scalar("select concat(pay,'|',notPay) from agent where id=@p0", ag.Id)));
         Assert.Equal("0|120|李四", Convert.ToString(Scalar("select concat(types,'|',payMoney,'|',bankName) from ClearingRecord where userID=@p0 and remark=@p1", ag.Id, remark)));
+        s.Get("/admin/admin_AgentPayList.aspx?agentID=" + ag.Id);
+        Assert.Equal("结算成功", Message(s.PostBack("BtnPay", AdminSession.Field(s.Html, "txtPayMoney"), "x")));
+        Assert.Equal("120|180", Convert.ToString(Scalar("select concat(pay,'|',notPay) from agent where id=@p0", ag.Id)));
         Assert.Contains("location.href = 'admin_body.aspx'", s.Get("/admin/admin_AgentPayList.aspx?agentID=x"));
     }
 
@@ -381,6 +395,7 @@ public class AdminOrderTests : IClassFixture<AdminSession>
         PayShop.Insert("insert into settlement (types, userID, setQty, setMoney, remark, setDate) values (0, @p0, 3, 12.5, '扣单结算', now()), (0, @p0, 2, 7.5, '提成结算', now())", ag.Id);
         Assert.Contains("|3|12.50|扣单结算|", Row(s.Get("/admin/admin_ViewSettlementList.aspx?type=0&dd=cdjs"), ag.Name));
         Assert.Contains("|2|7.50|提成结算|", Row(s.Get("/admin/admin_ViewSettlementList.aspx?type=0&dd=tc"), ag.Name));
+        Assert.Equal(2, AdminSession.Rows(s.Get("/admin/admin_ViewSettlementList.aspx?type=0"), ag.Name)); // no kind given: both
     }
 
     [Fact]
@@ -415,6 +430,12 @@ public class AdminOrderTests : IClassFixture<AdminSession>
         Assert.Equal(1, Convert.ToInt32(Scalar("select ischeck from tixian where id=@p0", tid)));
         Assert.Equal(110m, Convert.ToDecimal(Scalar("select pay from users where id=@p0", m.Id)));
         Assert.Null(Row(a.AllPages("/admin/admin_tixian.aspx"), m.Name));
+
+        // paid once only: the same withdrawal posted again is refused
+        s.Get("/admin/admin_tixian_jiesuan.aspx?tid=" + tid);
+        s.PostBack("BtnPay");
+        Assert.Equal("支付操作失败！", SiteClient.Alert(s.Html));
+        Assert.Equal(110m, Convert.ToDecimal(Scalar("select pay from users where id=@p0", m.Id)));
     }
 
     // ---- statistics ----
@@ -513,5 +534,14 @@ public class AdminResendTests : IClassFixture<GamePayFixture>, IClassFixture<Adm
         s.Get("/admin/admin_bfyb.aspx");
         Assert.Equal("补发失败", AdminSession.Message(s.PostBack("btn_Submit", "txtID", gameId.ToString(), "txtGameUser", player, "txtMoney", "10")));
         Assert.Equal(0, Convert.ToInt32(Db.Scalar("select state from YbState where gameID=@a and gameUser=@b", gameId, player)));
+
+        // no GamePay listening, or a name it is not sent: reported and logged as failed
+        int closed = Db.Id("insert into games(gameName,gameType,userID,host,port,gamePath,TempletID,createDate,yuanbao,version) values('三区',1,@a,'127.0.0.1',@b,@c,@d,now(),100,1)", f.UserId, GamePayFixture.FreePort(), f.GamePath, f.TempletId);
+        foreach (string name in new[] { player, player + ".x" })
+        {
+            s.Get("/admin/admin_bfyb.aspx");
+            Assert.Equal("补发失败", AdminSession.Message(s.PostBack("btn_Submit", "txtID", closed.ToString(), "txtGameUser", name, "txtMoney", "10")));
+            Assert.Equal("0", Convert.ToString(Db.Scalar("select state from YbState where gameID=@a and gameUser=@b", closed, name)));
+        }
     }
 }

@@ -68,6 +68,12 @@ public class AgentTests
         Assert.Equal(1, Convert.ToInt32(Row("select count(*) from loginlog where userID=@p0 and type=2", a.Id)[0]));
         a.Site.Get("/agent/logout.aspx");
         Assert.Equal("请先登录！", SiteClient.Alert(a.Site.Get("/agent/Menu.aspx")));
+
+        Agent b = Agent.Create();
+        b.Site.Headers["Via"] = "1.1 proxy"; // a proxy that sends no X-Forwarded-For
+        b.Login();
+        Assert.EndsWith("/agent/main.aspx", b.Site.Url.AbsolutePath);
+        Assert.Equal("127.0.0.1", Row("select lastIP from loginlog where userID=@p0 and type=2", b.Id)[0]);
     }
 
     [Fact]
@@ -92,6 +98,29 @@ public class AgentTests
         Agent a = Agent.Create();
         Assert.Equal("密码不能为空！", SiteClient.Alert(a.Login("")));
         Assert.Equal("用户名或密码不正确！", SiteClient.Alert(a.Login("bad")));
+        a.Site = new SiteClient(); // no captcha drawn in this session
+        a.Site.Get("/agent/Default.aspx");
+        Assert.Equal("验证码不正确！", SiteClient.Alert(a.Site.PostBack("Btn_Login", "txtUser", a.Name, "txtPass", a.Password, "txtCheck", "ABCD")));
+    }
+
+    [Fact]
+    public void PagesWithoutAnAgentSessionOnlyAskToSignIn()
+    {
+        Merchant m = Merchant.Create();
+        SiteClient guest = new SiteClient();
+        foreach (string page in new[] { "GmIncomeStatistics.aspx", "InterfaceStatistics.aspx", "Finance.aspx", "Order.aspx", "Password.aspx", "SysDeduction.aspx", "UserSetPrice.aspx?id=" + m.Id })
+        {
+            Assert.Equal("请先登录！", SiteClient.Alert(guest.Get("/agent/" + page)));
+            Assert.DoesNotContain("<form", guest.Html);
+        }
+
+        Agent a = Agent.Create();
+        a.Login();
+        guest.Html = a.Site.Get("/agent/AddGm.aspx"); // the form, posted after the session has ended
+        guest.Url = a.Site.Url;
+        string name = Merchant.Unique("g");
+        Assert.Equal("登陆超时！", SiteClient.Alert(guest.PostBack("btn_Reg", "txtUserName", name, "txtPass", "p1")));
+        Assert.Equal(0, PayShop.Query("select id from users where userName=@p0", name).Rows.Count);
     }
 
     [Fact]
@@ -137,6 +166,23 @@ public class AgentTests
         a.Site.Get("/agent/UserSetPrice.aspx?id=" + m.Id);
         a.Site.PostBack("btnSetPrice", "MGrid$ctl02$txtBili", "3");
         Assert.StartsWith("设置成功！", SiteClient.Alert(a.Site.Html));
+        Assert.Equal(3.0, Convert.ToDouble(Row("select percentage from ticheng where userID=@p0 and pID=1", m.Id)[0]));
+        foreach (string refused in new[] { "1000", "x" }) // above the cost, or no number: the stored rate stays
+        {
+            a.Site.Get("/agent/UserSetPrice.aspx?id=" + m.Id);
+            a.Site.PostBack("btnSetPrice", "MGrid$ctl02$txtBili", refused);
+            Assert.StartsWith("设置成功！", SiteClient.Alert(a.Site.Html));
+            Assert.Equal(3.0, Convert.ToDouble(Row("select percentage from ticheng where userID=@p0 and pID=1", m.Id)[0]));
+        }
+
+        Agent b = Agent.Create();
+        Merchant other = b.AddMerchant();
+        Assert.Equal("无此用户设置权限！", SiteClient.Alert(a.Site.Get("/agent/UserSetPrice.aspx?id=" + other.Id)));
+        Assert.DoesNotContain("txtBili", a.Site.Html);
+        a.Site.Get("/agent/UserSetPrice.aspx?id=" + m.Id);
+        PayShop.Insert("update users set parentId=@p0 where id=@p1", b.Id, m.Id); // handed to another agent meanwhile
+        a.Site.PostBack("btnSetPrice", "MGrid$ctl02$txtBili", "2");
+        Assert.Equal("无此用户设置权限！", SiteClient.Alert(a.Site.Html));
         Assert.Equal(3.0, Convert.ToDouble(Row("select percentage from ticheng where userID=@p0 and pID=1", m.Id)[0]));
     }
 

@@ -1,14 +1,23 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using SystemBLL.Admin;
 using SystemBLL.Agent;
+using SystemBLL.Game;
+using SystemBLL.Messageboard;
 using SystemBLL.Order;
+using SystemBLL.Pay;
 using SystemBLL.Sys;
+using SystemBLL.Template;
 using SystemBLL.User;
+using SystemDAL;
 using SystemModel.Admin;
 using SystemModel.Agent;
+using SystemModel.Game;
+using SystemModel.Messageboard;
 using SystemModel.Order;
 using SystemModel.Sys;
+using SystemModel.Template;
 using SystemModel.User;
 using Xunit;
 
@@ -147,5 +156,188 @@ public class BllTests
         reckoning.date = DateTime.Now;
         ReckoningBLL.InsertData(reckoning);
         Assert.True(ReckoningBLL.Exists(reckoning));
+    }
+
+    static object Scalar(string sql, params object[] args)
+    {
+        SqlParameter[] pars = new SqlParameter[args.Length];
+        for (int i = 0; i < args.Length; i++) pars[i] = new SqlParameter("@p" + i, args[i]);
+        return DAL.ExecuteScalar(sql, pars);
+    }
+
+    [Fact]
+    public void GameIsReadBackEditedAndCountedInItsGroup()
+    {
+        int userId = NewUser(Unique("gu"), 0);
+        GroupsModel group = new GroupsModel();
+        group.userID = userId;
+        group.groupName = Unique("g");
+        GroupsBLL.InsertData(group);
+        int groupId = Convert.ToInt32(Scalar("select id from groups where userID=@p0", userId));
+
+        GameInfoModel game = new GameInfoModel();
+        game.gameName = Unique("s");
+        game.gameType = 1;
+        game.userID = userId;
+        game.groupid = "," + groupId + ",";
+        game.Version = 1;
+        game.yuanbao = 7;
+        game.Jfb = 3;
+        game.Name1 = "n1";
+        game.Address1 = "a1";
+        game.Name2 = "n2";
+        game.Address2 = "a2";
+        game.npcCoordinates = "10,20";
+        int gameId = GameInfoDLL.InsertData(game);
+        GameInfoModel read = GameInfoDLL.GetModel(gameId);
+        Assert.Equal(new object[] { 1, 7, 3, "n1", "a1", "n2", "a2" },
+            new object[] { read.Version, read.yuanbao, read.Jfb, read.Name1, read.Address1, read.Name2, read.Address2 });
+        read.npcCoordinates = "30,40";
+        Assert.Equal(1, GameInfoDLL.UpdateData(read));
+        Assert.Equal("30,40", GameInfoDLL.GetModel(gameId).npcCoordinates);
+        Assert.Equal(7, GameInfoDLL.GetModel(gameId).yuanbao);
+
+        OrderModel order = new OrderModel();
+        order.userID = userId;
+        order.gameID = gameId;
+        order.orderNo = Unique("o");
+        order.status = 1;
+        order.price = 12.5m;
+        OrderBLL.InsertData(order);
+        GameInfoModel filter = new GameInfoModel();
+        filter.userID = userId;
+        DataRow row = GameInfoDLL.GroupStatistics(filter).Tables[0].Rows[0];
+        Assert.Equal(groupId, Convert.ToInt32(row["id"]));
+        Assert.Equal(1, Convert.ToInt32(row["countOrder"]));
+        Assert.Equal(12.5m, Convert.ToDecimal(row["price"]));
+    }
+
+    [Fact]
+    public void ChannelIsReadWithItsRates()
+    {
+        DataRow row = DAL.ExecuteDataSet("select percentage,agentPercentage,cost from payList where id=1").Tables[0].Rows[0];
+        PayListModel channel = PayListDLL.GetModel(1);
+        Assert.Equal(Convert.ToSingle(row["percentage"]), channel.percentage);
+        Assert.Equal(Convert.ToSingle(row["agentPercentage"]), channel.agentPercentage);
+        Assert.Equal(Convert.ToSingle(row["cost"]), channel.cost);
+        Assert.NotEqual(0f, channel.cost);
+    }
+
+    [Fact]
+    public void ShareDeleteWithoutIdsDeletesNothing()
+    {
+        ShareGameModel share = new ShareGameModel();
+        share.gameID = new Random().Next(1000000, int.MaxValue);
+        share.groupID = 1;
+        ShareGameBll.InsertData(share);
+        ShareGameModel none = new ShareGameModel();
+        none.gameID = 0;
+        none.groupID = 0;
+        ShareGameBll.DeleteData(none);
+        Assert.True(ShareGameBll.Exists(share));
+        Assert.Equal(1, ShareGameBll.DeleteData(share));
+    }
+
+    [Fact]
+    public void InsertsReturnTheNewIdAndTheRecordIsFoundByIt()
+    {
+        for (int i = 0; i < 2; i++)
+        {
+            AwardModel award = new AwardModel();
+            award.gameID = new Random().Next(1000000, int.MaxValue);
+            award.pid = 4;
+            int awardId = AwardInfoBLL.InsertData(award);
+            Assert.Equal(award.gameID, Convert.ToInt32(Scalar("select gameID from award where id=@p0", awardId)));
+
+            MessageboardModel message = new MessageboardModel();
+            message.gamepassport = Unique("mp");
+            message.detaileddescription = "d";
+            int messageId = MessageboardBLL.AddMessage(message);
+            Assert.Equal(message.gamepassport, MessageboardBLL.GetMessageModel(messageId).gamepassport);
+            message.id = messageId;
+            message.state = 1;
+            Assert.True(MessageboardBLL.UpdateMessage(message));
+            Assert.Equal(1, MessageboardBLL.GetMessageModel(messageId).state);
+        }
+
+        TemplateModel template = new TemplateModel();
+        template.TemplateName = Unique("t");
+        int templateId = TemplateBLL.Temp_Add(template);
+        Assert.Equal(template.TemplateName, TemplateBLL.Temp_GetModel(templateId).TemplateName);
+        Assert.True(TemplateBLL.Temp_Exists(templateId));
+        Assert.True(TemplateBLL.Temp_Delete(templateId));
+        Assert.False(TemplateBLL.Temp_Exists(templateId));
+
+        TemplateSQLModel sqlTemplate = new TemplateSQLModel();
+        sqlTemplate.templatename = Unique("ts");
+        int sqlTemplateId = TemplateSQLBLL.Add(sqlTemplate);
+        Assert.Equal(sqlTemplate.templatename, TemplateSQLBLL.GetModel(sqlTemplateId).templatename);
+    }
+
+    [Fact]
+    public void MembersWithoutDeductionAreListedWithTheirId()
+    {
+        AgentInfoModel agent = new AgentInfoModel();
+        agent.agentName = Unique("agt");
+        AgentInfoBLL.InsertData(agent);
+        int agentId = Convert.ToInt32(AgentInfoBLL.GetList(agent).Tables["ds"].Rows[0]["id"]);
+        int userId = NewUser(Unique("du"), agentId);
+        DeductionOrderModel filter = new DeductionOrderModel();
+        filter.agentID = agentId;
+        DataRow row = DeductionOrderBLL.GetUserDeduction(filter).Tables["ds"].Rows[0];
+        Assert.Equal(userId, Convert.ToInt32(row["userID"]));
+    }
+
+    [Fact]
+    public void OrdersAreListedSettledAndUpdated()
+    {
+        int userId = NewUser(Unique("ou"), 0);
+        OrderModel order = new OrderModel();
+        order.userID = userId;
+        order.orderNo = Unique("o");
+        order.status = 1;
+        order.state = 0;
+        order.agentState = 0;
+        order.createDate = DateTime.Now.AddDays(-1);
+        OrderBLL.InsertData(order);
+        order.orderNo = Unique("o");
+        order.createDate = DateTime.Now;
+        OrderBLL.InsertData(order);
+
+        OrderModel filter = new OrderModel();
+        filter.userID = userId;
+        filter.status = 88;
+        Assert.Equal(order.orderNo, OrderBLL.GetOrderList(filter).Tables["ds"].Rows[0]["orderNo"]);
+
+        OrderModel settle = new OrderModel();
+        settle.userID = userId;
+        settle.state = 1;
+        settle.agentState = 1;
+        Assert.Equal(1, OrderBLL.OrderSettlement(settle));
+
+        OrderModel update = new OrderModel();
+        update.orderNo = order.orderNo;
+        update.status = 0;
+        update.state = 2;
+        update.agentState = 2;
+        Assert.Equal(1, OrderBLL.UpdateOrderState(update));
+        DataRow row = DAL.ExecuteDataSet("select status,state,agentState from orders where userID=" + userId + " order by id").Tables[0].Rows[1];
+        Assert.Equal(new[] { 0, 2, 2 }, new[] { Convert.ToInt32(row["status"]), Convert.ToInt32(row["state"]), Convert.ToInt32(row["agentState"]) });
+    }
+
+    [Fact]
+    public void GatewayKeyIsStoredAsGiven()
+    {
+        int id = new Random().Next(1000000, int.MaxValue);
+        Scalar("insert into interface(id,pType) values(@p0,'bll')", id);
+        InterfaceModel gateway = new InterfaceModel();
+        gateway.id = id;
+        gateway.customerID = "1001";
+        gateway.sKey = "k2x==a--b";
+        InterfaceBLL.UpdateData(gateway);
+        InterfaceModel filter = new InterfaceModel();
+        filter.id = id;
+        Assert.Equal("k2x==a--b", InterfaceBLL.GetList(filter).Tables["ds"].Rows[0]["sKey"]);
+        Scalar("delete from interface where id=@p0", id);
     }
 }

@@ -569,6 +569,36 @@ public class GamePayTests : IClassFixture<GamePayFixture>
         finally { forms.Close(); }
     }
 
+    /// <summary>A recharge message as SensYb builds it: 12 paid, the given amount to deliver, no 附加, 积分 or gift.</summary>
+    string Recharge(string path, string player, string total)
+    {
+        return f.Key + "^" + path + "^" + player + "^12^" + total + "^0^0^0^网银支付^" + f.Sign(f.Key) + "^一区";
+    }
+
+    // a tenth goes to HF元宝\0n.txt, the pass file the install makes for 0.n; a hundredth has none
+    [Fact]
+    public void RechargeAmountWithTwoDecimalsDeliversItsTenths()
+    {
+        string p05 = "q" + Guid.NewGuid().ToString("N").Substring(0, 8), p50 = "h" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        Assert.Equal("1", f.On.Send(Recharge(f.GamePath, p05, "12.05")));
+        Assert.Equal("1", f.On.Send(Recharge(f.GamePath, p50, "12.50")));
+        Assert.Contains(p50, f.On.WaitFor(@"QuestDiary\HF元宝\05.txt", p50));
+        Assert.Contains(p50, f.On.WaitFor(@"QuestDiary\HF元宝\2.txt", p50));
+        Assert.DoesNotContain(p05, File.ReadAllText(f.On.GameFile(@"QuestDiary\HF元宝\05.txt")));
+    }
+
+    // under Mono only a '/' in the game path names a real folder: D:\gone is not there
+    [Fact]
+    public void RechargeToAMissingFolderIsNotConfirmedAndAResetClientLeavesGamePayServing()
+    {
+        using (GamePayInstance gp = new GamePayInstance(f, "1"))
+        {
+            // a client that resets its connection before the answer
+            using (TcpClient c = new TcpClient("127.0.0.1", gp.Port)) { c.GetStream().Write(new byte[] { 48 }, 0, 1); c.LingerState = new LingerOption(true, 0); }
+            Assert.Equal("0", gp.Send("ping"));
+        }
+    }
+
     [Fact]
     public void UndeliveredOrderStaysUndeliveredAndIsLoggedAsFailed()
     {

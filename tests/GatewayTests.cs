@@ -88,12 +88,24 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         string url = WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page, "id=\"buy\" href=\"([^\"]*)\"").Groups[1].Value);
         Assert.Equal("ICBC-NET-B2C", PayBrowser.Param(url, "pd_FrpId"));
         Assert.Equal(Hmac("Buy" + Setting("RalvaTecMerId") + orderNo + "100CNYGamePayGamePayGamePay" + WebUtility.UrlDecode(PayBrowser.Param(url, "p8_Url")) + "0ICBC-NET-B2C1"), PayBrowser.Param(url, "hmac"));
+        page = b.Get("pay/RalvaTec/bank/idx.aspx?billNo=" + orderNo + "&money=1&Order=" + Md5(orderNo + "1").Substring(5, 10) + "&banktype=a");
+        Assert.Contains("订单金额不符", page);      // not the order's price: no link to the bank
+        Assert.DoesNotContain("id=\"buy\"", page);
 
-        string[] v = { "10001", "Buy", "1", "T1", "100", "RMB", "GamePay", orderNo, "", "", "1", "20240101" };
+        string[] v = { "10001", "Buy", "1", "T1", "90", "RMB", "GamePay", orderNo, "", "", "1", "20240101" };
         string q = "p1_MerId={0}&r0_Cmd={1}&r1_Code={2}&r2_TrxId={3}&r3_Amt={4}&r4_Cur={5}&r5_Pid={6}&r6_Order={7}&r7_Uid={8}&r8_MP={9}&r9_BType={10}&rp_PayDate={11}&hmac=";
+        Assert.DoesNotContain("支付成功", b.Get("Pay/RalvaTec/bank/Callback.aspx?" + string.Format(q, v) + Hmac(string.Concat(v))));
+        v[4] = "100";
         Assert.Contains("交易签名无效", b.Get("Pay/RalvaTec/bank/Callback.aspx?" + string.Format(q, v) + "bad"));
         Assert.Equal(0, Status(orderNo));
-        Assert.Contains("支付成功!,请到指定NPC领取元宝<br>订单号:" + orderNo, b.Get("pay/Ralvatec/bank/Callback.aspx?" + string.Format(q, v) + Hmac(string.Concat(v))));
+        for (int i = 0; i < 2; i++)   // the browser's return shows the payment also when the order was already paid
+            Assert.Contains("支付成功!,请到指定NPC领取元宝<br>订单号:" + orderNo, b.Get("pay/Ralvatec/bank/Callback.aspx?" + string.Format(q, v) + Hmac(string.Concat(v))));
+        Paid(orderNo);
+
+        // browser returns at the same time pay and deliver once
+        orderNo = GatewayTestsOrder(s, b);
+        v[7] = orderNo;
+        System.Threading.Tasks.Parallel.For(0, 4, i => new PayBrowser().Get("pay/Ralvatec/bank/Callback.aspx?" + string.Format(q, v) + Hmac(string.Concat(v))));
         Paid(orderNo);
     }
 
@@ -144,6 +156,10 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         fields.Remove("sign"); fields.Remove("sign_type"); fields["payment_type"] = "1";
         Assert.Equal(Md5(string.Join("&", fields.Select(f => f.Key + "=" + f.Value)) + "k6", "gb2312"), sign);
 
+        string waiting = "notify_id=w" + orderNo + "&out_trade_no=" + orderNo + "&total_fee=20.00&trade_status=WAIT_BUYER_PAY";
+        GatewayServer("/__set", "match=w" + orderNo + "&reply=true");
+        Assert.Equal("支付失败", b.Get("Pay/721k/Return.aspx?" + waiting + "&sign_type=MD5&sign=" + Md5(waiting + "k6", "gb2312")).Trim());
+        Assert.Equal(0, Status(orderNo));          // not paid yet
         string notifyId = "n" + orderNo;
         string paid = "notify_id=" + notifyId + "&out_trade_no=" + orderNo + "&total_fee=20.00&trade_status=TRADE_FINISHED";
         string ret = "Pay/721k/Return.aspx?" + paid + "&sign_type=MD5&sign=" + Md5(paid + "k6", "gb2312");
@@ -166,6 +182,9 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         Assert.Equal(302, b.Status);
         Assert.Equal("2000", PayBrowser.Param(b.Location, "total_fee"));
         Assert.Equal(orderNo, PayBrowser.Param(b.Location, "sp_billno"));
+        b.Get("Pay/721k/md5_pay.aspx?billNo=" + orderNo + "&money=1&Order=" + Md5(orderNo + "1").Substring(5, 10));
+        Assert.Equal(200, b.Status);                 // not the order's price: not handed to Tenpay
+        Assert.Contains("订单金额不符", b.Body);
 
         string date = DateTime.Now.ToString("yyyyMMdd");
         string signed = "cmdno=1&pay_result=0&date=" + date + "&transaction_id=" + orderNo + "&sp_billno=" + orderNo + "&total_fee=2000&fee_type=1&attach=tenpay";
@@ -205,6 +224,14 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         Assert.Equal(0, Status(orderNo));
         Assert.Equal("ok", new PayBrowser().Get(ret + "100&sign=" + sign("100")).Trim());
         Paid(orderNo);
+    }
+
+    [Fact]
+    public void CardResultPageWithoutTheOrderInTheSessionShowsNoTrace()
+    {
+        string page = new PayBrowser().Get("temp_Result.aspx");
+        Assert.Contains("无充值信息", page);
+        Assert.DoesNotContain("Exception", page);
     }
 
     // 721k: the card page submits the card server to server (payList 5 routed to 721k for this test), the

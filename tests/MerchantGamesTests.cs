@@ -160,6 +160,9 @@ public class MerchantGamesTests
         Assert.Equal(5, Convert.ToInt32(Scalar("select sort from games where id=@p0", g1)));
 
         m.Site.Get("/UserApp/servers.aspx");
+        m.Site.PostBack("deleteServers");
+        Assert.Equal("参数错误", SiteClient.Alert(m.Site.Html));
+        m.Site.Get("/UserApp/servers.aspx");
         m.Site.PostBack("deleteServers", "serverid", g1 + "," + g3);
         Assert.Equal("删除分区成功", SiteClient.Alert(m.Site.Html));
         Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from games where id in (@p0, @p1, @p2)", g1, g2, g3)));
@@ -228,6 +231,8 @@ public class MerchantGamesTests
         int t = Template(m, Merchant.Unique("t"));
         int lone = Game(m, Merchant.Unique("s"), ",", t);
         Assert.Contains("当前没有分组！", m.Site.Get("/UserApp/ShareGame.aspx?gameid=" + lone));
+        m.Site.PostBack("btnShare");
+        Assert.Equal("设置成功！", SiteClient.Alert(m.Site.Html));
 
         int a = Group(m, Merchant.Unique("g")), b = Group(m, Merchant.Unique("g"));
         string gname = Merchant.Unique("s");
@@ -292,6 +297,11 @@ public class MerchantGamesTests
         Assert.Equal("12", r["wyzf"]);
 
         Merchant other = SignedIn();
+        Assert.DoesNotContain(name, other.Site.Get("/UserApp/modifyServerConfigInfoPage.aspx?id=" + id));
+        other.Site.Html = edit;   // the owner's edit form, posted in another merchant's session
+        other.Site.PostBack(null, "configname", name + "y");
+        Assert.Equal("模板修改失败！", SiteClient.Alert(other.Site.Html));
+        Assert.Equal(name + "x", Scalar("select TemplateName from Template where ID=@p0", id));
         other.Site.Get("/UserApp/deleteServerConfigInfo.aspx?id=" + id);
         Assert.Equal("模板删除失败！", SiteClient.Alert(other.Site.Html));
         m.Site.Get("/UserApp/deleteServerConfigInfo.aspx?id=" + id);
@@ -312,6 +322,23 @@ public class MerchantGamesTests
     }
 
     [Fact]
+    public void TemplatePagesStopWithoutASession()
+    {
+        const string Timeout = "<script>alert('登陆超时！');top.location = '../Default.aspx';</script>";
+        SiteClient site = new SiteClient();
+        foreach (string page in new[] { "AddServerConfigInfoPage.aspx?t=1", "modifyServerConfigInfoPage.aspx", "getGiftTypeTemplate.aspx?gifttype=1&id=0" })
+        {
+            Assert.Equal(Timeout, site.Get("/UserApp/" + page).Trim());
+        }
+        Merchant m = SignedIn();
+        string name = Merchant.Unique("q");
+        SiteClient expired = new SiteClient { Html = m.Site.Get("/UserApp/modifySQLServerConfigInfoPage.aspx"), Url = m.Site.Url };
+        expired.PostBack(null, "configname", name, "moneyname", "元宝", "dbname", "gamedb", "dbuser", "sa");
+        Assert.Equal(Timeout, expired.Html.Trim());
+        Assert.Null(Scalar("select id from TemplateSql where templatename=@p0", name));
+    }
+
+    [Fact]
     public void GiftTablesArePrefilledFromTheTemplate()
     {
         Merchant m = SignedIn();
@@ -319,6 +346,7 @@ public class MerchantGamesTests
         Assert.Contains("name='moneys' value='2000'", m.Site.Get("/UserApp/getGiftTypeTemplate.aspx?gifttype=0&id=0"));
         int flat = Template(m, Merchant.Unique("t"), "10");
         Assert.Matches("name=\"wyzf\"[^>]*value=\"10\"", m.Site.Get("/UserApp/getGiftTypeTemplate.aspx?gifttype=1&id=" + flat));
+        Assert.DoesNotContain("name=\"wyzf\"", SignedIn().Site.Get("/UserApp/getGiftTypeTemplate.aspx?gifttype=1&id=" + flat));
         int tiers = Template(m, Merchant.Unique("t"), "0:50,5|1:100,8");
         string table = m.Site.Get("/UserApp/getGiftTypeTemplate.aspx?gifttype=0&id=" + tiers);
         Assert.Contains("name='moneys' value='100'", table);
@@ -356,6 +384,13 @@ public class MerchantGamesTests
         Assert.Equal("gamedb", r["databasename"]);
         Assert.Equal("6", r["wyzf"]);
         Assert.Matches("name=\"wyzf\"[^>]*value=\"6\"", m.Site.Get("/UserApp/getGifTypeSQLTemplate.aspx?gifttype=1&id=" + id));
+        Merchant other = SignedIn();
+        Assert.DoesNotContain("name=\"wyzf\"", other.Site.Get("/UserApp/getGifTypeSQLTemplate.aspx?gifttype=1&id=" + id));
+        Assert.DoesNotContain(name, other.Site.Get("/UserApp/modifySQLServerConfigInfoPage.aspx?id=" + id));
+        other.Site.Html = m.Site.Get("/UserApp/modifySQLServerConfigInfoPage.aspx?id=" + id);   // the owner's form, posted in another merchant's session
+        other.Site.PostBack(null, "dbname", "otherdb");
+        Assert.Equal("模板修改失败！", SiteClient.Alert(other.Site.Html));
+        Assert.Equal("gamedb", Scalar("select databasename from TemplateSql where id=@p0", id));
         // the pay page reads a SQL game's ratio from the template's ReProportion
         Assert.Equal("10", SystemBLL.Game.PayListDLL.getPay_RechargeProportion_sql(id).Tables[0].Rows[0]["RechargeProportion"].ToString());
     }

@@ -193,14 +193,52 @@ public class PayTests
     }
 
     // Voucher then Cz: returns the order number the card page filed
-    public static string CardOrder(PayShop s, PayBrowser b, string cardNo)
+    public static string CardOrder(PayShop s, PayBrowser b, string cardNo, string payType = "5", string money = "50", string pass = null)
     {
         string url = "Pay/Voucher.aspx?gameID=" + s.GameId;
         b.Get(url);
-        b.PostBack(url, F("txtUserID", "player1", "txtConfirm", "player1", "txtQQ", "123", "myradiogroup", "5", "btnSubmit", "下一步"));
-        Assert.Contains("<option value=\"50\">50</option>", b.Get("Pay/Cz.aspx"));
-        b.PostBack("Pay/Cz.aspx", F("dropMoney", "50", "txtCardNo", cardNo, "txtPass", "pw" + cardNo, "btnSubmit", "提交"));
+        b.PostBack(url, F("txtUserID", "player1", "txtConfirm", "player1", "txtQQ", "123", "myradiogroup", payType, "btnSubmit", "下一步"));
+        Assert.Contains("<option value=\"" + money + "\">" + money + "</option>", b.Get("Pay/Cz.aspx"));
+        b.PostBack("Pay/Cz.aspx", F("dropMoney", money, "txtCardNo", cardNo, "txtPass", pass ?? "pw" + cardNo, "btnSubmit", "提交"));
         return PayBrowser.Hidden(b.Body, "p2_Order");
+    }
+
+    // a step with a card channel routed to another gateway (the seed routes them all to ralvaTec)
+    static void Routed(int payList, string gateway, Action step)
+    {
+        PayShop.Insert("update payList set parent=@p0 where id=@p1", gateway, payList);
+        try { step(); }
+        finally { PayShop.Insert("update payList set parent='ralvaTec' where id=@p0", payList); }
+    }
+
+    // the gateway stand-in: its answer to the asks that hold match, and the last such ask
+    static void Reply(string match, string reply) { GatewayTests.GatewayServer("/__set", "match=" + WebUtility.UrlEncode(match) + "&reply=" + WebUtility.UrlEncode(reply)); }
+    static string LastAsk(string match) { return new WebClient().DownloadString("http://127.0.0.1:8099/__last?match=" + WebUtility.UrlEncode(match)); }
+
+    // the card page's server-to-server gateways: a password with a plus sign arrives as typed, a four-digit
+    // amount is sent, and each gateway's answer (short, unsigned or "OK$number") reaches Result.aspx
+    [Fact]
+    public void CardPageSubmitsTheCardAsTypedAndShowsEachGatewaysAnswer()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        string card = "Z" + s.GameId;
+        Routed(5, "15173", () => CardOrder(s, b, card + "a", pass: "p+1"));
+        Assert.Contains("&ka_password1=p+1&", LastAsk(card + "a"));
+        Reply(card + "b", "5");
+        Routed(15, "kuaibao", () => CardOrder(s, b, card + "b", "15", "50", "p+1"));
+        Assert.Contains("&pwd=p+1&", LastAsk(card + "b"));
+        Assert.Contains("卡已提交", b.Get("Pay/Result.aspx"));
+        Routed(5, "70card", () => CardOrder(s, b, card + "c"));
+        Assert.Contains("提交失败：数据验证错误", b.Get("Pay/Result.aspx"));
+        Reply(card + "d", "<r><item name='state' value='1'/></r>");
+        Routed(8, "51Card", () => CardOrder(s, b, card + "d", "8", "1000"));
+        Assert.Contains("&faceno=jwykt1000&", LastAsk(card + "d"));
+        Assert.Contains("卡已提交", b.Get("Pay/Result.aspx"));
+        Reply(card + "e", "OK$1");
+        Routed(8, "cardla", () => CardOrder(s, b, card + "e", "8", "1000"));
+        Assert.Contains("&noticeUrl=http://127.0.0.1:8080/Pay/cardla/Receive.aspx&", LastAsk(card + "e"));
+        Assert.Contains("卡已提交", b.Get("Pay/Result.aspx"));
     }
 
     [Fact]
@@ -287,7 +325,50 @@ public class PayTests
             DataRow o = PayShop.Order(orders[i].Groups[1].Value);   // each card under its own order
             Assert.Equal(i == 0 ? 30m : 50m, Convert.ToDecimal(o["price"]));
             Assert.Equal(cards[i].Groups[1].Value, o["sendCode"]);
+            Assert.Contains("<iframe name='card" + orders[i].Groups[1].Value + "'", b.Body);   // each card submitted in its own frame
+            Assert.Contains("target='card" + orders[i].Groups[1].Value + "'", b.Body);
         }
+    }
+
+    // several cards: as many as typed, whatever the count chosen; refused when a password or amount is missing;
+    // the cardla gateway gets the notice address and its "OK$number" counts as accepted
+    [Fact]
+    public void CardFormsTakeEachTypedCardUnderItsOwnOrder()
+    {
+        PayShop s = PayShop.Create();
+        PayBrowser b = new PayBrowser();
+        string a = "Y" + s.GameId, c = "X" + s.GameId;
+        b.Get(s.CenterUrl);
+        b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "5", "dpdcardnum", "3",
+            "cardnumber", a + "1," + a + "2", "txtcardpass", "P1,P2", "mlist", "30,50", "ImageButton3.x", "1", "ImageButton3.y", "1"));
+        Assert.Equal(2, Regex.Matches(b.Body, "name='p2_Order'").Count);
+        b.Get(s.CenterUrl);
+        b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "5", "dpdcardnum", "2",
+            "cardnumber", c + "1," + c + "2", "txtcardpass", "P1", "mlist", "30,50", "ImageButton3.x", "1", "ImageButton3.y", "1"));
+        Assert.Contains("卡号、卡密与金额的张数不一致", b.Body);
+        string t1 = "payment/template_1/comCard.aspx";
+        b.Post(t1, F("gmsvrid", s.GameId.ToString(), "gmname", "p1", "gmsvrname", s.GameName, "gmpway", "5", "serRate", "10", "money", "30,50",
+            "qqnum", "1", "channelid", "5", "cardno", c + "3," + c + "4", "cardpwd", "pw"));
+        Assert.Contains("卡号、卡密与金额的张数不一致", b.Body);
+        Assert.Equal(0, PayShop.Query("select * from orders where sendCode like @p0", c + "%").Rows.Count);
+        b.Post(t1, F("gmsvrid", s.GameId.ToString(), "gmname", "p1", "gmsvrname", s.GameName, "gmpway", "5", "serRate", "10", "money", "30,50",
+            "qqnum", "1", "channelid", "5", "cardno", c + "5," + c + "6", "cardpwd", "p5,p6"));
+        MatchCollection orders = Regex.Matches(b.Body, "name='p2_Order' value=([^>]*)>");
+        Assert.Equal(2, orders.Count);
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.Equal(i == 0 ? 30m : 50m, Convert.ToDecimal(PayShop.Order(orders[i].Groups[1].Value)["price"]));
+            Assert.Contains("target='card" + orders[i].Groups[1].Value + "'", b.Body);
+        }
+        Reply(a + "7", "OK$1");
+        Routed(5, "cardla", () =>
+        {
+            b.Get(s.CenterUrl);
+            b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "5", "dpdcardnum", "1",
+                "cardnumber", a + "7", "txtcardpass", "P7", "mlist", "30", "ImageButton3.x", "1", "ImageButton3.y", "1"));
+        });
+        Assert.Contains("&noticeUrl=http://127.0.0.1:8080/Pay/cardla/Receive.aspx&", LastAsk(a + "7"));
+        Assert.DoesNotContain("OK$1", b.Get("payment/template_4/Result.aspx"));
     }
 
     [Fact]

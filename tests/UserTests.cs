@@ -60,6 +60,12 @@ public class UserTests
         Assert.EndsWith("/UserApp/Default.aspx", m.Site.Url.AbsolutePath);
         Assert.Contains("src=\"welcome.aspx\"", shell);
         Assert.NotEqual(DBNull.Value, PayShop.Query("select lastTime from users where id=@p0", m.Id).Rows[0][0]);
+
+        Merchant v = Merchant.Create();
+        v.Site.Headers["Via"] = "1.1 proxy"; // a proxy that sends no X-Forwarded-For
+        v.Login();
+        Assert.EndsWith("/UserApp/Default.aspx", v.Site.Url.AbsolutePath);
+        Assert.Equal("127.0.0.1", PayShop.Query("select lastIP from users where id=@p0", v.Id).Rows[0][0]);
     }
 
     [Fact]
@@ -69,6 +75,10 @@ public class UserTests
         Assert.Equal("用户名或密码不正确！", SiteClient.Alert(m.Login("bad")));
         Merchant locked = Merchant.Create(false);
         Assert.Equal("账号未开通！请联系在线客服开通！", SiteClient.Alert(locked.Login()));
+        SiteClient noCaptcha = new SiteClient();   // the captcha image was never loaded in this session
+        noCaptcha.Get("/Default.aspx");
+        noCaptcha.PostBack("HeadUserControl1$BtnLogin", "HeadUserControl1$txtUserName", m.Name, "HeadUserControl1$txtPass", m.Password, "HeadUserControl1$txtCheckCode", "ABCD");
+        Assert.Equal("验证码不正确！", SiteClient.Alert(noCaptcha.Html));
         m.Name = "";
         Assert.Equal("商户名不能为空！", SiteClient.Alert(m.Login()));
         m.Site.Get("/UserApp/welcome.aspx");
@@ -109,6 +119,16 @@ public class UserTests
     }
 
     [Fact]
+    public void MerchantPagesStopWithoutASession()
+    {
+        SiteClient site = new SiteClient();
+        foreach (string page in new[] { "Default.aspx", "test.aspx", "modifyPasswordPage.aspx", "applySettlingPage.aspx" })
+        {
+            Assert.Equal("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>", site.Get("/UserApp/" + page).Trim());
+        }
+    }
+
+    [Fact]
     public void PublicPagesShowWhatTheirCodeWrites()
     {
         SiteClient site = new SiteClient();
@@ -142,6 +162,19 @@ public class UserTests
         m.Site.PostBack("Button2");
         Assert.Contains(Xls, m.Site.Html);
         Assert.Contains(no, m.Site.Html);
+
+        Merchant one = Merchant.Create(), none = Merchant.Create();
+        string only = Merchant.Unique("w");
+        one.AddOrder(1, 10, only);
+        one.Login();
+        one.Site.Get("/UserApp/welcome.aspx");
+        one.Site.PostBack("Button2");
+        Assert.Contains(Xls, one.Site.Html);
+        Assert.Contains(only, one.Site.Html);
+        none.Login();
+        none.Site.Get("/UserApp/welcome.aspx");
+        none.Site.PostBack("Button2");
+        Assert.Equal("查询数据为空，不能导出Excel表", SiteClient.Alert(none.Site.Html));
     }
 
     // the OLE2 directory entry that every .xls starts with, as it reads through a UTF-8 decoder
@@ -207,6 +240,10 @@ public class UserTests
         m.Site.PostBack("Button2", "status", "88");
         Assert.Contains(Xls, m.Site.Html);
         Assert.Contains(ok, m.Site.Html);
+        m.Site.Get("/UserApp/orders.aspx");
+        m.Site.PostBack("Button2", "orderid", ok, "status", "88");
+        Assert.Contains(Xls, m.Site.Html);
+        Assert.Contains(ok, m.Site.Html);
     }
 
     [Fact]
@@ -250,6 +287,10 @@ public class UserTests
     {
         Merchant m = Merchant.Create();
         long id = PayShop.Insert("insert into messageboard (complaintstype, detaileddescription, state, userid) values ('未到账', '充值没到', 0, @p0)", m.Id);
+        Merchant other = Merchant.Create();
+        other.Login();
+        Assert.Equal("|", other.Site.Get("/UserApp/detailcont_ajax.aspx?mid=" + id));
+        Assert.Equal(0, Convert.ToInt32(PayShop.Query("select state from messageboard where id=@p0", id).Rows[0][0]));
         m.Login();
         Assert.Equal("未到账|充值没到", m.Site.Get("/UserApp/detailcont_ajax.aspx?mid=" + id));
         Assert.Equal(1, Convert.ToInt32(PayShop.Query("select state from messageboard where id=@p0", id).Rows[0][0]));

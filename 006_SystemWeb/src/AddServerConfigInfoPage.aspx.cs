@@ -42,6 +42,7 @@ public partial class UserApp_AddServerConfigInfoPage : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>");
+            Response.End();
         }
     }
 }

@@ -45,7 +45,8 @@ public partial class admin_admin_AgentPayList : BasePage
             {
                 PayMoney = ((TextBox)repList.Items[i].FindControl("txtPayMoney")).Text.Trim();
                 remark = ((TextBox)repList.Items[i].FindControl("txtRemark")).Text.Trim();
-                if (PayMoney == "0"){
+                decimal pay;
+                if (PayMoney == "0" || !decimal.TryParse(PayMoney, out pay)){ // none, or no number: this row is not settled
                     PayMoney = "";
                 }
             }

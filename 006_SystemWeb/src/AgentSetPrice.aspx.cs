@@ -47,11 +47,13 @@ public partial class admin_admin_AgentSetPrice : BasePage
                     {
                         bili = "";
                         alertStr += " " + ((Literal)repList.Items[i].FindControl("lipname")).Text.Trim();
+                        continue; // refused: the stored ratio stays
                     }
                 }
             }
             catch
             {
+                if (bili != "") continue; // no number: the stored ratio stays; an empty box removes it
                 bili = "";
             }
             string typeid = ((Literal)repList.Items[i].FindControl("liid")).Text.Trim();

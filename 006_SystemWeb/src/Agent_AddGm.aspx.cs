@@ -19,10 +19,9 @@ public partial class Agent_AddGm : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-
+        CheckUser();
         if (!IsPostBack)
         {
-            CheckUser();
             string url = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
             txtUrl.Text = url + "/Register.aspx?" + agentID;
         }

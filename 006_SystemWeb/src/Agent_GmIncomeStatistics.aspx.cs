@@ -32,6 +32,7 @@ public partial class Agent_GmIncomeStatistics : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('请先登录！');top.location = 'Default.aspx';</script>");
+            Response.End();
         }
     }
     #endregion

@@ -71,6 +71,7 @@ public partial class Agent_Order : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('请先登录！');top.location = 'Default.aspx';</script>");
+            Response.End();
         }
     }
     #endregion

@@ -30,6 +30,7 @@ public partial class Agent_SysDeduction : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('请先登录！');top.location = 'Default.aspx';</script>");
+            Response.End();
         }
     }
     

@@ -1295,7 +1295,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             returnUrl = ViewState["host"].ToString()+"/Pay/721k/Callback.aspx";
             string signValue = "bargainor_id=" + customerID + "&sp_billno=" + billNo + "&pay_type=" + YwyqsCardType(payModel.payType) + "&return_url=" + returnUrl + "&attach=www.paysite.example&key=" + key;
             string sign = Encrypt.MD5Encrypt(signValue).ToUpper();
-            string requestUrl = "http://api.721k.com/api/Pay_digate.aspx?bargainor_id=" + customerID + "&select_url=" + returnUrl + "&sp_billno=" + billNo + "&pay_type=" + YwyqsCardType(payModel.payType) + "&return_url=" + returnUrl + "&attach=www.paysite.example&sign=" + sign + "&total_fee=" + dropMoney.SelectedValue.Trim() + "&ka_type1=" + YwyqsMoneyType(payModel.payType, dropMoney.SelectedValue.Trim()) + "&ka_password1=" + txtPass.Text.Trim() + "&ka_number1=" + txtCardNo.Text.Trim();
+            string requestUrl = "http://api.721k.com/api/Pay_digate.aspx?bargainor_id=" + customerID + "&select_url=" + returnUrl + "&sp_billno=" + billNo + "&pay_type=" + YwyqsCardType(payModel.payType) + "&return_url=" + returnUrl + "&attach=www.paysite.example&sign=" + sign + "&total_fee=" + dropMoney.SelectedValue.Trim() + "&ka_type1=" + YwyqsMoneyType(payModel.payType, dropMoney.SelectedValue.Trim()) + "&ka_password1=" + HttpUtility.UrlEncode(txtPass.Text.Trim()) + "&ka_number1=" + HttpUtility.UrlEncode(txtCardNo.Text.Trim());
             WebRequest myRequest = System.Net.WebRequest.Create(requestUrl);
             WebResponse myResponse = myRequest.GetResponse();
             Stream ReceiveStream = myResponse.GetResponseStream();
@@ -1750,7 +1750,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             string signSource = "user_id=" + customerID + "&sp_id=" + co + "&sp_billno=" + cpOrderId + "&sp_key=" + key + "&sp_returnurl=" + returnUrl + "&sp_extdata=" + peizhiData;
             string sign1 = md5(signSource, 32).ToUpper();
             string parameterValue = "http://pay.kbpay.cn/gate/index.asp?user_id=" + customerID + "&sp_billno=" + cpOrderId + "&sp_id="
-                + co + "&sp_cardnumber=" + ci + "&sp_cardpassword=" + cja + "&sp_returnurl=" + returnUrl + "&sp_extdata=" + peizhiData
+                + co + "&sp_cardnumber=" + HttpUtility.UrlEncode(ci) + "&sp_cardpassword=" + HttpUtility.UrlEncode(cja) + "&sp_returnurl=" + returnUrl + "&sp_extdata=" + peizhiData
                  + "&sign=" + sign1;
             WebRequest myRequest = System.Net.WebRequest.Create(parameterValue);
             WebResponse myResponse = myRequest.GetResponse();
@@ -1789,13 +1789,13 @@ public partial class Pay_Cz : System.Web.UI.Page
             string cu = Request.ServerVariables["Http_Referer"]; //获得提交URL
             string signSource = "cpid=" + customerID + "&tel=" + cardnumberFirst + "&pwd=" + card_password +  "&spkey=" + key + "&linkid=" + linkid + "&extdata=" + peizhiData;
             string sign1 = md5(signSource, 32).ToUpper();
-            string parameterValue = "http://pay.kbpay.cn/16836512.asp?cpid=" + customerID + "&tel=" + cardnumberFirst + "&pwd=" + card_password +  
-             "&money=" + dk_money1 + "&linkid=" + linkid + "&extdata=" + peizhiData + "&sign=" + sign1 + "&ip=" + cip + "&url=" + cu;
+            string parameterValue = "http://pay.kbpay.cn/16836512.asp?cpid=" + customerID + "&tel=" + HttpUtility.UrlEncode(cardnumberFirst) + "&pwd=" + HttpUtility.UrlEncode(card_password) +  
+             "&money=" + dk_money1 + "&linkid=" + linkid + "&extdata=" + peizhiData + "&sign=" + sign1 + "&ip=" + cip + "&url=" + HttpUtility.UrlEncode(cu);
             WebRequest myRequest = System.Net.WebRequest.Create(parameterValue);
             WebResponse myResponse = myRequest.GetResponse();
             Stream ReceiveStream = myResponse.GetResponseStream();
             StreamReader readStream = new StreamReader(ReceiveStream, Encoding.Default);
-            string jg = readStream.ReadToEnd().Substring(0,2);
+            string jg = readStream.ReadToEnd().PadRight(2).Substring(0, 2).Trim(); //应答码为一至两位
             ReceiveStream.Close();
             readStream.Close();
             myResponse.Close();

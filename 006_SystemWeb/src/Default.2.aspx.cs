@@ -45,7 +45,7 @@ public partial class agent_Default : System.Web.UI.Page
             txtCheck.Text = "";
             Response.Write("<script>alert('验证码不能为空！')</script>");
         }
-        else if (Session["checkcode"].ToString() != txtCheck.Text.Trim().ToUpper())
+        else if (Convert.ToString(Session["checkcode"]) != txtCheck.Text.Trim().ToUpper())
         {
             txtPass.Text = "";
             txtCheck.Text = "";
@@ -67,7 +67,7 @@ public partial class agent_Default : System.Web.UI.Page
 
                 if (Request.ServerVariables["HTTP_VIA"] != null)
                 {
-                    aim.listIP = Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
+                    aim.listIP = (Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"]).ToString();
                 }
                 else
                 {
@@ -81,7 +81,7 @@ public partial class agent_Default : System.Web.UI.Page
                 lm.userID = int.Parse(ds.Tables["ds"].Rows[0]["id"].ToString());
                 if (Request.ServerVariables["HTTP_VIA"] != null)
                 {
-                    lm.lastIP = Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
+                    lm.lastIP = (Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"]).ToString();
                 }
                 else
                 {

@@ -25,6 +25,7 @@ public partial class UserApp_Default : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>");
+            Response.End();
         }
     }
 }

@@ -30,7 +30,7 @@ public partial class admin_admin_DeleteMsg : BasePage
         }
         catch
         {
-            Response.Write("<script>alert('参数错误！');location.href = '" + Request.UrlReferrer.ToString() + "';</script>");
+            Response.Write("<script>alert('参数错误！');location.href = '" + HttpUtility.JavaScriptStringEncode(Request.UrlReferrer == null ? "admin_body.aspx" : Request.UrlReferrer.ToString()) + "';</script>");
         }
 
 

@@ -31,6 +31,7 @@ public class Agent_Finance : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('请先登录！');top.location = 'Default.aspx';</script>");
+            Response.End();
         }
     }
 

@@ -83,7 +83,7 @@ public partial class HeadUserControl : System.Web.UI.UserControl
             txtCheckCode.Text = "";
             Response.Write("<script>alert('验证码不能为空！');location.href = 'Default.aspx';</script>");
         }
-        else if (Session["checkcode"].ToString() != txtCheckCode.Text.Trim().ToUpper())
+        else if (Convert.ToString(Session["checkcode"]) != txtCheckCode.Text.Trim().ToUpper())
         {
             txtPass.Text = "";
             txtCheckCode.Text = "";
@@ -115,7 +115,7 @@ public partial class HeadUserControl : System.Web.UI.UserControl
                     //判读是否通过代理访问
                     if (Request.ServerVariables["HTTP_VIA"] != null)
                     {
-                        llmodel.lastIP = Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
+                        llmodel.lastIP = (Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"]).ToString();
                     }
                     else
                     {

@@ -26,6 +26,7 @@ public partial class UserApp_MasterPage : System.Web.UI.MasterPage
         catch
         {
             Response.Write("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>");
+            Response.End();
         }
     }
 }

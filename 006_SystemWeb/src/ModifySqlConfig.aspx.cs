@@ -31,6 +31,7 @@ public partial class UserApp_ModifySqlConfig : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>");
+            Response.End();
         }
     }
     /// <summary>
@@ -313,7 +314,8 @@ public partial class UserApp_ModifySqlConfig : System.Web.UI.Page
         if (int.TryParse(Request["mid"], out gameid) && gameid != 0)
         {
             model.id = gameid;
-            bool isOk = TemplateSQLBLL.Update(model);
+            TemplateSQLModel old = TemplateSQLBLL.GetModel(gameid);
+            bool isOk = old != null && old.UserId == userID && TemplateSQLBLL.Update(model);
             if (isOk)
             {
                 Response.Write("<script>alert('模板修改成功！');location.href='serverConfigInfoList.aspx';</script>");

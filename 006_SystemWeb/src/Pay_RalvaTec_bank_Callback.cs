@@ -43,6 +43,11 @@ public class Pay_RalvaTec_bank_Callback : System.Web.UI.Page
             {
                 if (result.R1_Code == "1")
                 {
+                    if (SystemBLL.Order.OrderBLL.GetOrderPrice(result.R6_Order) > float.Parse(result.R3_Amt))
+                    {
+                        Response.Write("支付失败!原因：提交金额与支付金额不符");
+                        Response.End();
+                    }
                     if (result.R9_BType == "1")
                     {
 

@@ -247,8 +247,8 @@ public partial class admin_admin_SetInterface : BasePage
         InterfaceModel mModel = new InterfaceModel();
         mModel.customerID = this.txtWuyiUser.Text.Trim();
         mModel.sKey = this.txtWuyiKey.Text.Trim();
-        // hidWuyi holds whichever id was assigned to it last during InitData. That is the row this
-        // button updates.
+        // hidWuyi holds the id of row 0, assigned in InitData. That is the row this button
+        // updates.
         mModel.id = int.Parse(this.hidWuyi.Value);
         int iResult = InterfaceBLL.UpdateData(mModel);
         if (iResult > 0)

@@ -118,7 +118,8 @@ public partial class UserApp_ShareGame : System.Web.UI.Page
     {
         for (int i = 0; i < MGrid.Rows.Count; i++)
         {
-            int groupID = int.Parse(MGrid.Rows[i].Cells[1].Text.Trim());
+            int groupID;
+            if (!int.TryParse(MGrid.Rows[i].Cells[1].Text.Trim(), out groupID)) break; //没有分组时的空行
             //能否查到勾选的元素
             CheckBox lin = (CheckBox)MGrid.Rows[i].Cells[0].FindControl("CheckBox1");
             ShareGameModel model = new ShareGameModel();

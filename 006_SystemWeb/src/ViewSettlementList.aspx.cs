@@ -26,7 +26,7 @@ public class admin_admin_ViewSettlementList : BasePage
         {
             SystemModel.Pay.SettlementModel m = new SystemModel.Pay.SettlementModel();
             m.types = Convert.ToInt32(Request.QueryString["type"].Trim());
-            if (Request.QueryString["type"].Trim() != "false")
+            if (Request.QueryString["type"].Trim() != "false" && Request.QueryString["dd"] != null)
             {
                 string type = Request.QueryString["dd"].Trim();
                 m.remark = Request.QueryString["dd"].Trim() == "cdjs" ? "扣单结算" : "提成结算";

@@ -611,7 +611,7 @@ public partial class UserApp_addServerConfigInfo : System.Web.UI.Page
                 if (int.TryParse(Request["mid"], out mid) && mid != 0)
                 {
                     tm.ID = mid;
-                    bool flag = TemplateBLL.Temp_Update(tm);
+                    bool flag = TemplateBLL.Temp_GetModel(mid).UserId == userID && TemplateBLL.Temp_Update(tm);
                     if (flag)
                     {
                         Response.Write("<script>alert('模板修改成功！');location.href='serverConfigInfoList.aspx';</script>");

@@ -28,7 +28,7 @@ public partial class admin_admin_Messages : BasePage
             }
             catch
             {
-                Response.Write("<script>alert('参数错误！');location.href = '" + Request.UrlReferrer.ToString() + "';</script>");
+                Response.Write("<script>alert('参数错误！');location.href = '" + HttpUtility.JavaScriptStringEncode(Request.UrlReferrer == null ? "admin_body.aspx" : Request.UrlReferrer.ToString()) + "';</script>");
             }
             DataSet ds = CompLaintsBLL.GetList(modelCompLaints);
             DataTable dt = Pager.GetPagedTable(ds.Tables[0], pageindex, 20);

@@ -65,7 +65,8 @@ public partial class admin_admin_UserPayList : BasePage
             {
                money = ((TextBox)repList.Items[i].FindControl("txtPayMoney")).Text.Trim();
                remark = ((TextBox)repList.Items[i].FindControl("txtRemark")).Text.Trim();
-                if (money == "0")
+                decimal pay;
+                if (money == "0" || !decimal.TryParse(money, out pay)) // none, or no number: this row is not settled
                 {
                     money = "";
                 }

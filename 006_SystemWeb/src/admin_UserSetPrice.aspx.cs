@@ -52,11 +52,13 @@ public partial class admin_admin_UserSetPrice : BasePage
                 {
                     bili = "";
                     strName += " "  + ((Literal)repList.Items[i].FindControl("lipname")).Text.Trim();
+                    continue; // refused: the stored ratio stays
                 }
 
             }
             catch
             {
+                if (bili != "") continue; // no number: the stored ratio stays; an empty box removes it
                 bili = "";
             }
             string id = ((Literal)repList.Items[i].FindControl("liid")).Text.Trim();

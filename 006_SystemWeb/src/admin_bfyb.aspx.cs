@@ -254,6 +254,7 @@ public partial class admin_admin_bfyb : BasePage
                     }
                     catch
                     {
+                        InsertFillOrder(0);
                         ShowMessage("admin_bfyb.aspx", "补发失败", 2500);
                     }
                 }
@@ -313,10 +314,14 @@ public partial class admin_admin_bfyb : BasePage
             client.Close();
             // The fill record is written whatever the outcome, carrying the state just set.
             InsertFillOrder(state);
-            ShowMessage("admin_bfyb.aspx", "补发成功", 2500);
+            ShowMessage("admin_bfyb.aspx", state == 1 ? "补发成功" : "补发失败", 2500);
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
         }
         catch
         {
+            InsertFillOrder(0);
             Response.Write("<script>alert('游戏分区ID不存在,请输入5位游戏ID');location = 'admin_bfyb.aspx';</script>");
         }
     }
@@ -341,9 +346,9 @@ public partial class admin_admin_bfyb : BasePage
             string pattern = @"^\w+$";
             Regex regex = new Regex(pattern);
 
-            string tips = "";
+            string tips = "补发失败";
             // Only names under 20 word characters are sent. Otherwise no socket is opened, state
-            // keeps its prior value and tips stays empty.
+            // keeps its prior value and the failure is shown.
             if (gameUser.Length < 20 && regex.IsMatch(gameUser))
             {
                 NetworkStream stream;
@@ -379,8 +384,13 @@ public partial class admin_admin_bfyb : BasePage
             InsertFillOrder(state);
             ShowMessage("admin_bfyb.aspx", tips, 2500);
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+        }
         catch
         {
+            InsertFillOrder(0);
+            ShowMessage("admin_bfyb.aspx", "补发失败", 2500);
         }
     }
 

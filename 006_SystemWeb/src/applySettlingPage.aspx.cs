@@ -50,6 +50,7 @@ public partial class UserApp_applySettlingPage : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>");
+            Response.End();
         }
     }
     private void InitData()

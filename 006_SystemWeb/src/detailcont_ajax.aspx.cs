@@ -27,7 +27,7 @@ public partial class UserApp_detailcont_ajax : System.Web.UI.Page
         if (!string.IsNullOrEmpty(msgID) && IsNumeric(msgID))
         {
             DataSet dss = MessageboardBLL.GetOneMessageDS(Convert.ToInt32(msgID));
-            if (dss.Tables[0].Rows.Count > 0)
+            if (dss.Tables[0].Rows.Count > 0 && dss.Tables[0].Rows[0]["userid"].ToString() == userID.ToString())
             {
                 type = dss.Tables[0].Rows[0]["complaintstype"].ToString();
                 cont = dss.Tables[0].Rows[0]["detaileddescription"].ToString();

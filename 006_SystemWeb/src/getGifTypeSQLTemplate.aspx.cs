@@ -27,6 +27,7 @@ public class UserApp_getGifTypeSQLTemplate : System.Web.UI.Page
         if (!string.IsNullOrEmpty(id) && Regex.IsMatch(id, @"^\d+?$") && int.Parse(id) != 0)
         {
             SystemModel.Template.TemplateSQLModel model = SystemBLL.Template.TemplateSQLBLL.GetModel(int.Parse(id));
+            if (model.UserId != userID) Response.End();
             var result = new StringBuilder();
             var result1 = new StringBuilder();
             var result2 = new StringBuilder();

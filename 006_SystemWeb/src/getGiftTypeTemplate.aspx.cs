@@ -32,6 +32,7 @@ public partial class UserApp_getGiftTypeTemplate : System.Web.UI.Page
         if (!string.IsNullOrEmpty(_tempid) && Regex.IsMatch(_tempid, @"^\d+?$") && int.Parse(_tempid) != 0)
         {
             var model = TemplateBLL.Temp_GetModel(int.Parse(_tempid));
+            if (model.UserId != userID) Response.End();
             var s = new StringBuilder();
             var pt = new StringBuilder();
             var ut = new StringBuilder();
@@ -268,7 +269,7 @@ public partial class UserApp_getGiftTypeTemplate : System.Web.UI.Page
             userID = Convert.ToInt32(Session["userID"].ToString());
         }
         catch
-        { Response.Write("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>"); }
+        { Response.Write("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>"); Response.End(); }
     }
 
     private void aryswitch(int index) {

@@ -27,14 +27,16 @@ public partial class Pay_RalvaTec_bank_idx : System.Web.UI.Page
             returnUrl = receiveUrl + "/pay/Ralvatec/bank/Callback.aspx";//回调路径(返回地址)
 
             string tempOrder = Encrypt.MD5Encrypt(billNo + money).ToLower().Substring(5, 10);//加密订单号和金额
-            if (Request.QueryString["Order"].Trim() != tempOrder)
+            if (Request.QueryString["Order"].Trim() != tempOrder || SystemBLL.Order.OrderBLL.GetOrderPrice(billNo) != float.Parse(money))
             {
                 Response.Write("<script>alert('订单金额不符！');location.href = '../../../Default.aspx';</script>");
+                billNo = "";//不显示支付链接
             }
         }
         catch
         {
             Response.Write("<script>alert('参数错误！');location.href = '../../../Default.aspx';</script>");
+            billNo = "";
         }
     }
 }

@@ -18,6 +18,7 @@ public partial class UserApp_modifySQLServerConfigInfoPage:System.Web.UI.Page
             if (int.TryParse(Request["id"], out id) && id != 0)
             {
                 model = TemplateSQLBLL.GetModel(id);
+                if (model != null && model.UserId != userID) Response.End();
             }
         }
     }

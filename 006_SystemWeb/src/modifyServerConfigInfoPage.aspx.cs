@@ -22,6 +22,7 @@ public partial class UserApp_modifyServerConfigInfoPage : System.Web.UI.Page
             if (int.TryParse(Request["id"], out id) && id != 0)
             {
                 model = TemplateBLL.Temp_GetModel(id);
+                if (model.UserId != userID) Response.End();
             }
         }
     }
@@ -35,6 +36,7 @@ public partial class UserApp_modifyServerConfigInfoPage : System.Web.UI.Page
         catch
         {
             Response.Write("<script>alert('登陆超时！');top.location = '../Default.aspx';</script>");
+            Response.End();
         }
     }
 }

@@ -227,7 +227,7 @@ public partial class UserApp_orders : System.Web.UI.Page
     private void savetoexcel()
     {
         searchdata();
-        if (dsData.Tables["ds"].Rows.Count > 1)
+        if (recordnum > 0)
         {
             string savepath = Server.MapPath("output_" + userID + ".xls");
             Workbook book = new Workbook();

@@ -139,6 +139,11 @@ public partial class UserApp_servers : BasePage
     }
     protected void deleteServers_Click(object sender, EventArgs e)
     {
+        if (Request["serverid"] == null)
+        {
+            Msg("参数错误");
+            goBack();
+        }
         string[] dlist = Request["serverid"].Split(',');
         foreach (string item in dlist)
         {

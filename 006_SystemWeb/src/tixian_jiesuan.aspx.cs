@@ -53,11 +53,12 @@ public partial class admin_admin_tixian_jiesuan : BasePage
         int.TryParse(HiddenField1.Value, out tid);
         int.TryParse(HiddenField2.Value, out userid);
         decimal.TryParse(HiddenField3.Value, out money);
-        if (tid != 0 && userid != 0)
+        // a withdrawal already paid (ischeck 1) is not paid again
+        if (tid != 0 && userid != 0 && SystemBLL.Sys.ReckoningBLL.GetSingleNoPayInfo(tid).Tables[0].Select("ischeck=0").Length > 0)
         {
            bool cxed = SystemBLL.Tixian.tixianBLL.UpdateTxCheckedData(tid);//状态更新
-            bool addue = SystemBLL.User.UserInfoBLL.UpdatePayMoneyFromTxian(userid, money);
-            Response.Write("<script>alert('支付成功！');location.href='admin_tixian.aspx';</script>");
+            bool addue = cxed && SystemBLL.User.UserInfoBLL.UpdatePayMoneyFromTxian(userid, money);
+            Response.Write(addue ? "<script>alert('支付成功！');location.href='admin_tixian.aspx';</script>" : "<script>alert('支付操作失败！');location.href='admin_tixian.aspx';</script>");
             Response.End();
         }
         else

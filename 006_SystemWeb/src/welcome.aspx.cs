@@ -105,7 +105,7 @@ public partial class UserApp_welcome : BasePage
     {
         searchdata();
 
-        if (dsData.Tables["ds"].Rows.Count > 1)
+        if (dsData.Tables["ds"].Rows[0]["orderNo"] != DBNull.Value)
         {
             string gofilename = Server.MapPath("output_20_" + userID + ".xls");
             Aspose.Cells.Workbook excel = new Aspose.Cells.Workbook();

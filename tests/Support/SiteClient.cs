@@ -28,6 +28,8 @@ namespace Tests.Support
         public int Status;
         /// <summary>Sent as the Referer header when set (pages that go back to Request.UrlReferrer).</summary>
         public string Referer;
+        /// <summary>Further headers sent with each request (e.g. a proxy's Via).</summary>
+        public readonly WebHeaderCollection Headers = new WebHeaderCollection();
 
         /// <summary>GET (path relative to the site root or to the last page, or absolute); follows redirects.</summary>
         public string Get(string url)
@@ -206,6 +208,7 @@ namespace Tests.Support
             req.AllowAutoRedirect = true;
             req.Timeout = 60000;
             if (Referer != null) req.Referer = Referer;
+            req.Headers.Add(Headers);
             return req;
         }
 

@@ -285,6 +285,10 @@ namespace SystemBLL.Game
                 {
                     model.gameType = int.Parse(ds.Tables[0].Rows[0]["gameType"].ToString());
                 }
+                if (ds.Tables[0].Rows[0]["version"] != null && ds.Tables[0].Rows[0]["version"].ToString() != "")
+                {
+                    model.Version = int.Parse(ds.Tables[0].Rows[0]["version"].ToString());
+                }
 
 
                 if (ds.Tables[0].Rows[0]["userID"] != null && ds.Tables[0].Rows[0]["userID"].ToString() != "")
@@ -317,6 +321,10 @@ namespace SystemBLL.Game
                 {
                     model.Currency = ds.Tables[0].Rows[0]["Currency"].ToString();
                 }
+                if (ds.Tables[0].Rows[0]["yuanbao"] != null && ds.Tables[0].Rows[0]["yuanbao"].ToString() != "")
+                {
+                    model.yuanbao = int.Parse(ds.Tables[0].Rows[0]["yuanbao"].ToString());
+                }
                 if (ds.Tables[0].Rows[0]["gamePath"] != null && ds.Tables[0].Rows[0]["gamePath"].ToString() != "")
                 {
                     model.gamePath = ds.Tables[0].Rows[0]["gamePath"].ToString();
@@ -332,6 +340,26 @@ namespace SystemBLL.Game
                 if (ds.Tables[0].Rows[0]["createDate"] != null && ds.Tables[0].Rows[0]["createDate"].ToString() != "")
                 {
                     model.createDate = DateTime.Parse(ds.Tables[0].Rows[0]["createDate"].ToString());
+                }
+                if (ds.Tables[0].Rows[0]["jfb"] != null && ds.Tables[0].Rows[0]["jfb"].ToString() != "")
+                {
+                    model.Jfb = int.Parse(ds.Tables[0].Rows[0]["jfb"].ToString());
+                }
+                if (ds.Tables[0].Rows[0]["name1"] != null && ds.Tables[0].Rows[0]["name1"].ToString() != "")
+                {
+                    model.Name1 = ds.Tables[0].Rows[0]["name1"].ToString();
+                }
+                if (ds.Tables[0].Rows[0]["address1"] != null && ds.Tables[0].Rows[0]["address1"].ToString() != "")
+                {
+                    model.Address1 = ds.Tables[0].Rows[0]["address1"].ToString();
+                }
+                if (ds.Tables[0].Rows[0]["name2"] != null && ds.Tables[0].Rows[0]["name2"].ToString() != "")
+                {
+                    model.Name2 = ds.Tables[0].Rows[0]["name2"].ToString();
+                }
+                if (ds.Tables[0].Rows[0]["address2"] != null && ds.Tables[0].Rows[0]["address2"].ToString() != "")
+                {
+                    model.Address2 = ds.Tables[0].Rows[0]["address2"].ToString();
                 }
 
                 if (ds.Tables[0].Rows[0]["TempletID"] != null && ds.Tables[0].Rows[0]["TempletID"].ToString() != "")
@@ -366,7 +394,7 @@ namespace SystemBLL.Game
             {
                 StringBuilder strbCmd = new StringBuilder();
                 strbCmd.Append("select b.id,groupName ,count(case status when 1 then d.id else null end)as countOrder,sum(case status when 1 then price else 0 end)as price  ");
-                strbCmd.Append("  from users a left join groups b on a.id=b.userID left join games c on b.id=c.groupID left join orders d on c.id=d.gameID where   ");
+                strbCmd.Append("  from users a left join groups b on a.id=b.userID left join games c on c.groupid like '%,'+cast(b.id as varchar(20))+',%' left join orders d on c.id=d.gameID where   ");
                 if (gameEntity.userID != 0)
                 {
                     strbCmd.AppendFormat(" a.id={0} and ", gameEntity.userID);
@@ -462,6 +490,7 @@ namespace SystemBLL.Game
                 strbCmd.Append("gameKEY=@gameKEY,");
                 strbCmd.Append("Currency=@Currency,");
                 strbCmd.Append("npcName=@npcName,");
+                strbCmd.Append("npcCoordinates=@npcCoordinates,");
                 strbCmd.Append("yuanbao=@yuanbao,");
                 strbCmd.Append("gamePath=@gamePath, ");
                 strbCmd.Append("version=@version, ");
@@ -497,7 +526,8 @@ namespace SystemBLL.Game
                      new SqlParameter("@name2",SqlDbType.VarChar,700),
                      new SqlParameter("@address1", SqlDbType.VarChar, 700),
                      new SqlParameter("@address2",SqlDbType.VarChar,700),
-                    new SqlParameter("@TempletID",SqlDbType.Int)
+                    new SqlParameter("@TempletID",SqlDbType.Int),
+                    new SqlParameter("@npcCoordinates",SqlDbType.VarChar,700)
                                       
 				};
 
@@ -523,6 +553,7 @@ namespace SystemBLL.Game
                 parameters[18].Value = gameEntity.Address2;
 
                 parameters[19].Value = gameEntity.TempletID;
+                parameters[20].Value = gameEntity.npcCoordinates;
                                       
                   
 

@@ -136,6 +136,18 @@ namespace SystemBLL.Game
                 {
                     model.moneyList = ds.Tables[0].Rows[0]["moneyList"].ToString();
                 }
+                if (ds.Tables[0].Rows[0]["percentage"] != null && ds.Tables[0].Rows[0]["percentage"].ToString() != "")
+                {
+                    model.percentage = float.Parse(ds.Tables[0].Rows[0]["percentage"].ToString());
+                }
+                if (ds.Tables[0].Rows[0]["agentPercentage"] != null && ds.Tables[0].Rows[0]["agentPercentage"].ToString() != "")
+                {
+                    model.agentPercentage = float.Parse(ds.Tables[0].Rows[0]["agentPercentage"].ToString());
+                }
+                if (ds.Tables[0].Rows[0]["cost"] != null && ds.Tables[0].Rows[0]["cost"].ToString() != "")
+                {
+                    model.cost = float.Parse(ds.Tables[0].Rows[0]["cost"].ToString());
+                }
 
                 if (ds.Tables[0].Rows[0]["sort"] != null && ds.Tables[0].Rows[0]["sort"].ToString() != "")
                 {

@@ -53,7 +53,7 @@ namespace SystemBLL.Messageboard
 					
 
             //执行SQL语句添加
-            object obj = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
+            object obj = DAL.ExecuteNonQueryIdentity(strSql.ToString(), parameters);
             if (obj == null)
             {
                 return 0;
@@ -394,7 +394,8 @@ namespace SystemBLL.Messageboard
 					new SqlParameter("@messagetime", SqlDbType.VarChar,50),
 					new SqlParameter("@userip", SqlDbType.VarChar,50),
 					new SqlParameter("@state", SqlDbType.Int,4),
-					new SqlParameter("@userid", SqlDbType.Int,4)};
+					new SqlParameter("@userid", SqlDbType.Int,4),
+					new SqlParameter("@id", SqlDbType.Int,4)};
 			
 			parameters[0].Value = messagemodel.gameareaid;
             parameters[1].Value = messagemodel.gamename;
@@ -406,6 +407,7 @@ namespace SystemBLL.Messageboard
             parameters[7].Value = messagemodel.userip;
             parameters[8].Value = messagemodel.state;
             parameters[9].Value = messagemodel.userid;
+            parameters[10].Value = messagemodel.id;
 			
             return DAL.ExecuteNonQuery(strSql.ToString(), parameters) > 0;
             

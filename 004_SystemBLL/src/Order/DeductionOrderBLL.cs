@@ -233,7 +233,7 @@ namespace SystemBLL.Order
             try
             {
                 StringBuilder strSql = new StringBuilder();
-                strSql.Append("select userID,userName,cardCount,mobileCount,createDate from ");
+                strSql.Append("select a.id as userID,userName,cardCount,mobileCount,createDate from ");
                 // The left join keeps members who have no DeductionOrder row. For them, cardCount,
                 // mobileCount and createDate come back as DBNull.
                 strSql.Append(" users a left join DeductionOrder b on a.id=b.userID where ");

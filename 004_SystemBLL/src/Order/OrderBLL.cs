@@ -427,7 +427,7 @@ namespace SystemBLL.Order
                 }
     
                 string startdt = DateTime.Now.ToString("yyyy-MM-dd");
-                string enddt = DateTime.Now.ToString("yyyy-MM-dd");
+                string enddt = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd");
                 if (!string.IsNullOrEmpty(orderEntity.dateBegin))
                 {
                     startdt = orderEntity.dateBegin;

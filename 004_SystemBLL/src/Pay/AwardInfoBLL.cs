@@ -125,7 +125,7 @@ namespace SystemBLL.Pay
 											  
 											  new SqlParameter("@pid", awardEntity.pid),
 											  new SqlParameter("@jiangli", awardEntity.jiangli)};
-				return DAL.ExecuteNonQuery(strSql.ToString(),Parameters);
+				return DAL.ExecuteNonQueryIdentity(strSql.ToString(),Parameters);
 			}
 			catch (Exception ex)
 			{

@@ -139,7 +139,7 @@ namespace SystemBLL.Template
             parameters[47].Value = template.dxzf;
             parameters[48].Value = template.addtime;
 
-            return DAL.ExecuteNonQuery(strSql.ToString(), parameters);
+            return DAL.ExecuteNonQueryIdentity(strSql.ToString(), parameters);
         }
         /// <summary>
         /// 删除模板
@@ -169,7 +169,7 @@ namespace SystemBLL.Template
 					new SqlParameter("@ID", SqlDbType.Int,4)			};
             parameters[0].Value = ID;
 
-            return DAL.ExecuteNonQuery(strSql.ToString(), parameters) > 0;
+            return int.Parse(DAL.ExecuteScalar(strSql.ToString(), parameters).ToString()) > 0;
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace SystemBLL.Template
             parameters[33].Value = model.gametype;
             parameters[34].Value = model.addtime;
 
-            return DAL.ExecuteNonQuery(strSql.ToString(), parameters);
+            return DAL.ExecuteNonQueryIdentity(strSql.ToString(), parameters);
         }
         /// <summary>
         /// 删除一条数据

@@ -128,7 +128,7 @@ namespace SystemWeb
 
             DateTime dt = DateTime.Now;
 
-            if (Time == "" || !System.Text.RegularExpressions.Regex.IsMatch(Time, @"^((((1[6-9]|[2-9]\d)\d{2})-(0?[13578]|1[02])-(0?[1-9]|[12]\d|3[01]))|(((1[6-9]|[2-9]\d)\d{2})-(0?[13456789]|1[012])-(0?[1-9]|[12]\d|30))|(((1[6-9]|[2-9]\d)\d{2})-0?2-(0?[1-9]|1\d|2[0-8]))|(((1[6-9]|[2-9]\d)(0[48]|[2468][048]|[13579][26])|((16|[2468][048]|[3579][26])00))-0?2-29-))$"))
+            if (Time == "" || !System.Text.RegularExpressions.Regex.IsMatch(Time, @"^((((1[6-9]|[2-9]\d)\d{2})-(0?[13578]|1[02])-(0?[1-9]|[12]\d|3[01]))|(((1[6-9]|[2-9]\d)\d{2})-(0?[13456789]|1[012])-(0?[1-9]|[12]\d|30))|(((1[6-9]|[2-9]\d)\d{2})-0?2-(0?[1-9]|1\d|2[0-8]))|(((1[6-9]|[2-9]\d)(0[48]|[2468][048]|[13579][26])|((16|[2468][048]|[3579][26])00))-0?2-29))$"))
             {
                 Time = dt.ToString("yyyy-MM-dd");
             }
@@ -144,9 +144,15 @@ namespace SystemWeb
                 Response.End();
             }
 
+            // the area, its name and its owner come from the signed area id, not from the posted hidden fields
+            gid = int.Parse(Encry.Decrypt(Request["sign"].Replace(' ', '+'), keycode));
+            GameInfoModel gimodel = new GameInfoModel();
+            gimodel.id = gid;
+            DataRow game = GameInfoDLL.GetGames(gimodel).Tables[0].Rows[0];
+
             MessageboardModel mmodel = new MessageboardModel();
-            mmodel.gameareaid = int.Parse(HiddenField2.Value);
-            mmodel.gamename = HiddenField1.Value;
+            mmodel.gameareaid = gid;
+            mmodel.gamename = game["gameName"].ToString();
             mmodel.gamepassport = gamepassport;
             mmodel.QQ = qq;
             mmodel.complaintstype = Type;
@@ -154,7 +160,7 @@ namespace SystemWeb
             mmodel.messagetime = Time;
             mmodel.userip = pub.GetIp();
             mmodel.state = 0;
-            mmodel.userid = int.Parse(HiddenField3.Value.ToString());
+            mmodel.userid = int.Parse(game["userID"].ToString());
 
             int result = MessageboardBLL.AddMessage(mmodel);
 

@@ -38,6 +38,7 @@ namespace SystemWeb
                 if (!UserInfoBLL.ExistsAgentUser(model))
                 {
                     Response.Write("<script>alert('无此用户设置权限！');location.href = 'GmList.aspx';</script>");
+                    Response.End();
                 }
                 InitData();
             }
@@ -55,6 +56,7 @@ namespace SystemWeb
             catch
             {
                 Response.Write("<script>alert('请先登录！');top.location = 'Default.aspx';</script>");
+                Response.End();
             }
         }
 
@@ -80,6 +82,15 @@ namespace SystemWeb
         }
         protected void btnSetPrice_Click(object sender, EventArgs e)
         {
+            //判断是否为本代理ID
+            UserInfoModel model = new UserInfoModel();
+            model.id = Convert.ToInt32(ViewState["userID"].ToString());
+            model.parentId = agentID;
+            if (!UserInfoBLL.ExistsAgentUser(model))
+            {
+                Response.Write("<script>alert('无此用户设置权限！');location.href = 'GmList.aspx';</script>");
+                Response.End();
+            }
             SetBili();
         }
         //设置比例
@@ -103,11 +114,13 @@ namespace SystemWeb
                         {
                             bili = "";
                             strbili =  strbili+ " " + MGrid.Rows[i].Cells[1].Text.Trim();
+                            continue; // refused: the stored ratio stays
                         }
                     }
                 }
                 catch
                 {
+                    if (bili != "") continue; // no number: the stored ratio stays; an empty box removes it
                     bili = "";
                 }
 
