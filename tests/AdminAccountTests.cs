@@ -161,6 +161,7 @@ public class AdminAccountTests
         string name = Unique("agt");
         int id = NewAgent(name);
         SiteClient site = Admin();
+        site.Headers["Via"] = "1.1 proxy"; // a proxy that sends no X-Forwarded-For
         site.Get("/admin/admin_GoAgent.aspx?ID=" + id + "&name=" + name);
         Assert.EndsWith("/agent/main.aspx", site.Url.AbsolutePath);
         site.Get("/agent/AgentInfo.aspx"); // the agent's own page, in the same (admin's) session
@@ -275,7 +276,7 @@ public class AdminAccountTests
         site.Referer = SiteClient.BaseUrl + "admin/admin_Messages.aspx?type=1";
         site.Get("/admin/admin_DeleteMsg.aspx?id=" + id);
         Assert.Contains("操作成功", site.Html);
-        Assert.Null(SiteClient.Alert(site.Html)); // PROBE
+        Assert.Null(SiteClient.Alert(site.Html)); // no error alert after the message
         Assert.Equal(0, PayShop.Query("select id from complaints where id=@p0", id).Rows.Count);
     }
 

@@ -286,7 +286,7 @@ public class GamePayInstance : IDisposable
         }
     }
 
-    /// <summary>Waits (GamePay replies before it writes) for a game file to contain the text.</summary>
+    /// <summary>Waits (GamePay answers an install before it writes) for a game file to contain the text.</summary>
     public string WaitFor(string relative, string text)
     {
         string path = GameFile(relative), content = "";
@@ -593,6 +593,8 @@ public class GamePayTests : IClassFixture<GamePayFixture>
     {
         using (GamePayInstance gp = new GamePayInstance(f, "1"))
         {
+            Assert.Equal("", gp.Send(Recharge(@"D:\gone/Mir200\Envir", "nobody", "12")));
+            Assert.Equal("0", gp.Send("ping"));
             // a client that resets its connection before the answer
             using (TcpClient c = new TcpClient("127.0.0.1", gp.Port)) { c.GetStream().Write(new byte[] { 48 }, 0, 1); c.LingerState = new LingerOption(true, 0); }
             Assert.Equal("0", gp.Send("ping"));

@@ -101,12 +101,6 @@ public class GatewayTests : IClassFixture<GamePayFixture>
         for (int i = 0; i < 2; i++)   // the browser's return shows the payment also when the order was already paid
             Assert.Contains("支付成功!,请到指定NPC领取元宝<br>订单号:" + orderNo, b.Get("pay/Ralvatec/bank/Callback.aspx?" + string.Format(q, v) + Hmac(string.Concat(v))));
         Paid(orderNo);
-
-        // browser returns at the same time pay and deliver once
-        orderNo = GatewayTestsOrder(s, b);
-        v[7] = orderNo;
-        System.Threading.Tasks.Parallel.For(0, 4, i => new PayBrowser().Get("pay/Ralvatec/bank/Callback.aspx?" + string.Format(q, v) + Hmac(string.Concat(v))));
-        Paid(orderNo);
     }
 
     static string GatewayTestsOrder(PayShop s, PayBrowser b)

@@ -295,6 +295,13 @@ public class MerchantGamesTests
         Assert.Equal(1, Convert.ToInt32(r["IsPresentation"]));
         Assert.Equal("100,item1,屠龙", r["Incentivegift"]);
         Assert.Equal("12", r["wyzf"]);
+        // 按金额 with only the second amount box filled
+        m.Site.Get("/UserApp/modifyServerConfigInfoPage.aspx?id=" + id);
+        System.Collections.Generic.List<string> f = new System.Collections.Generic.List<string> { "mapcode", "3,", "x", "330,", "y", "331,", "gifttype", "0", "moneys", ",100" };
+        foreach (string c in Channels) { f.Add(c); f.Add(c == "c1" ? ",7" : ","); }
+        m.Site.PostBack(null, f.ToArray());
+        Assert.Equal("模板修改成功！", SiteClient.Alert(m.Site.Html));
+        Assert.Equal("1:100,7", Scalar("select wyzf from Template where ID=@p0", id));
 
         Merchant other = SignedIn();
         Assert.DoesNotContain(name, other.Site.Get("/UserApp/modifyServerConfigInfoPage.aspx?id=" + id));

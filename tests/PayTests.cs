@@ -229,8 +229,11 @@ public class PayTests
         Routed(15, "kuaibao", () => CardOrder(s, b, card + "b", "15", "50", "p+1"));
         Assert.Contains("&pwd=p+1&", LastAsk(card + "b"));
         Assert.Contains("卡已提交", b.Get("Pay/Result.aspx"));
-        Routed(5, "70card", () => CardOrder(s, b, card + "c"));
+        Routed(5, "70card", () => CardOrder(s, b, card + "c", pass: "p+1"));
+        Assert.Contains("&cardpwd=p+1&", LastAsk(card + "c"));
         Assert.Contains("提交失败：数据验证错误", b.Get("Pay/Result.aspx"));
+        Routed(5, "ykpay", () => CardOrder(s, b, card + "f", pass: "p+1"));
+        Assert.Contains("&cardpwd=p+1&", LastAsk(card + "f"));
         Reply(card + "d", "<r><item name='state' value='1'/></r>");
         Routed(8, "51Card", () => CardOrder(s, b, card + "d", "8", "1000"));
         Assert.Contains("&faceno=jwykt1000&", LastAsk(card + "d"));

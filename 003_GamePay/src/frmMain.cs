@@ -270,7 +270,10 @@ namespace GamePay
                 {
                     //请求出错时关闭该连接，继续监听；服务已停止时退出
                     if (client != null) client.Close();
-                    break;
+                    if (!myListener.Server.IsBound)
+                    {
+                        break;
+                    }
                 }
 
             }

@@ -191,6 +191,7 @@ public partial class Pay_Cz : System.Web.UI.Page
         cardMoney = klMoneyType(payModel.payType, dropMoney.SelectedValue.Trim()).Substring(0, 2);
         cardNum = txtCardNo.Text.Trim();
         cardPass = txtPass.Text.Trim();
+        returnUrl = ViewState["host"].ToString() + "/Pay/cardla/Receive.aspx";
         remark = "paycenter";
         mark = "paycenter";
         string signValue = "customerid=" + customerID + "&ordernumber=" + billNo + "&cardno=" + cardType + "&cardnum=" + cardNum + "&cardpass=" + cardPass + "&ordermoney=" + billMoney + "&key=" + key;
@@ -202,7 +203,7 @@ public partial class Pay_Cz : System.Web.UI.Page
         try
         {
             string repCard = "0000";
-            string faceno = cardType + repCard.Substring(0, 3 - billMoney.Length) + billMoney;
+            string faceno = cardType + repCard.Substring(0, Math.Max(0, 3 - billMoney.Length)) + billMoney;
             postAddress = "http://Gate.cardla.net/service/gateway.aspx";
             WebClient client = new WebClient();
             NameValueCollection data = new NameValueCollection();
@@ -221,7 +222,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             byte[] responseArray = client.UploadValues(postAddress, "POST", data);
             string receiveMsg = Encoding.Default.GetString(responseArray);
             PayStateInfoModel payStateInfo = new PayStateInfoModel();
-            if (receiveMsg == "OK")
+            if (receiveMsg.Split('$')[0] == "OK") //成功返回 OK$订单号
             {
                 payStateInfo.state = "1";
             }
@@ -1682,7 +1683,7 @@ public partial class Pay_Cz : System.Web.UI.Page
         try
         {
             string repCard = "0000";
-            string faceno = cardType + repCard.Substring(0, 3 - billMoney.Length) + billMoney;
+            string faceno = cardType + repCard.Substring(0, Math.Max(0, 3 - billMoney.Length)) + billMoney;
             WebClient client = new WebClient();
             NameValueCollection data = new NameValueCollection();
             data.Add("customerid", customerID);
@@ -2289,7 +2290,7 @@ public partial class Pay_Cz : System.Web.UI.Page
                 , orderid.ToLower()
                 , typeid.ToLower()
                 , productid.ToLower()
-                , cardno.ToLower()
+                , HttpUtility.UrlEncode(cardno.ToLower())
                 , cardpwd.ToLower()
                 , cardamount
                 , webUrl.ToLower()
@@ -2299,7 +2300,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             string requestUrl = "http://tong.vips.yzch.net/sale.aspx";
             string receivedStr = SendRequest(requestUrl, postData, "GET");
                                                                                                                                           
-            string[] strArr = receivedStr.Split('&');
+            string[] strArr = (receivedStr + "&&").Split('&'); //应答不足三段时其余为空，按数据验证错误处理
             string returncode = strArr[0].Replace("returncode=", string.Empty);
             string returnorderid = strArr[1].Replace("returnorderid=", string.Empty);
             string returnsign = strArr[2].Replace("sign=", string.Empty);

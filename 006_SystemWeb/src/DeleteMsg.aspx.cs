@@ -28,6 +28,9 @@ public partial class admin_admin_DeleteMsg : BasePage
                 ShowMessage(Request.UrlReferrer.ToString(), "操作失败", 2500);
             }
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+        }
         catch
         {
             Response.Write("<script>alert('参数错误！');location.href = '" + HttpUtility.JavaScriptStringEncode(Request.UrlReferrer == null ? "admin_body.aspx" : Request.UrlReferrer.ToString()) + "';</script>");

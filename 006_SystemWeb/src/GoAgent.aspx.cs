@@ -20,7 +20,7 @@ public partial class admin_admin_GoAgent : BasePage
 
         if (Request.ServerVariables["HTTP_VIA"] != null)
         {
-            model.listIP = Request.ServerVariables["HTTP_X_FORWARDED_FOR"].ToString();
+            model.listIP = (Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"]).ToString();
         }
         else
         {

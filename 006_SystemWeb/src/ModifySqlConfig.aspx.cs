@@ -152,7 +152,7 @@ public partial class UserApp_ModifySqlConfig : System.Web.UI.Page
             string c4 = Request["c4"];
             string moneys = Request["moneys"];
 
-            if (!string.IsNullOrEmpty(moneys) && moneys.IndexOf(',') > 0)
+            if (!string.IsNullOrEmpty(moneys))
             {
                 string[] moneysArr = moneys.Split(',');
                 string[] c1Arr = c1.Split(',');

@@ -21,7 +21,7 @@ public partial class Pay_AliPay_send : System.Web.UI.Page
 
     private void sendAlipay()
     {
-        ViewState["host"] = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority);
+        ViewState["host"] = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority);
 
         //支付类型
         string payment_type = "create_direct_pay_by_user";

@@ -36,7 +36,7 @@ public partial class Pay_JxPay_bank_send : System.Web.UI.Page
         try
         {
             //生成地址
-            ViewState["host"] = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority);
+            ViewState["host"] = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority);
 
             SystemModel.Sys.InterfaceModel model = new SystemModel.Sys.InterfaceModel();
             model.id = 10;//玖厘支付

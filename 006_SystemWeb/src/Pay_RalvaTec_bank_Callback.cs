@@ -51,16 +51,16 @@ public class Pay_RalvaTec_bank_Callback : System.Web.UI.Page
                     if (result.R9_BType == "1")
                     {
 
-                        if (SystemBLL.Order.OrderBLL.CheckStatus(result.R6_Order))
+                        lock (thisLock)
                         {
-                            lock (thisLock)
+                            if (SystemBLL.Order.OrderBLL.CheckStatus(result.R6_Order))
                             {
                                 int yxstatus = OrderState.OrderUpdateState(result.R6_Order);
                                 SensYb ybj = new SensYb();
                                 ybj.SendYb(result.R6_Order, 0);
-                                Response.Write("支付成功!,请到指定NPC领取元宝<br>订单号:" + result.R6_Order + "<br>支付金额:" + result.R3_Amt + "<br><BR>");
                             }
                         }
+                        Response.Write("支付成功!,请到指定NPC领取元宝<br>订单号:" + result.R6_Order + "<br>支付金额:" + result.R3_Amt + "<br><BR>");
                     }
                     else if (result.R9_BType == "2")
                     {

@@ -60,6 +60,11 @@ public partial class Pay_Return : System.Web.UI.Page
             String total_fee = Request.QueryString["total_fee"];
 
             String trade_status = Request.QueryString["TRADE_STATUS"]; 
+            if (trade_status != "TRADE_FINISHED" && trade_status != "TRADE_SUCCESS")
+            {
+                Response.Write("支付失败");
+                Response.End();
+            }
             if (SystemBLL.Order.OrderBLL.GetOrderPrice(out_trade_no) <= float.Parse(total_fee))
             {
                 lock (thisLock)

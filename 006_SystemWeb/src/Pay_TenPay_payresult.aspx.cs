@@ -29,7 +29,7 @@ public partial class Pay_TenPay_payresult : System.Web.UI.Page
 
         if (pay.GetPayValueFromUrl(Request.QueryString, out errmsg))
         {
-            string host = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+            string host = Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
             string showUrl = host + "/Pay/721k/ShowPay.aspx";
             string redirect = "<meta content=\"China TENCENT\" name=\"TENCENT_ONLINE_PAYMENT\">\n<script language=\"javascript\">\nwindow.location.href='" + showUrl + "';\n</script>";
             billNo = pay.Transaction_id;

@@ -31,7 +31,7 @@ public partial class Pay_chinabank_Send : System.Web.UI.Page
     protected string remark2;
     protected void Page_Load(object sender, EventArgs e)
     {
-        this.ViewState["host"] = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+        this.ViewState["host"] = Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
         SystemModel.Sys.InterfaceModel interfaceEntity = new SystemModel.Sys.InterfaceModel();
         interfaceEntity.id = 7;
         DataSet dsinter = SystemBLL.Sys.InterfaceBLL.GetList(interfaceEntity);

@@ -21,7 +21,7 @@ public partial class Pay_Eka_Send : System.Web.UI.Page
 
         try
         {
-            ViewState["host"] = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+            ViewState["host"] = Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
 
             SystemModel.Sys.InterfaceModel model = new SystemModel.Sys.InterfaceModel();
             model.id = 12;

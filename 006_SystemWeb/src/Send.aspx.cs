@@ -17,7 +17,7 @@ public partial class Pay_kb_bank_Send : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        ViewState["host"] = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+        ViewState["host"] = Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
         SystemModel.Sys.InterfaceModel model = new SystemModel.Sys.InterfaceModel();
         model.id = 14;
         DataSet interDs = InterfaceBLL.GetList(model);

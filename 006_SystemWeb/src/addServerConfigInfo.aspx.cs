@@ -322,7 +322,7 @@ public partial class UserApp_addServerConfigInfo : System.Web.UI.Page
             string c4 = Request["c4"];
             //充值金额
             string moneys = Request["moneys"];
-            if (!string.IsNullOrEmpty(moneys) && moneys.IndexOf(',') > 0)
+            if (!string.IsNullOrEmpty(moneys))
             {
                 string[] mstr = moneys.Split(',');
                 string[] c1s = c1.Split(',');

@@ -22,7 +22,7 @@ public partial class Pay_RalvaTec_bank_idx : System.Web.UI.Page
             banktype = GetBank.GetRalvaTecBankType(Request.QueryString["banktype"].Trim());
             billNo = Request.QueryString["billNo"].Trim();//订单号
             money = Request.QueryString["money"].Trim();//金额
-            string receiveUrl = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+            string receiveUrl = Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
 
             returnUrl = receiveUrl + "/pay/Ralvatec/bank/Callback.aspx";//回调路径(返回地址)
 

@@ -27,7 +27,7 @@ public partial class Pay_TenPay_md5_pay : System.Web.UI.Page
 
                 Order = Encrypt.MD5Encrypt(billNo + money).ToLower().Substring(5, 10);//md5校验
 
-                if (Request.QueryString["Order"].Trim() != Order)
+                if (Request.QueryString["Order"].Trim() != Order || SystemBLL.Order.OrderBLL.GetOrderPrice(billNo) != float.Parse(money))
                 {
                     Response.Write("<script>alert('订单金额不符！');location.href = '../../../Default.aspx';</script>");
                     return;
@@ -56,7 +56,7 @@ public partial class Pay_TenPay_md5_pay : System.Web.UI.Page
             md5pay.Attach = "tenpay";
             md5pay.Purchaser_id = "GamePay";
 
-            string siteUrl = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+            string siteUrl = Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
             md5pay.Return_url = siteUrl + "/Pay/721k/payresult.aspx";
             md5pay.Transaction_id = billNo;
 

@@ -15,7 +15,7 @@ public partial class Pay_ips_Send : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        ViewState["host"] = (Request.Url.Port == 80) ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+        ViewState["host"] = (Request.Url.Port == 80) ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
         InterfaceModel im = new InterfaceModel();
         im.id = 13;
         DataSet ds = InterfaceBLL.GetList(im);

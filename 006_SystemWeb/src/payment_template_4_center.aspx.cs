@@ -810,6 +810,11 @@ public partial class payment_template_4_center : System.Web.UI.Page
             Response.Write("<script>alert('请填写金额！')</script>");
             return;
         }
+        if (cardnumbers.Split(',').Length != cardpass.Split(',').Length || cardnumbers.Split(',').Length != cardmoney.Split(',').Length)
+        {
+            Response.Write("<script>alert('卡号、卡密与金额的张数不一致！')</script>");
+            return;
+        }
 
         string paylisttype1 = paylisttype.Value.Trim();
         int paylisttypeint = 0;
@@ -847,7 +852,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
             string[] passsa = cardpass.Split(',');
             string[] moneysaa = cardmoney.Split(',');
 
-            for (int i = 0; i < pause; i++)
+            for (int i = 0; i < ssb.Length; i++)
             {
                 if (!String.IsNullOrEmpty(ssb[i]) && !String.IsNullOrEmpty(passsa[i]) && !String.IsNullOrEmpty(moneysaa[i]))
                 {
@@ -873,6 +878,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
                     string[] ssb = cardnumbers.Split(',');
                     string[] passsa = cardpass.Split(',');
                     string[] moneysaa = cardmoney.Split(',');
+                    sendcardnumber = ssb.Length;
                     for (int i = 0; i < ssb.Length; i++)
                     {
                         if (!String.IsNullOrEmpty(ssb[i]) && !String.IsNullOrEmpty(passsa[i]) && !String.IsNullOrEmpty(moneysaa[i]))
@@ -934,6 +940,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
         string faceno = SystemBLL.Pay.PayInfoBLL.GetCardFaceNo("cardla", smoney, cardType);
         cardNum = sCardNo;
         cardPass = sCardPss;
+        returnUrl = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority) + "/Pay/cardla/Receive.aspx";
         remark = "samplemark";
         mark = "samplemark";
         string signstr = "customerid=" + customerID + "&ordernumber=" + billNo + "&cardno=" + cardType + "&cardnum=" + cardNum + "&cardpass=" + cardPass + "&ordermoney=" + billMoney + "&key=" + key;
@@ -974,7 +981,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
             //正确返回OK$码，其他返回错误信息
 
             SystemModel.Pay.PayStateInfoModel psim = new SystemModel.Pay.PayStateInfoModel();
-            if (result == "OK")
+            if (result.Split('$')[0] == "OK")
             {
                 psim.state = "1";
             }
@@ -1111,7 +1118,12 @@ public partial class payment_template_4_center : System.Web.UI.Page
         }
         //返回URL
         returnUrl = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority) + "/Pay/RalvaTec/card/Callback.aspx";
-        Response.Write("<form name='yeepaysubmit' method='post' action='../../pay/RalvaTec/card/AnnulCard.aspx'>");
+        //多张卡各自提交到自己的框架
+        if (sendcardnumber > 1)
+        {
+            Response.Write("<iframe name='card" + billNo + "' width='100%'></iframe>");
+        }
+        Response.Write("<form name='yeepaysubmit" + billNo + "' method='post'" + (sendcardnumber > 1 ? " target='card" + billNo + "'" : "") + " action='../../pay/RalvaTec/card/AnnulCard.aspx'>");
         //订单号
         Response.Write("<input type='hidden' name='p2_Order' value=" + billNo + ">");
         //支付金额
@@ -1144,7 +1156,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
         Response.Write("<input type='hidden' name='pz1_userRegTime' value=" + System.DateTime.Now.ToString() + ">");
         Response.Write("</form>");
         Response.Write("<script>");
-        Response.Write("document.yeepaysubmit.submit()");
+        Response.Write("document.yeepaysubmit" + billNo + ".submit()");
         Response.Write("</script>");
     }  
 }

@@ -15,7 +15,7 @@ public partial class Pay_cardla_send : System.Web.UI.Page
     private string type = "";
     protected void Page_Load(object sender, EventArgs e)
     {
-        this.ViewState["host"] = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+        this.ViewState["host"] = Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
 
         SystemModel.Sys.InterfaceModel interModel = new SystemModel.Sys.InterfaceModel();
         interModel.id = 2;

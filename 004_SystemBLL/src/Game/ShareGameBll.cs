@@ -18,8 +18,12 @@ namespace SystemBLL.Game
             sb.Append("delete from shareGame ");
             sb.Append(" where ");
 
-            // A zero id drops its filter. With both ids at 0 the condition is only "1=1", which
-            // deletes every row in shareGame.
+            // A zero id drops its filter. With both ids at 0 nothing is deleted, since the
+            // condition would be only "1=1".
+            if (shareModel.gameID == 0 && shareModel.groupID == 0)
+            {
+                return 0;
+            }
             if (shareModel.gameID != 0)
             {
                 sb.AppendFormat("gameID={0} and ", shareModel.gameID);

@@ -1520,7 +1520,7 @@ namespace SystemBLL.Order
             }
             if (orderEntity.agentState != -1)
             {
-                strSql.AppendFormat("  agentState={0}", orderEntity.agentState);
+                strSql.AppendFormat(orderEntity.state != -1 ? " , agentState={0}" : "  agentState={0}", orderEntity.agentState);
             }
             strSql.Append(" where ");
             if (orderEntity.userID != 0)
@@ -1697,11 +1697,11 @@ namespace SystemBLL.Order
             }
             if (orderEntity.state != -1)
             {
-                strSql.AppendFormat(" state={0} ", orderEntity.state);
+                strSql.AppendFormat(orderEntity.status != -1 ? " , state={0} " : " state={0} ", orderEntity.state);
             }
             if (orderEntity.agentState != -1)
             {
-                strSql.AppendFormat(" agentState={0}", orderEntity.agentState);
+                strSql.AppendFormat(orderEntity.status != -1 || orderEntity.state != -1 ? " , agentState={0}" : " agentState={0}", orderEntity.agentState);
             }
             strSql.Append(" where ");
             if (orderEntity.id != 0)

@@ -432,9 +432,9 @@ namespace SystemBLL.Sys
             int Num;
             try
             {
-                // Keeps the rows returned by "select top N" without an ORDER BY, so which users
-                // survive is not determined. A count of 0 deletes every user.
-                Num =DAL.ExecuteNonQuery( "delete from users where id not in(select top " + useCount.ToString() + " id from users)");
+                // Keeps the first N users by id, so the earliest accounts survive. A count of 0
+                // deletes every user.
+                Num =DAL.ExecuteNonQuery( "delete from users where id not in(select top " + useCount.ToString() + " id from users order by id)");
             }
             catch (Exception ex)
             {

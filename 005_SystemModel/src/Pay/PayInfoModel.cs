@@ -3,8 +3,8 @@ using System;
 namespace SystemModel.Pay
 {
     /// <summary>
-    /// All strings start empty, and the setters throw NullReferenceException on null, so the
-    /// getters never return null.
+    /// All strings start empty, and the setters other than sKey's throw NullReferenceException on
+    /// null, so those getters never return null.
     /// </summary>
     public class PayInfoModel
     {
@@ -44,10 +44,10 @@ namespace SystemModel.Pay
 
         public string sKey
         {
-            // sKey is stripped like the other strings, so a key containing "=" or "--" is stored
-            // without them, and "ab==" reads back as "ab".
-            set { _skey = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
-            get { return _skey.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            // sKey is kept as given, unlike the other strings, so a key such as "ab==" keeps its
+            // "=" and "--" and the signatures computed with it still match.
+            set { _skey = value; }
+            get { return _skey; }
         }
 
         public string remark

@@ -3,16 +3,16 @@ namespace SystemModel.Sys
     public class CheckCodeModel
     {
         /// <summary>
-        /// Static field, so one value is shared by every instance and every thread in the process.
+        /// Instance field, so each user's code is held apart (e.g. in that user's session).
         /// </summary>
-        private static string _CheckCode = "";
+        private string _CheckCode = "";
         public CheckCodeModel()
         { }
 
-        public static string CheckCode
+        public string CheckCode
         {
-            get {return CheckCodeModel._CheckCode; }
-            set { CheckCodeModel._CheckCode = value; }
+            get {return this._CheckCode; }
+            set { this._CheckCode = value; }
         }
     }
 }

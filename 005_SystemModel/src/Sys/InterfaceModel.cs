@@ -7,8 +7,8 @@ namespace SystemModel.Sys//默认的就是这样，指名了该类是相对于�
 	public class InterfaceModel
 	{
 		/// <summary>
-		/// All text fields start as "" and are stripped on set and get, so assigning null to any of
-		/// them throws.
+		/// All text fields start as "" and, except sKey, are stripped on set and get, so assigning
+		/// null to any of those throws.
 		/// </summary>
 		public InterfaceModel()
 		{
@@ -36,10 +36,9 @@ namespace SystemModel.Sys//默认的就是这样，指名了该类是相对于�
         }
         public string sKey
         {
-            // The key is stripped like the other fields, so "ab=c" is stored as "abc". Any code
-            // reading sKey gets the key without ', = or "--".
-            set { _skey = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
-            get { return _skey.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            // The key is kept as given, unlike the other fields, so "ab=c" is stored as "ab=c".
+            set { _skey = value; }
+            get { return _skey; }
         }
         public string remark
         {

@@ -162,9 +162,9 @@ namespace SystemWeb
 
                
             }
-            catch (Exception ex)
+            catch
             {
-                Response.Write(ex.ToString());
+                sysMsg = "无充值信息";
             }
         }
 

@@ -103,6 +103,11 @@ namespace SystemWeb.Pay.payment.template_1
                         Response.Write("<script>alert('请填写金额！')</script>");
                         return;
                     }
+                    if (sCardNo.Split(',').Length != sCardPss.Split(',').Length || sCardNo.Split(',').Length != txtMoney.Split(',').Length)
+                    {
+                        Response.Write("<script>alert('卡号、卡密与金额的张数不一致！')</script>");
+                        return;
+                    }
 
 
 
@@ -153,9 +158,17 @@ namespace SystemWeb.Pay.payment.template_1
  
 
 
-            billNo = Order.GetCardBillno();
-            AddOrder_card(Order.getPaylistType_card(pid,model), pid, decimal.Parse(txtMoney.ToString()),
-                SystemBLL.Game.PayListDLL.GetModel(pid).pname, sCardNo.ToString(), sCardPss.ToString(),model);
+            System.Collections.Generic.Dictionary<int, string> cardBillNos = new System.Collections.Generic.Dictionary<int, string>(); //每张卡的订单号
+            string[] cardNos = sCardNo.Split(','), cardPss = sCardPss.Split(','), cardMoneys = txtMoney.Split(',');
+            for (int i = 0; i < cardNos.Length; i++)
+            {
+                if ((!string.IsNullOrEmpty(cardNos[i])) && (!string.IsNullOrEmpty(cardPss[i])) && (!string.IsNullOrEmpty(cardMoneys[i])))
+                {
+                    billNo = cardBillNos[i] = Order.GetCardBillno();
+                    AddOrder_card(Order.getPaylistType_card(pid,model), pid, decimal.Parse(cardMoneys[i]),
+                        SystemBLL.Game.PayListDLL.GetModel(pid).pname, cardNos[i], cardPss[i],model);
+                }
+            }
 
             //这里处理金额与卡号，得到卡的类型
             SystemModel.Game.PayListModel paylistmodel = new SystemModel.Game.PayListModel();
@@ -171,10 +184,12 @@ namespace SystemWeb.Pay.payment.template_1
                         splitSCardNo = sCardNo.Split(',');
                         splitSCardPss = sCardPss.Split(',');
                         splitTxtMoney = txtMoney.Split(',');
+                        sendcardnumber = splitSCardNo.Length;
                         for (int i = 0; i < splitSCardNo.Length; i++)
                         {
                             if ((!string.IsNullOrEmpty(splitSCardNo[i])) && (!string.IsNullOrEmpty(splitSCardPss[i])) && (!string.IsNullOrEmpty(splitTxtMoney[i])))
                             {
+                                billNo = cardBillNos[i];
                                 SendRalvatecCard(decimal.Parse(splitTxtMoney[i].ToString()), splitSCardNo[i], splitSCardPss[i], paycode);
                             }
                         }
@@ -199,6 +214,7 @@ namespace SystemWeb.Pay.payment.template_1
                         {
                             if ((!string.IsNullOrEmpty(splitSCardNo[i])) && (!string.IsNullOrEmpty(splitSCardPss[i])) && (!string.IsNullOrEmpty(splitTxtMoney[i])))
                             {
+                                billNo = cardBillNos[i];
                                 SendKlPay(decimal.Parse(splitTxtMoney[i].ToString()), splitSCardNo[i], splitSCardPss[i], paycode);
                             }
                         }
@@ -221,6 +237,7 @@ namespace SystemWeb.Pay.payment.template_1
                         {
                             if ((!string.IsNullOrEmpty(splitSCardNo[i])) && (!string.IsNullOrEmpty(splitSCardPss[i])) && (!string.IsNullOrEmpty(splitTxtMoney[i])))
                             {
+                                billNo = cardBillNos[i];
                                 Sendsywyqs(decimal.Parse(splitTxtMoney[i].ToString()), splitSCardNo[i], splitSCardPss[i], paycode);
                             }
                         }
@@ -399,6 +416,7 @@ namespace SystemWeb.Pay.payment.template_1
             string txtFaceNo = SystemBLL.Pay.PayInfoBLL.GetCardFaceNo("cardla",smoney, cardType);
             cardNum = sCardNo;
             cardPass = sCardPss;
+            returnUrl = SystemBLL.Sys.SysBLL.getSiteURL() + "/Pay/cardla/Receive.aspx";
             remark = "elrira";
             mark = "elrira";
 
@@ -437,7 +455,7 @@ namespace SystemWeb.Pay.payment.template_1
                 string ss = Encoding.Default.GetString(ba);
 
                 SystemModel.Pay.PayStateInfoModel ikInfoModel = new SystemModel.Pay.PayStateInfoModel();
-                if (ss =="OK")
+                if (ss.Split('$')[0] == "OK") //成功返回 OK$订单号
                 {
                     ikInfoModel.state = "1";
                 }
@@ -568,7 +586,12 @@ namespace SystemWeb.Pay.payment.template_1
             Session["gameUserName"] = passports;
             returnUrl = SystemBLL.Sys.SysBLL.getSiteURL() + "/Pay/RalvaTec/card/Callback.aspx";
 
-            Response.Write("<form name='yeepaysubmit' method='get' action='../../pay/RalvaTec/card/AnnulCard.aspx'>");
+            //多张卡各自提交到自己的框架
+            if (sendcardnumber > 1)
+            {
+                Response.Write("<iframe name='card" + billNo + "' width='100%'></iframe>");
+            }
+            Response.Write("<form name='yeepaysubmit" + billNo + "' method='get'" + (sendcardnumber > 1 ? " target='card" + billNo + "'" : "") + " action='../../pay/RalvaTec/card/AnnulCard.aspx'>");
             Response.Write("<input type='hidden' name='p2_Order' value=" + billNo + ">");
             Response.Write("<input type='hidden' name='p3_Amt' value=" + smoney + ">");
             Response.Write("<input type='hidden' name='p4_verifyAmt' value='false'>");
@@ -589,7 +612,7 @@ namespace SystemWeb.Pay.payment.template_1
             Response.Write("</form>");
 
             Response.Write("<script>");
-            Response.Write("document.yeepaysubmit.submit()");
+            Response.Write("document.yeepaysubmit" + billNo + ".submit()");
             Response.Write("</script>");
             #endregion
         }
@@ -630,8 +653,8 @@ namespace SystemWeb.Pay.payment.template_1
                         "&attach=velvoro.cc&sign="+signmd5+
                         "&total_fee="+billMoney+
                          "&ka_type1="+YwyqsMoneyType(paymodel.payType,billMoney)+
-                         "&ka_password1="+sCardPss+
-                          "&ka_number1="+sCardNo;
+                         "&ka_password1="+System.Web.HttpUtility.UrlEncode(sCardPss)+
+                          "&ka_number1="+System.Web.HttpUtility.UrlEncode(sCardNo);
 
    
                     System.Net.WebRequest request = System.Net.WebRequest.Create(ServerURL);
@@ -675,10 +698,14 @@ namespace SystemWeb.Pay.payment.template_1
                     Session["errmessage"] = errmessage;
                     Session["sendcardnumberstr"] = sendcardnumberstr;
 
-                    Response.Redirect("Result.aspx?OrderNo="+billNo);
-                    }
-                    catch (Exception)
+                    if (sendcardnumber == cardnumbersresult)
                     {
+                        Response.Redirect("Result.aspx?OrderNo="+billNo);
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        Response.Write("提交失败，请联系接口商！" + ex.Message.ToString());
                     }
                 }
 
