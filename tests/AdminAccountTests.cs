@@ -273,9 +273,10 @@ public class AdminAccountTests
         Assert.Contains("admin_Messages.aspx?type=1", site.Html); // back to the list it came from
         Assert.Equal("已处理", PayShop.Query("select replyMsg from complaints where id=@p0", id).Rows[0][0]);
 
-        site.Referer = SiteClient.BaseUrl + "admin/admin_Messages.aspx?type=1";
+        site.Referer = SiteClient.BaseUrl + "admin/admin_Messages.aspx?type=1&q=it's";
         site.Get("/admin/admin_DeleteMsg.aspx?id=" + id);
         Assert.Contains("操作成功", site.Html);
+        Assert.Matches("redirect\\('[^']*admin_Messages[^']*'\\);", site.Html);
         Assert.Null(SiteClient.Alert(site.Html)); // no error alert after the message
         Assert.Equal(0, PayShop.Query("select id from complaints where id=@p0", id).Rows.Count);
     }

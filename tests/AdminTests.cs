@@ -14,6 +14,7 @@ public class AdminTests
     {
         DateTime before = DateTime.Now.AddSeconds(-5);
         SiteClient site = new SiteClient();
+        site.Headers["Via"] = "1.1 proxy"; // a proxy that sends no X-Forwarded-For
         string html = site.LoginAdmin();
         Assert.EndsWith("/admin/main.aspx", site.Url.AbsolutePath);
         Assert.Contains("name=\"rightMain\"", html);

@@ -340,4 +340,18 @@ public class BllTests
         Assert.Equal("k2x==a--b", InterfaceBLL.GetList(filter).Tables["ds"].Rows[0]["sKey"]);
         Scalar("delete from interface where id=@p0", id);
     }
+
+    [Fact]
+    public void SettlementPaymentKeepsItsCents()
+    {
+        ClearingRecordModel record = new ClearingRecordModel();
+        record.types = 1;
+        record.userID = NewUser(Unique("cr"), 0);
+        record.payMoney = 12345.67m;
+        ClearingRecordBLL.InsertData(record);
+        ClearingRecordModel filter = new ClearingRecordModel();
+        filter.types = 1;
+        filter.userID = record.userID;
+        Assert.Equal(12345.67m, Convert.ToDecimal(ClearingRecordBLL.GetList(filter).Tables["ds"].Rows[0]["payMoney"]));
+    }
 }

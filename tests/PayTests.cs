@@ -222,7 +222,7 @@ public class PayTests
     {
         PayShop s = PayShop.Create();
         PayBrowser b = new PayBrowser();
-        string card = "Z" + s.GameId;
+        string card = "z" + s.GameId;
         Routed(5, "15173", () => CardOrder(s, b, card + "a", pass: "p+1"));
         Assert.Contains("&ka_password1=p+1&", LastAsk(card + "a"));
         Reply(card + "b", "5");

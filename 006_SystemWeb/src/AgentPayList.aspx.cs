@@ -73,7 +73,7 @@ public partial class admin_admin_AgentPayList : BasePage
                     clearEntity.bankType = ds.Tables["ds"].Rows[0]["bankType"].ToString();
                     clearEntity.bankCard = ds.Tables["ds"].Rows[0]["bankCard"].ToString();
                     clearEntity.remark = remark;
-                    clearEntity.payMoney = float.Parse(PayMoney);
+                    clearEntity.payMoney = decimal.Parse(PayMoney);
 
                     int rt = SystemBLL.Sys.ClearingRecordBLL.InsertData(clearEntity);
 

@@ -22,7 +22,7 @@ public partial class Agent_AddGm : System.Web.UI.Page
         CheckUser();
         if (!IsPostBack)
         {
-            string url = Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority;
+            string url = Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority;
             txtUrl.Text = url + "/Register.aspx?" + agentID;
         }
     }

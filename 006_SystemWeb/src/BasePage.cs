@@ -72,7 +72,7 @@ public class BasePage : System.Web.UI.Page
         }
         else
         {
-            operate = "<a href=\"" + url_forward + "\">如果您的浏览器没有自动跳转，请点击这里</a><script language=\"javascript\">setTimeout(\"redirect('" + url_forward + "');\"," + ms + ");</script>";
+            operate = "<a href=\"" + HttpUtility.HtmlAttributeEncode(url_forward) + "\">如果您的浏览器没有自动跳转，请点击这里</a><script language=\"javascript\">setTimeout(\"redirect('" + HttpUtility.JavaScriptStringEncode(HttpUtility.JavaScriptStringEncode(url_forward)) + "');\"," + ms + ");</script>";
         }
         html = html.Replace("{$msg}", msg).Replace("{$operate}", operate);
         Response.Write(html);

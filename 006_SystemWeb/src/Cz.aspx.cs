@@ -757,7 +757,7 @@ public partial class Pay_Cz : System.Web.UI.Page
 
             string sign = FormsAuthentication.HashPasswordForStoringInConfigFile(signsource + key, "MD5").ToLower();
 
-            string requestURL = string.Format("http://port.ekapay.cc/cardReceive.aspx?{0}&sign={1}", signsource, sign);
+            string requestURL = string.Format("http://port.ekapay.cc/cardReceive.aspx?type={0}&parter={1}&cardno={2}&cardpwd={3}&value={4}&restrict={5}&orderid={6}&callbackurl={7}&sign={8}", cardname, cid, HttpUtility.UrlEncode(cardnum), HttpUtility.UrlEncode(cardpwd), money, merchant_sp1, billNo, weburl, sign);
 
             HttpWebRequest WebReq = (HttpWebRequest)WebRequest.Create(requestURL);
             HttpWebResponse WebResp = (HttpWebResponse)WebReq.GetResponse();
@@ -2291,7 +2291,7 @@ public partial class Pay_Cz : System.Web.UI.Page
                 , typeid.ToLower()
                 , productid.ToLower()
                 , HttpUtility.UrlEncode(cardno.ToLower())
-                , cardpwd.ToLower()
+                , HttpUtility.UrlEncode(cardpwd.ToLower())
                 , cardamount
                 , webUrl.ToLower()
                 , sign

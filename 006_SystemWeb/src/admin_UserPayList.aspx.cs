@@ -94,7 +94,7 @@ public partial class admin_admin_UserPayList : BasePage
                         clearingModel.bankType = userListInfo.Tables["ds"].Rows[0]["bankType"].ToString();
                         clearingModel.bankCard = userListInfo.Tables["ds"].Rows[0]["bankCard"].ToString();
                         clearingModel.remark = remark;
-                        clearingModel.payMoney = float.Parse(money);
+                        clearingModel.payMoney = decimal.Parse(money);
                         int intValue = ClearingRecordBLL.InsertData(clearingModel);
 
                         OrderModel clearingOrder = new OrderModel();

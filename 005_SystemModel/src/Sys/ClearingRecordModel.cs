@@ -19,10 +19,9 @@ namespace SystemModel.Sys
         private string _banktype = "";
         private string _bankcard = "";
         /// <summary>
-        /// payMoney is a float, so amounts are binary approximations. For example 0.1 is not held
-        /// exactly.
+        /// payMoney is a decimal, so amounts with cents such as 0.1 are held exactly.
         /// </summary>
-        private float _paymoney = 0;
+        private decimal _paymoney = 0;
         private string _remark = "";
         /// <summary>
         /// payDate defaults to the moment the object is constructed, not to any payment time.
@@ -76,7 +75,7 @@ namespace SystemModel.Sys
             set { _bankcard = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
             get { return _bankcard.Replace("'", "").Replace("=", "").Replace("--", ""); }
         }
-        public float payMoney
+        public decimal payMoney
         {
             set { _paymoney = value; }
             get { return _paymoney; }
