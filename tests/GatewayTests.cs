@@ -113,7 +113,7 @@ public class GatewayTests : IClassFixture<GamePayFixture>
     {
         PayShop s = Shop;
         PayBrowser b = new PayBrowser();
-        string card = "RC" + s.GameId;
+        string card = "RC" + Guid.NewGuid().ToString("N").Substring(0, 8); // the stand-in keeps its replies: a card of its own
         string orderNo = PayTests.CardOrder(s, b, card);
         Dictionary<string, string> form = new Dictionary<string, string>();
         foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(b.Body, "name='(p[^']*)' value=['\"]?([^'\">]*)"))

@@ -232,15 +232,15 @@ public class PayTests
         Routed(5, "70card", () => CardOrder(s, b, card + "c", pass: "p+1"));
         Assert.Contains("&cardpwd=p+1&", LastAsk(card + "c"));
         Assert.Contains("提交失败：数据验证错误", b.Get("Pay/Result.aspx"));
-        Routed(5, "ykpay", () => CardOrder(s, b, card + "f", pass: "p+1"));
-        Assert.Contains("&cardpwd=p+1&", LastAsk(card + "f"));
-        Reply(card + "d", "<r><item name='state' value='1'/></r>");
-        Routed(8, "51Card", () => CardOrder(s, b, card + "d", "8", "1000"));
-        Assert.Contains("&faceno=jwykt1000&", LastAsk(card + "d"));
+        Routed(5, "ykpay", () => CardOrder(s, b, card + "d", pass: "p+1"));
+        Assert.Contains("&cardpwd=p+1&", LastAsk(card + "d"));
+        Reply(card + "e", "<r><item name='state' value='1'/></r>");
+        Routed(8, "51Card", () => CardOrder(s, b, card + "e", "8", "1000"));
+        Assert.Contains("&faceno=jwykt1000&", LastAsk(card + "e"));
         Assert.Contains("卡已提交", b.Get("Pay/Result.aspx"));
-        Reply(card + "e", "OK$1");
-        Routed(8, "cardla", () => CardOrder(s, b, card + "e", "8", "1000"));
-        Assert.Contains("&noticeUrl=http://127.0.0.1:8080/Pay/cardla/Receive.aspx&", LastAsk(card + "e"));
+        Reply(card + "f", "OK$1");
+        Routed(8, "cardla", () => CardOrder(s, b, card + "f", "8", "1000"));
+        Assert.Contains("&noticeUrl=http://127.0.0.1:8080/Pay/cardla/Receive.aspx&", LastAsk(card + "f"));
         Assert.Contains("卡已提交", b.Get("Pay/Result.aspx"));
     }
 
