@@ -222,7 +222,7 @@ public class PayTests
     {
         PayShop s = PayShop.Create();
         PayBrowser b = new PayBrowser();
-        string card = "z" + s.GameId;
+        string card = "z" + Guid.NewGuid().ToString("N").Substring(0, 8);   // the stand-in keeps its replies: cards of their own
         Routed(5, "15173", () => CardOrder(s, b, card + "a", pass: "p+1"));
         Assert.Contains("&ka_password1=p+1&", LastAsk(card + "a"));
         Reply(card + "b", "5");
@@ -340,7 +340,7 @@ public class PayTests
     {
         PayShop s = PayShop.Create();
         PayBrowser b = new PayBrowser();
-        string a = "Y" + s.GameId, c = "X" + s.GameId;
+        string a = "Y" + Guid.NewGuid().ToString("N").Substring(0, 8), c = "X" + s.GameId;
         b.Get(s.CenterUrl);
         b.PostBack(s.CenterUrl, F("passport", "p1", "sureport", "p1", "qq", "", "paylisttype", "5", "dpdcardnum", "3",
             "cardnumber", a + "1," + a + "2", "txtcardpass", "P1,P2", "mlist", "30,50", "ImageButton3.x", "1", "ImageButton3.y", "1"));
