@@ -207,6 +207,7 @@ namespace GamePay
             TcpClient client = null;
             while (true)
             {
+                client = null;
                 try
                 {
 
@@ -268,12 +269,12 @@ namespace GamePay
                 }
                 catch (Exception)
                 {
-                    //请求出错时关闭该连接，继续监听；服务已停止时退出
-                    if (client != null) client.Close();
-                    if (!myListener.Server.IsBound)
+                    //等待连接出错（服务已停止）时退出；请求出错时关闭该连接，继续监听
+                    if (client == null)
                     {
                         break;
                     }
+                    client.Close();
                 }
 
             }
