@@ -49,7 +49,7 @@ public partial class Pay_Cz : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            ViewState["host"] = Request.Url.Port == 80 ? ("http://" + Request.Url.Host) : ("http://" + Request.Url.Authority);
+            ViewState["host"] = Request.Url.Port == 80 ? ("http://" + Request.Url.Host) : (Request.Url.Scheme + "://" + Request.Url.Authority);
            
             InitData();
             GetSiteName();
@@ -748,7 +748,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             string cardname = cardType; //充值卡类型
             string money = dropMoney.SelectedValue; //充值卡面值
             string merchant_sp1 = "0"; //商家扩展字段1
-            string webUrl = Request.Url.Port == 80 ? ("http://" + Request.Url.Host) : ("http://" + Request.Url.Authority);//回调地址
+            string webUrl = Request.Url.Port == 80 ? ("http://" + Request.Url.Host) : (Request.Url.Scheme + "://" + Request.Url.Authority);//回调地址
             string weburl = webUrl + "/Pay/721k/Callback.aspx"; //网站回调地址
             string cid = GetIntInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim(); //商户号
             string key = GetIntInfo.Tables["ds"].Rows[0]["sKey"].ToString().Trim(); //加密所用KEY

@@ -940,7 +940,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
         string faceno = SystemBLL.Pay.PayInfoBLL.GetCardFaceNo("cardla", smoney, cardType);
         cardNum = sCardNo;
         cardPass = sCardPss;
-        returnUrl = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority) + "/Pay/cardla/Receive.aspx";
+        returnUrl = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority) + "/Pay/cardla/Receive.aspx";
         remark = "samplemark";
         mark = "samplemark";
         string signstr = "customerid=" + customerID + "&ordernumber=" + billNo + "&cardno=" + cardType + "&cardnum=" + cardNum + "&cardpass=" + cardPass + "&ordermoney=" + billMoney + "&key=" + key;
@@ -1117,7 +1117,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
                 }
         }
         //返回URL
-        returnUrl = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : "http://" + Request.Url.Authority) + "/Pay/RalvaTec/card/Callback.aspx";
+        returnUrl = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority) + "/Pay/RalvaTec/card/Callback.aspx";
         //多张卡各自提交到自己的框架
         if (sendcardnumber > 1)
         {
