@@ -321,7 +321,7 @@ public class BllTests
         update.state = 2;
         update.agentState = 2;
         Assert.Equal(1, OrderBLL.UpdateOrderState(update));
-        DataRow row = DAL.ExecuteDataSet("select status,state,agentState from orders where userID=" + userId + " order by id").Tables[0].Rows[1];
+        DataRow row = DAL.ExecuteDataSet("select status,state,agentState from orders where userID=@p0 order by id", new[] { new SqlParameter("@p0", userId) }).Tables[0].Rows[1];
         Assert.Equal(new[] { 0, 2, 2 }, new[] { Convert.ToInt32(row["status"]), Convert.ToInt32(row["state"]), Convert.ToInt32(row["agentState"]) });
     }
 

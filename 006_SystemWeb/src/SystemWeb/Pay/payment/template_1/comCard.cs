@@ -158,8 +158,8 @@ namespace SystemWeb.Pay.payment.template_1
  
 
 
-            System.Collections.Generic.Dictionary<int, string> cardBillNos = new System.Collections.Generic.Dictionary<int, string>(); //每张卡的订单号
             string[] cardNos = sCardNo.Split(','), cardPss = sCardPss.Split(','), cardMoneys = txtMoney.Split(',');
+            string[] cardBillNos = new string[cardNos.Length]; //每张卡的订单号
             for (int i = 0; i < cardNos.Length; i++)
             {
                 if ((!string.IsNullOrEmpty(cardNos[i])) && (!string.IsNullOrEmpty(cardPss[i])) && (!string.IsNullOrEmpty(cardMoneys[i])))
