@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts GamePay (003_GamePay, built by `dotnet build GamePay.slnx`) under Xvfb :99 in the background.
+# Starts GamePay (GamePay/, built by `dotnet build GamePay.slnx`) under Xvfb :99 in the background.
 # Writes config.ini beside GamePay.exe if it is absent; its values can be given as
 # GAMEPAY_PORT, GAMEPAY_KEY (the merchant's secretkey), GAMEPAY_USER (the merchant's userName),
 # GAMEPAY_IP (this machine's address as the partitions' host) and GAMEPAY_WEBURL (the site).
@@ -8,7 +8,7 @@ set -e
 cd "$(dirname "$0")/.."
 ROOT="$PWD"
 RUN="$ROOT/.run"
-BIN="$ROOT/003_GamePay/bin/Debug"
+BIN="$ROOT/GamePay/bin/Debug"
 mkdir -p "$RUN/gamepay"
 if [ ! -f "$BIN/config.ini" ]; then
     printf '[config]\r\nport=%s\r\nkey=%s\r\nuserid=%s\r\nipaddress=%s\r\nweburl=%s\r\nbufa=1\r\n' \

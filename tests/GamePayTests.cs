@@ -14,7 +14,7 @@ using MySql.Data.MySqlClient;
 using Tests.Support;
 using Xunit;
 
-// GamePay (003_GamePay) run as its exe under Xvfb (:99) with a config.ini written here, talking to the
+// GamePay run as its exe under Xvfb (:99) with a config.ini written here, talking to the
 // running site: a merchant, a template and a partition are put in the database; the site's pages,
 // its GetService.asmx and its messages drive GamePay, and the files it writes are read where Mono puts
 // the Windows game path (file names with backslashes in GamePay's working directory).
