@@ -12,9 +12,9 @@ dotnet build GamePay.slnx -v q -nologo
 if ! curl -sf -o /dev/null -m 60 http://127.0.0.1:8080/ ; then
     pkill -f "socket=tcp:127.0.0.1:9000" || true
     pkill -f "nginx -c $RUN/nginx.conf" || true
-    MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$ROOT/006_SystemWeb/web" \
+    MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:"$ROOT/SystemWeb/web" \
         /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 &
-    sed -e "s|@ROOT@|$ROOT/006_SystemWeb/web|" -e "s|@RUN@|$RUN|" scripts/nginx.conf > "$RUN/nginx.conf"
+    sed -e "s|@ROOT@|$ROOT/SystemWeb/web|" -e "s|@RUN@|$RUN|" scripts/nginx.conf > "$RUN/nginx.conf"
     nohup nginx -c "$RUN/nginx.conf" > "$RUN/nginx.log" 2>&1 &
     for i in $(seq 1 120); do
         curl -sf -o /dev/null -m 60 http://127.0.0.1:8080/ && break

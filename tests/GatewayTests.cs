@@ -49,9 +49,9 @@ public class GatewayTests : IClassFixture<GamePayFixture>
     static string Setting(string key)
     {
         string dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "006_SystemWeb/web/web.config"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+        while (!File.Exists(Path.Combine(dir, "SystemWeb/web/web.config"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
         XmlDocument doc = new XmlDocument();
-        doc.Load(Path.Combine(dir, "006_SystemWeb/web/web.config"));
+        doc.Load(Path.Combine(dir, "SystemWeb/web/web.config"));
         XmlElement e = (XmlElement)doc.SelectSingleNode("//appSettings/add[@key='" + key + "']");
         return e == null ? "" : e.GetAttribute("value");
     }

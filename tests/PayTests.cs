@@ -63,8 +63,8 @@ public class PayShop
     public static string Encry(string text, string key)
     {
         string dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "006_SystemWeb/web/bin/SystemWeb.dll"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-        Type t = System.Reflection.Assembly.LoadFrom(Path.Combine(dir, "006_SystemWeb/web/bin/SystemWeb.dll")).GetType("SystemComm.Encry");
+        while (!File.Exists(Path.Combine(dir, "SystemWeb/web/bin/SystemWeb.dll"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+        Type t = System.Reflection.Assembly.LoadFrom(Path.Combine(dir, "SystemWeb/web/bin/SystemWeb.dll")).GetType("SystemComm.Encry");
         return (string)t.GetMethod("Encrypt").Invoke(null, new object[] { text, key });
     }
 
