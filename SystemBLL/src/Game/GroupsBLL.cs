@@ -54,7 +54,7 @@ namespace SystemBLL.Game
         /// <returns></returns>
         public static bool Exists(string groupName, int userID)
         {
-            bool Exists;
+            bool exists;
             try
             {
 
@@ -69,13 +69,13 @@ namespace SystemBLL.Game
                         new SqlParameter("@userID",userID)
                     };
 
-                Exists = DAL.Exists(str.ToString(), par);
+                exists = DAL.Exists(str.ToString(), par);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return Exists;
+            return exists;
 
         }
 
@@ -90,7 +90,7 @@ namespace SystemBLL.Game
         /// <returns></returns>
         public static bool ExistsIsGame(int groupid)
         {
-            bool Exists;
+            bool exists;
             try
             {
                 StringBuilder str = new StringBuilder();
@@ -103,14 +103,14 @@ namespace SystemBLL.Game
                     
                     };
 
-                Exists = DAL.Exists(str.ToString(), par);
+                exists = DAL.Exists(str.ToString(), par);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
 
-            return Exists;
+            return exists;
         }
 
         #endregion

@@ -31,14 +31,13 @@ namespace SystemBLL.Game
                 // The trailing 1=1 closes the chain of "and" clauses, so a condition can be added
                 // or removed without leaving a dangling "and".
                 sb.Append(" 1=1 ");
-                SqlParameter[] paramters ={
+                SqlParameter[] parameters ={
 											  new SqlParameter("@userId",SqlDbType.Int,4),
 											  new SqlParameter("@pid",SqlDbType.Int,4)
 										  };
-                paramters[0].Value = paylistEntity.userID;
-                paramters[1].Value = paylistEntity.pid;
-                int rows = int.Parse(DAL.ExecuteScalar(sb.ToString(), paramters).ToString());
-                return rows;
+                parameters[0].Value = paylistEntity.userID;
+                parameters[1].Value = paylistEntity.pid;
+                return int.Parse(DAL.ExecuteScalar(sb.ToString(), parameters).ToString());
 
             }
             catch (Exception ex)
@@ -227,11 +226,11 @@ namespace SystemBLL.Game
                 // Matching is exact on pname. A null name is sent as DBNull, and "= NULL" never
                 // matches, so the result is empty.
                 sb.Append("select id,pname,moneyList from paylist where pname=@pname");
-                SqlParameter[] paramters = 
+                SqlParameter[] parameters = 
                 {
                     new SqlParameter("@pname", (object)paylistEntity.pname ?? DBNull.Value)
                 };
-                return SqlHelper.ExecuteDataset(CommandType.Text, sb.ToString(), paramters);
+                return SqlHelper.ExecuteDataset(CommandType.Text, sb.ToString(), parameters);
             }
             catch (Exception ex)
             {
@@ -482,19 +481,18 @@ namespace SystemBLL.Game
                 sb.Append("userId,pid,status,percentage)");
                 sb.Append(" values (");
                 sb.Append("@userId,@pid,@status,@percentage)");
-                SqlParameter[] paramters ={
+                SqlParameter[] parameters ={
 											  new SqlParameter("@userId",SqlDbType.Int,4),
 											  new SqlParameter("@pid",SqlDbType.Int,4),
 											  new SqlParameter("@status",SqlDbType.Int,4),
                                               new SqlParameter("@percentage",SqlDbType.Float,8)
 										  };
-                paramters[0].Value = paylistEntity.userID;
-                paramters[1].Value = paylistEntity.pid;
-                paramters[2].Value = paylistEntity.status;
-                paramters[3].Value = paylistEntity.percentage; 
+                parameters[0].Value = paylistEntity.userID;
+                parameters[1].Value = paylistEntity.pid;
+                parameters[2].Value = paylistEntity.status;
+                parameters[3].Value = paylistEntity.percentage; 
 
-                int rows = DAL.ExecuteNonQuery(sb.ToString(), paramters);
-                return rows;
+                return DAL.ExecuteNonQuery(sb.ToString(), parameters);
             }
             catch (Exception ex)
             {
@@ -517,13 +515,13 @@ namespace SystemBLL.Game
                 sb.Append("update payList set ");
                 sb.Append(" parent=@parent ");
                 sb.Append(" where id=@id ");
-                SqlParameter[] paramters = 
+                SqlParameter[] parameters = 
                 {
                     new SqlParameter("@id", payListEntity.id), 
                     new SqlParameter("@parent", payListEntity.parent)
                 };
 
-                return DAL.ExecuteNonQuery(sb.ToString(), paramters);
+                return DAL.ExecuteNonQuery(sb.ToString(), parameters);
             }
             catch (Exception ex)
             {
@@ -549,7 +547,7 @@ namespace SystemBLL.Game
                 sb.Append("sort=@sort,");
                 sb.Append("remark=@remark");
                 sb.Append(" where id=@id ");
-                SqlParameter[] paramters = 
+                SqlParameter[] parameters = 
                 {
                     new SqlParameter("@id", payListEntity.id), 
                     new SqlParameter("@parent", payListEntity.parent),
@@ -562,7 +560,7 @@ namespace SystemBLL.Game
                     
                 };
 
-                return DAL.ExecuteNonQuery(sb.ToString(), paramters);
+                return DAL.ExecuteNonQuery(sb.ToString(), parameters);
             }
             catch (Exception ex)
             {
@@ -583,17 +581,16 @@ namespace SystemBLL.Game
                 sb.Append("update UserPayList set ");
                 sb.Append("status=@status");
                 sb.Append(" where userId=@userId and  pid=@pid ");
-                SqlParameter[] paramters ={
+                SqlParameter[] parameters ={
 											  new SqlParameter("@userId",SqlDbType.Int,4),
 											  new SqlParameter("@pid",SqlDbType.Int,4),
 											  new SqlParameter("@status",SqlDbType.Int,4)
                                           };
-                paramters[0].Value = paylistEntity.userID;
-                paramters[1].Value = paylistEntity.pid;
-                paramters[2].Value = paylistEntity.status;
+                parameters[0].Value = paylistEntity.userID;
+                parameters[1].Value = paylistEntity.pid;
+                parameters[2].Value = paylistEntity.status;
 
-                int rows = DAL.ExecuteNonQuery(sb.ToString(), paramters);
-                return rows;
+                return DAL.ExecuteNonQuery(sb.ToString(), parameters);
 
             }
             catch (Exception ex)

@@ -53,14 +53,14 @@ namespace SystemBLL.Messageboard
 					
 
             //执行SQL语句添加
-            object obj = DAL.ExecuteNonQueryIdentity(strSql.ToString(), parameters);
-            if (obj == null)
+            object newId = DAL.ExecuteNonQueryIdentity(strSql.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(newId);
             }
         }
 
@@ -186,17 +186,17 @@ namespace SystemBLL.Messageboard
         {
             string strSql = "SELECT count(*) FROM messageboard WHERE (state = 0 or state is null) AND userID =@userID ";
 
-            SqlParameter[] prameter = { new SqlParameter("@userID", SqlDbType.Int, 4) };
-            prameter[0].Value = userid;
+            SqlParameter[] parameters = { new SqlParameter("@userID", SqlDbType.Int, 4) };
+            parameters[0].Value = userid;
 
-            object obj= DAL.ExecuteScalar(strSql,prameter);
-            if (obj == null)
+            object count= DAL.ExecuteScalar(strSql,parameters);
+            if (count == null)
             {
                 return 0;
             }
             else
             {
-                return int.Parse(obj.ToString());
+                return int.Parse(count.ToString());
             }
         }
 
@@ -331,10 +331,10 @@ namespace SystemBLL.Messageboard
         {
             string strSql = "select state from messageboard where id=@id";
 
-            SqlParameter[] prameter = { new SqlParameter("@id", SqlDbType.Int, 4) };
-            prameter[0].Value = id;
+            SqlParameter[] parameters = { new SqlParameter("@id", SqlDbType.Int, 4) };
+            parameters[0].Value = id;
 
-            DataSet ds = DAL.ExecuteDataSet(strSql,prameter);
+            DataSet ds = DAL.ExecuteDataSet(strSql,parameters);
             int state =0;
             if (ds.Tables[0].Rows.Count>0)
             {

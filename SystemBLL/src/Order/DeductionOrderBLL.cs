@@ -18,7 +18,7 @@ namespace SystemBLL.Order
         /// </summary>
         public static int AddSysDeduction(DeductionOrderModel orderEntity)
         {
-            int isSuccess;
+            int rows;
             try
             {
                 StringBuilder strSql = new StringBuilder();
@@ -36,20 +36,20 @@ namespace SystemBLL.Order
                     };
                 // Returns the number of rows inserted. createDate is always stamped with the
                 // server's local time, not a value from the model.
-                isSuccess = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
+                rows = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return isSuccess;
+            return rows;
         }
         /// <summary>
         /// 统计卡类的订单数
         /// </summary>
         public static int CardCount(DeductionOrderModel orderEntity)
         {
-            int res;
+            int orderCount;
             try
             {
                 StringBuilder sb = new StringBuilder();
@@ -67,20 +67,20 @@ namespace SystemBLL.Order
                 sb.Append(" 1=1 ");
                 // COUNT always returns one row with a number, so the scalar is never null here and
                 // parses as an int.
-                res = int.Parse(DAL.ExecuteScalar(sb.ToString()).ToString());
+                orderCount = int.Parse(DAL.ExecuteScalar(sb.ToString()).ToString());
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return res;
+            return orderCount;
         }
         /// <summary>
         /// 删除扣量
         /// </summary>
         public static int DeleteData(DeductionOrderModel orderEntity)
         {
-            int isSuccess;
+            int rows;
             try
             {
                 StringBuilder strSql = new StringBuilder();
@@ -95,13 +95,13 @@ namespace SystemBLL.Order
 
                 // The row is removed only when both userID and agentID match. The return value is
                 // the number of rows deleted, 0 if none matched.
-                isSuccess = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
+                rows = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return isSuccess;
+            return rows;
         }
         /// <summary>
         /// 是否存在扣量
@@ -261,7 +261,7 @@ namespace SystemBLL.Order
         /// </summary>
         public static int InsertData(DeductionOrderModel orderEntity)
         {
-            int isSuccess;
+            int rows;
             try
             {
                 StringBuilder strSql = new StringBuilder();
@@ -279,20 +279,20 @@ namespace SystemBLL.Order
                     new SqlParameter("@mobileCount", orderEntity.mobileCount),
                     new SqlParameter("@createDate", DateTime.Now)
                     };
-                isSuccess = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
+                rows = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return isSuccess;
+            return rows;
         }
         /// <summary>
         /// 统计手机短信类订单数
         /// </summary>
         public static int MobileCount(DeductionOrderModel orderEntity)
         {
-            int res;
+            int orderCount;
             try
             {
                 StringBuilder sb = new StringBuilder();
@@ -305,20 +305,20 @@ namespace SystemBLL.Order
                 }
                 // Closes the dangling "and" left by the preceding conditions.
                 sb.Append(" 1=1 ");
-                res = int.Parse(DAL.ExecuteScalar(sb.ToString()).ToString());
+                orderCount = int.Parse(DAL.ExecuteScalar(sb.ToString()).ToString());
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return res;
+            return orderCount;
         }
         /// <summary>
         /// 更新扣量
         /// </summary>
         public static int UpdateData(DeductionOrderModel orderEntity)
         {
-            int isSuccess;
+            int rows;
             try
             {
                 StringBuilder strSql = new StringBuilder();
@@ -339,20 +339,20 @@ namespace SystemBLL.Order
                     new SqlParameter("@createDate", DateTime.Now)
 					};
 
-                isSuccess = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
+                rows = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return isSuccess;
+            return rows;
         }
         /// <summary>
         /// 更新代理商扣量总体情况
         /// </summary>
         public static int UpdateSysDeduction(DeductionOrderModel orderEntity)
         {
-            int isSuccess;
+            int rows;
             try
             {
                 StringBuilder strSql = new StringBuilder();
@@ -372,13 +372,13 @@ namespace SystemBLL.Order
                     new SqlParameter("@createDate", DateTime.Now)
 					};
 
-                isSuccess = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
+                rows = DAL.ExecuteNonQuery(strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return isSuccess;
+            return rows;
         }
     }
 }

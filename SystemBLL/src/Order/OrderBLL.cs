@@ -252,13 +252,13 @@ namespace SystemBLL.Order
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
-            object obj = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
-            if (string.IsNullOrEmpty(obj.ToString()))
+            object count = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
+            if (string.IsNullOrEmpty(count.ToString()))
             {
                 return "0";
             }
             else
-                return obj.ToString();
+                return count.ToString();
         }
 
 
@@ -266,8 +266,8 @@ namespace SystemBLL.Order
         {
             StringBuilder strSql = new StringBuilder();
             strSql.AppendFormat("SELECT COUNT(*) FROM orders WHERE status !=0 {0}", string.IsNullOrEmpty(strWhere) ? "" : " AND " + strWhere);
-            object obj = DAL.GetSingle(strSql.ToString());
-            return obj == null ? 0 : Convert.ToInt32(obj);
+            object count = DAL.GetSingle(strSql.ToString());
+            return count == null ? 0 : Convert.ToInt32(count);
         }
 
         /// <summary>
@@ -1117,7 +1117,7 @@ namespace SystemBLL.Order
         /// <returns></returns>
         public static object GetSettlementMoney(OrderModel orderEntity)
         {
-            object obj;
+            object settlementMoney;
             try
             {
                 StringBuilder strSql = new StringBuilder();
@@ -1129,10 +1129,10 @@ namespace SystemBLL.Order
                 }
                 strSql.AppendFormat(" createDate<'{0}' and ", DateTime.Now.ToString("yyyy-MM-dd"));
                 strSql.Append(" 1=1  ");
-                obj = DAL.ExecuteScalar(strSql.ToString());
+                settlementMoney = DAL.ExecuteScalar(strSql.ToString());
             }
             catch (Exception e) { throw e; }
-            return obj;
+            return settlementMoney;
 
         }
 
@@ -1242,13 +1242,13 @@ namespace SystemBLL.Order
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
-            object obj = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
-            if (string.IsNullOrEmpty(obj.ToString()))
+            object money = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
+            if (string.IsNullOrEmpty(money.ToString()))
             {
                 return "0";
             }
             else
-                return obj.ToString();
+                return money.ToString();
         }
 
 
@@ -1266,13 +1266,13 @@ namespace SystemBLL.Order
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
-            object obj = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
-            if (string.IsNullOrEmpty(obj.ToString()))
+            object money = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
+            if (string.IsNullOrEmpty(money.ToString()))
             {
                 return "0";
             }
             else
-                return obj.ToString();
+                return money.ToString();
         }
 
 
@@ -1290,13 +1290,13 @@ namespace SystemBLL.Order
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
-            object obj = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
-            if (string.IsNullOrEmpty(obj.ToString()))
+            object money = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
+            if (string.IsNullOrEmpty(money.ToString()))
             {
                 return "0";
             }
             else
-                return obj.ToString();
+                return money.ToString();
         }
 
         /// <summary>
@@ -1339,13 +1339,13 @@ namespace SystemBLL.Order
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
-            object obj = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
-            if (string.IsNullOrEmpty(obj.ToString()))
+            object money = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
+            if (string.IsNullOrEmpty(money.ToString()))
             {
                 return "0";
             }
             else
-                return obj.ToString();
+                return money.ToString();
         }
 
 
@@ -1364,13 +1364,13 @@ namespace SystemBLL.Order
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
-            object obj = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
-            if (string.IsNullOrEmpty(obj.ToString()))
+            object money = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
+            if (string.IsNullOrEmpty(money.ToString()))
             {
                 return "0";
             }
             else
-                return obj.ToString();
+                return money.ToString();
         }
 
 
@@ -1387,13 +1387,13 @@ namespace SystemBLL.Order
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
-            object obj = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
-            if (string.IsNullOrEmpty(obj.ToString()))
+            object money = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
+            if (string.IsNullOrEmpty(money.ToString()))
             {
                 return "0";
             }
             else
-                return obj.ToString();
+                return money.ToString();
         }
 
 
@@ -1410,10 +1410,10 @@ namespace SystemBLL.Order
             SqlParameter[] sp ={
                   new SqlParameter("@userID",userID)
               };
-            object obj = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
+            object money = SystemDAL.DAL.ExecuteScalar(sb.ToString(), sp);
             decimal moneryall = 0;
             decimal monerytx = 0;
-            decimal.TryParse(obj.ToString(), out moneryall);
+            decimal.TryParse(money.ToString(), out moneryall);
 
             StringBuilder sbt = new StringBuilder();
             sbt.Append("select sum(money) as userPrice from tixian ");
@@ -1435,19 +1435,19 @@ namespace SystemBLL.Order
         /// <returns></returns>
         public static int HowMonthDay(int y, int m)
         {
-            int i, j;
+            int nextMonth, nextYear;
             if (m < 12)
             {
-                i = m + 1;
-                j = y;
+                nextMonth = m + 1;
+                nextYear = y;
             }
             else
             {
-                i = 1;
-                j = y + 1;
+                nextMonth = 1;
+                nextYear = y + 1;
             }
-            DateTime FristDay = Convert.ToDateTime(y + "-" + m + "-1");
-            TimeSpan sp = Convert.ToDateTime(j + "-" + i + "-1") - FristDay;
+            DateTime firstDay = Convert.ToDateTime(y + "-" + m + "-1");
+            TimeSpan sp = Convert.ToDateTime(nextYear + "-" + nextMonth + "-1") - firstDay;
             return sp.Days;
         }
 
@@ -1673,14 +1673,14 @@ namespace SystemBLL.Order
         /// <returns></returns>
         public static bool UpdateOrderState(int userID)
         {
-            StringBuilder sp = new StringBuilder();
-            sp.Append("update orders set state=1 ");
-            sp.Append(" where userID=@userID and state=0 ");
-            SqlParameter[] sq ={
+            StringBuilder sb = new StringBuilder();
+            sb.Append("update orders set state=1 ");
+            sb.Append(" where userID=@userID and state=0 ");
+            SqlParameter[] parameters ={
                   new SqlParameter("@userID",userID)
               };
-            int markint = DAL.ExecuteNonQuery(sp.ToString(), sq);
-            return markint > 0;
+            int rows = DAL.ExecuteNonQuery(sb.ToString(), parameters);
+            return rows > 0;
         }
 
 

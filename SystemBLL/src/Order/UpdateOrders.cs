@@ -26,9 +26,9 @@ namespace SystemBLL.Order
             try
             {
                 //通过参数获取订单编号 npcName
-                GameInfoModel modeGame = new GameInfoModel();
-                modeGame.npcName = orderNo;
-                DataSet ds = GameInfoDLL.GetGameConfig(modeGame);//取公共的参数
+                GameInfoModel modelGame = new GameInfoModel();
+                modelGame.npcName = orderNo;
+                DataSet ds = GameInfoDLL.GetGameConfig(modelGame);//取公共的参数
 
                 int gameID = int.Parse(ds.Tables["ds"].Rows[0]["gameID"].ToString());//渠道游戏编号
                 int fatherUserId = int.Parse(ds.Tables["ds"].Rows[0]["userID"].ToString());//渠道编号
@@ -149,7 +149,7 @@ namespace SystemBLL.Order
                             {
                                 agentPercent = float.Parse(AgentInfoBLL.GetAgentTicheng(modelAgent).Tables["ds"].Rows[0]["percentage"].ToString());
                                 agentPercent = agentPercent - userPercent;
-                                agentMoney = (float)agentPercent / 100 * money;
+                                agentMoney = agentPercent / 100 * money;
                             }
                             catch
                             {
@@ -157,7 +157,7 @@ namespace SystemBLL.Order
                                 modelTemp.id = payType;
                                 agentPercent = float.Parse(PayListDLL.GetPayTypeInfo(modelTemp).Tables["ds"].Rows[0]["agentPercentage"].ToString());
                                 agentPercent = agentPercent - userPercent;
-                                agentMoney = (float)agentPercent / 100 * money;
+                                agentMoney = agentPercent / 100 * money;
                             }
 
                         }
@@ -183,13 +183,13 @@ namespace SystemBLL.Order
                     }
                     //修改订单
                     StringBuilder strSql = new StringBuilder();
-                    strSql.AppendFormat(" update orders set price={0},userPrice={1},agentPrice={2},sysPrice={3} ", money, ((float)userPercent / 100) * money, agentMoney, sysMoney);
+                    strSql.AppendFormat(" update orders set price={0},userPrice={1},agentPrice={2},sysPrice={3} ", money, (userPercent / 100) * money, agentMoney, sysMoney);
                     strSql.Append(" where orderNO=@orderNO");
                     SqlParameter[] parameters = {
                                                     new SqlParameter("@orderNO", (object)orderNo ?? DBNull.Value)
                                                 };
                     DAL.ExecuteNonQuery(strSql.ToString(), parameters);
-                    File.AppendAllText(AppDomain.CurrentDomain.BaseDirectory + "log\\" + System.DateTime.Now.ToString("yyyyMMdd") + ".log", "更新结果：" + strSql.ToString().ToString());
+                    File.AppendAllText(AppDomain.CurrentDomain.BaseDirectory + "log\\" + System.DateTime.Now.ToString("yyyyMMdd") + ".log", "更新结果：" + strSql.ToString());
                 }
 
             }

@@ -120,15 +120,15 @@ namespace SystemBLL.Order
             
             if (stateEntity.orderNo != "")
             {
-                StringBuilder strSql1 = new StringBuilder();
+                StringBuilder strSql = new StringBuilder();
                 // Only this branch guards against duplicates; when orderNo is empty the else
                 // branch inserts without any existence check, so blank order numbers can repeat.
-                strSql1.Append(" if not exists(select * from YbState where orderNo=@orderNo) insert into YbState(");
-                strSql1.Append("state,createDate,userID,gameID,gameUser,orderNo,orderDate,type,sendCode,price)");
-                strSql1.Append(" values (");
-                strSql1.Append("@state,@createDate,@userID,@gameID,@gameUser,@orderNo,@orderDate,@type,@sendCode,@price)");
-                strSql1.Append(";select @@IDENTITY");
-                SqlParameter[] p1 ={
+                strSql.Append(" if not exists(select * from YbState where orderNo=@orderNo) insert into YbState(");
+                strSql.Append("state,createDate,userID,gameID,gameUser,orderNo,orderDate,type,sendCode,price)");
+                strSql.Append(" values (");
+                strSql.Append("@state,@createDate,@userID,@gameID,@gameUser,@orderNo,@orderDate,@type,@sendCode,@price)");
+                strSql.Append(";select @@IDENTITY");
+                SqlParameter[] parameters ={
                                      new SqlParameter("@state",SqlDbType.Int,4),
                                      new SqlParameter("@createDate",SqlDbType.DateTime),
                                      new SqlParameter("@userID",SqlDbType.Int,4),
@@ -140,21 +140,21 @@ namespace SystemBLL.Order
                                      new SqlParameter("@sendCode",SqlDbType.VarChar,200),
                                    new SqlParameter("@price",SqlDbType.Float,8)
                                   };
-                p1[0].Value = stateEntity.state;
-                p1[1].Value = stateEntity.createDate;
-                p1[2].Value = stateEntity.userID;
-                p1[3].Value = stateEntity.gameID;
-                p1[4].Value = stateEntity.gameUser;
-                p1[5].Value = stateEntity.orderNo;
-                p1[6].Value = stateEntity.orderDate;
-                p1[7].Value = stateEntity.type;
-                p1[8].Value = stateEntity.sendCode;
-                p1[9].Value = stateEntity.price;
+                parameters[0].Value = stateEntity.state;
+                parameters[1].Value = stateEntity.createDate;
+                parameters[2].Value = stateEntity.userID;
+                parameters[3].Value = stateEntity.gameID;
+                parameters[4].Value = stateEntity.gameUser;
+                parameters[5].Value = stateEntity.orderNo;
+                parameters[6].Value = stateEntity.orderDate;
+                parameters[7].Value = stateEntity.type;
+                parameters[8].Value = stateEntity.sendCode;
+                parameters[9].Value = stateEntity.price;
 
                 // ExecuteNonQuery discards the identity selected by the trailing select, so the
                 // return value is a row count, not the new id. A duplicate orderNo inserts
                 // nothing, which callers can detect as a count of zero.
-                return DAL.ExecuteNonQuery(strSql1.ToString(), p1);
+                return DAL.ExecuteNonQuery(strSql.ToString(), parameters);
             }
             else
             {

@@ -18,9 +18,9 @@ namespace SystemBLL.Order
             HttpRequest request = HttpContext.Current.Request;
             if (request.ServerVariables["HTTP_VIA"] != null)
             {
-                return (request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? request.ServerVariables["REMOTE_ADDR"]).ToString();
+                return request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? request.ServerVariables["REMOTE_ADDR"];
             }
-            return request.ServerVariables["REMOTE_ADDR"].ToString();
+            return request.ServerVariables["REMOTE_ADDR"];
         }
 
         /// <summary>

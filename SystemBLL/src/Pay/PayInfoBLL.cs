@@ -20,11 +20,11 @@ namespace SystemBLL.Pay
 					new SqlParameter("@cardno", cardNo),
 					new SqlParameter("@facevalue", faceValue)};
 
-            object o = SystemDAL.SqlHelper.ExecuteScalar(CommandType.Text, strSql, parameters);
+            object faceNo = SystemDAL.SqlHelper.ExecuteScalar(CommandType.Text, strSql, parameters);
             // Both no row (null) and a NULL column (DBNull) map to an empty string.
-            if (o != null && o != DBNull.Value)
+            if (faceNo != null && faceNo != DBNull.Value)
             {
-                return o.ToString();
+                return faceNo.ToString();
             }
             else
             {

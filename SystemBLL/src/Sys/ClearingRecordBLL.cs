@@ -102,15 +102,15 @@ namespace SystemBLL.Sys
                     str.AppendFormat(" b.userID={0} and ", clearingEntity.userID);
                 }
 
-                string pp = "2000-01-01";
-                string ep = DateTime.Now.ToString("yyyy-MM-dd");
+                string dateBegin = "2000-01-01";
+                string dateEnd = DateTime.Now.ToString("yyyy-MM-dd");
                 if (clearingEntity.dateBegin != "")
                 {
-                    pp = clearingEntity.dateBegin;
+                    dateBegin = clearingEntity.dateBegin;
                 }
                 if (clearingEntity.dateEnd != "")
                 {
-                    ep = clearingEntity.dateEnd;
+                    dateEnd = clearingEntity.dateEnd;
                 }
                 str.Append(" payDate between @dateBegin and @dateEnd and ");
 
@@ -118,8 +118,8 @@ namespace SystemBLL.Sys
 
                 SqlParameter[] par =
 				{
-					new SqlParameter("@dateBegin", pp + " 0:0:01"),
-					new SqlParameter("@dateEnd", ep + " 23:59:59")
+					new SqlParameter("@dateBegin", dateBegin + " 0:0:01"),
+					new SqlParameter("@dateEnd", dateEnd + " 23:59:59")
 				};
 
                 ds = DAL.ExecuteDataSet(str.ToString(), par);

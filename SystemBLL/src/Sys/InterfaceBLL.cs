@@ -18,14 +18,14 @@ namespace SystemBLL.Sys
         /// </summary>
         public static DataSet GetList(InterfaceModel interfaceEntity)
         {
-            SystemModel.Pay.PayInfoModel m = new SystemModel.Pay.PayInfoModel();
-            m.id = interfaceEntity.id;
-            m.pType = interfaceEntity.pType;
-            m.userName = interfaceEntity.userName;
-            m.customerID = interfaceEntity.customerID;
-            m.sKey = interfaceEntity.sKey;
-            m.remark = interfaceEntity.remark;
-            return SystemBLL.Pay.PayInfoBLL.GetInterface(m);
+            SystemModel.Pay.PayInfoModel payInfoEntity = new SystemModel.Pay.PayInfoModel();
+            payInfoEntity.id = interfaceEntity.id;
+            payInfoEntity.pType = interfaceEntity.pType;
+            payInfoEntity.userName = interfaceEntity.userName;
+            payInfoEntity.customerID = interfaceEntity.customerID;
+            payInfoEntity.sKey = interfaceEntity.sKey;
+            payInfoEntity.remark = interfaceEntity.remark;
+            return SystemBLL.Pay.PayInfoBLL.GetInterface(payInfoEntity);
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace SystemBLL.Sys
         /// <returns></returns>
         public static bool Exists(ReckoningModel reckoningEntity)
         {
-            bool Exists;
+            bool exists;
 
             try
             {
@@ -67,13 +67,13 @@ namespace SystemBLL.Sys
                    new SqlParameter("@types",reckoningEntity.types)
                 };
 
-                Exists = DAL.Exists(str.ToString(), par);
+                exists = DAL.Exists(str.ToString(), par);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return Exists;
+            return exists;
         }
         #endregion
 

@@ -17,13 +17,13 @@ namespace SystemBLL.Sys
         /// </summary>
         public static int getUserCount()
         {
-            int Num;
+            int userCount;
             try
             {
                 string strSql = "select count(*)as userCount from users";
                 // Converting ToString() first means a NULL scalar would throw here. count(*)
                 // always returns a value, though.
-                Num = Convert.ToInt32(SystemDAL.DAL.ExecuteScalar(strSql).ToString());
+                userCount = Convert.ToInt32(SystemDAL.DAL.ExecuteScalar(strSql).ToString());
 
             }
             catch (Exception ex)
@@ -31,7 +31,7 @@ namespace SystemBLL.Sys
                 throw ex;
 
             }
-            return Num;
+            return userCount;
         }
         /// <summary>
         /// 得到发送类型
@@ -159,11 +159,11 @@ namespace SystemBLL.Sys
         /// </summary>
         public static int getCardDeduct()
         {
-            int  num;
+            int  cardDeduct;
             try
             {
                 string strSql = "select value from SysConfig where id=4";
-                num = int.Parse(SystemDAL.DAL.ExecuteScalar(strSql).ToString());
+                cardDeduct = int.Parse(SystemDAL.DAL.ExecuteScalar(strSql).ToString());
 
             }
             catch (Exception ex)
@@ -171,18 +171,18 @@ namespace SystemBLL.Sys
                 throw ex;
 
             }
-            return num;
+            return cardDeduct;
         }
         /// <summary>
         /// 得到易支付扣量比例
         /// </summary>
         public static int getMobileDeduct()
         {
-            int num;
+            int mobileDeduct;
             try
             {
                 string strSql = "select value from SysConfig where id=5";
-                num = int.Parse(SystemDAL.DAL.ExecuteScalar(strSql).ToString());
+                mobileDeduct = int.Parse(SystemDAL.DAL.ExecuteScalar(strSql).ToString());
 
             }
             catch (Exception ex)
@@ -190,7 +190,7 @@ namespace SystemBLL.Sys
                 throw ex;
 
             }
-            return num;
+            return mobileDeduct;
         }
         /// <summary>
         /// 获取是否关闭注册
@@ -218,11 +218,11 @@ namespace SystemBLL.Sys
         /// </summary>
         public static bool getIsChecked()
         {
-            bool isReg;
+            bool isChecked;
             try
             {
                 string strSql = "select value from SysConfig where id=7";
-                isReg = int.Parse(SystemDAL.DAL.ExecuteScalar(strSql).ToString()) == 1 ? true : false;
+                isChecked = int.Parse(SystemDAL.DAL.ExecuteScalar(strSql).ToString()) == 1 ? true : false;
 
             }
             catch (Exception ex)
@@ -230,7 +230,7 @@ namespace SystemBLL.Sys
                 throw ex;
 
             }
-            return isReg;
+            return isChecked;
         }
         /// <summary>
         /// 获取域名检测通知余额
@@ -429,18 +429,18 @@ namespace SystemBLL.Sys
         /// </summary>
         public static int deleteUserList(int useCount)
         {
-            int Num;
+            int rows;
             try
             {
                 // Keeps the first N users by id, so the earliest accounts survive. A count of 0
                 // deletes every user.
-                Num =DAL.ExecuteNonQuery( "delete from users where id not in(select top " + useCount.ToString() + " id from users order by id)");
+                rows =DAL.ExecuteNonQuery( "delete from users where id not in(select top " + useCount.ToString() + " id from users order by id)");
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return Num;
+            return rows;
         }
 
 

@@ -147,8 +147,8 @@ namespace SystemDAL
         /// </summary>
         public static object GetSingle(string sql)
         {
-            object obj = Scalar(CommandType.Text, sql, null);
-            return obj is DBNull ? null : obj;
+            object value = Scalar(CommandType.Text, sql, null);
+            return value is DBNull ? null : value;
         }
 
         public static DataSet RunProcedure(string procName, SqlParameter[] pars)

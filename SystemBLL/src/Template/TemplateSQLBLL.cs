@@ -400,14 +400,14 @@ namespace SystemBLL.Template
             {
                 strSql.Append(" where " + strWhere);
             }
-            object obj = DAL.ExecuteScalar(strSql.ToString());
-            if (obj == null)
+            object count = DAL.ExecuteScalar(strSql.ToString());
+            if (count == null)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(count);
             }
         }
 

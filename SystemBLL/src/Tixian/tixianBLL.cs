@@ -57,8 +57,8 @@ namespace SystemBLL.Tixian
         {
             string str = "select count(*) from tixian where userid=@userid and datediff(day,createtime,getdate())=0";
             SqlParameter[] par = { new SqlParameter("@userid", userID) };
-            object obj = DAL.ExecuteScalar(str, par);
-            return obj == null || obj == DBNull.Value ? 0 : Convert.ToInt32(obj);
+            object count = DAL.ExecuteScalar(str, par);
+            return count == null || count == DBNull.Value ? 0 : Convert.ToInt32(count);
         }
 
         /// <summary>

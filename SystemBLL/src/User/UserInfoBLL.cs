@@ -413,17 +413,17 @@ namespace SystemBLL.User
 					new SqlParameter("@userID",SqlDbType.Int,4)};
             parameters[0].Value = userID;
 
-            DataSet objDataSet = DAL.ExecuteDataSet(strSql, parameters);
+            DataSet ds = DAL.ExecuteDataSet(strSql, parameters);
             int messageboard = 0;
-            if (objDataSet.Tables[0].Rows.Count > 0)
+            if (ds.Tables[0].Rows.Count > 0)
             {
-                if (string.IsNullOrEmpty(objDataSet.Tables[0].Rows[0]["messageboard"].ToString()))
+                if (string.IsNullOrEmpty(ds.Tables[0].Rows[0]["messageboard"].ToString()))
                 {
                     return 0;
                 }
                 else
                 {
-                    messageboard = int.Parse(objDataSet.Tables[0].Rows[0]["messageboard"].ToString());
+                    messageboard = int.Parse(ds.Tables[0].Rows[0]["messageboard"].ToString());
                 }
 
 
@@ -473,14 +473,14 @@ namespace SystemBLL.User
             SqlParameter[] parameters = {
 					new SqlParameter("@userName", userName),
                     new SqlParameter("@secretkey", key)};
-            object objResult = SqlHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
-            if (objResult == DBNull.Value)
+            object userID = SqlHelper.ExecuteScalar(CommandType.Text, strSql.ToString(), parameters);
+            if (userID == DBNull.Value)
             {
                 return 0;
             }
             else
             {
-                return Convert.ToInt32(objResult);
+                return Convert.ToInt32(userID);
             }
         }
 
