@@ -31,23 +31,23 @@ public class Order
         decimal fullMoney = -1;
         foreach (string item in zfpay.Split('|'))
         {
-            string[] s = item.Replace(':', ',').Split(',');
-            decimal m, p;
-            if (s.Length < 3 || !decimal.TryParse(s[1], out m) || !decimal.TryParse(s[2], out p))
+            string[] parts = item.Replace(':', ',').Split(',');
+            decimal stepMoney, stepPercent;
+            if (parts.Length < 3 || !decimal.TryParse(parts[1], out stepMoney) || !decimal.TryParse(parts[2], out stepPercent))
             {
                 continue;
             }
-            if (s[0].Trim() == "0")
+            if (parts[0].Trim() == "0")
             {
-                if (money < m)
+                if (money < stepMoney)
                 {
-                    underPercent = p;
+                    underPercent = stepPercent;
                 }
             }
-            else if (money >= m && m > fullMoney)
+            else if (money >= stepMoney && stepMoney > fullMoney)
             {
-                fullMoney = m;
-                fullPercent = p;
+                fullMoney = stepMoney;
+                fullPercent = stepPercent;
             }
         }
         return fullMoney >= 0 ? fullPercent : underPercent;

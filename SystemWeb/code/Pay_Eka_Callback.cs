@@ -31,7 +31,7 @@ public class Pay_Eka_Callback : System.Web.UI.Page
                 if (OrderBLL.CheckStatus(orderid))
                 {
                     OrderState.OrderUpdateState(orderid);
-                    new SensYb().SendYb(orderid, 0);
+                    new SensYb().SendYb(orderid, CBType.Pt);
                 }
             }
             Response.Write("opstate=0");

@@ -31,7 +31,7 @@ public class Pay_cardla_Receive : System.Web.UI.Page
                 if (OrderBLL.CheckStatus(ordernumber))
                 {
                     OrderState.OrderUpdateState(ordernumber);
-                    new SensYb().SendYb(ordernumber, 0);
+                    new SensYb().SendYb(ordernumber, CBType.Pt);
                 }
             }
             Response.Write("OK");

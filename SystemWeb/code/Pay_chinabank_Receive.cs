@@ -38,7 +38,7 @@ public class Pay_chinabank_Receive : System.Web.UI.Page
                 if (OrderBLL.CheckStatus(v_oid))
                 {
                     OrderState.OrderUpdateState(v_oid);
-                    new SensYb().SendYb(v_oid, 0);
+                    new SensYb().SendYb(v_oid, CBType.Pt);
                 }
             }
             Response.Write("支付成功!,请到指定NPC领取元宝<br>订单号:" + v_oid + "<br>支付金额:" + v_amount);

@@ -68,7 +68,7 @@ public class SensYb
         stateEntity.createDate = DateTime.Now;
         stateEntity.state = 0;
 
-        bool flag = false;
+        bool sent = false;
         if (game.gameType != 3 && owner != null)
         {
             //充值金额（整数）
@@ -106,17 +106,17 @@ public class SensYb
             strInfo.Append(order.type + "^");
             strInfo.Append(SystemComm.Utils.MD5(owner.secretkey + owner.userName, false) + "^");
             strInfo.Append(game.gameName);
-            flag = ClientServer(game.host, game.port, strInfo.ToString());
+            sent = ClientServer(game.host, game.port, strInfo.ToString());
         }
 
-        stateEntity.state = flag ? 1 : 0;
+        stateEntity.state = sent ? 1 : 0;
         YbStateBLL.InsertData(stateEntity);
-        if (flag)
+        if (sent)
         {
             YbStateBLL.UpdateState(stateEntity);
             OrderBLL.updateOrderClientState(orderNo, 1);
         }
-        return flag;
+        return sent;
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ public class SensYb
     /// </summary>
     private bool ClientServer(string hostIp, int port, string strInfo)
     {
-        bool flag = false;
+        bool success = false;
         TcpClient client = new TcpClient();
         try
         {
@@ -132,20 +132,20 @@ public class SensYb
             {
                 NetworkStream stream = client.GetStream();
                 stream.ReadTimeout = 15000;
-                byte[] data1 = Encoding.Default.GetBytes(strInfo);
-                stream.Write(data1, 0, data1.Length);
+                byte[] sendData = Encoding.Default.GetBytes(strInfo);
+                stream.Write(sendData, 0, sendData.Length);
 
                 byte[] data = new byte[1024];
                 int bytes = stream.Read(data, 0, data.Length);
-                flag = Encoding.Default.GetString(data, 0, bytes) == "1";
+                success = Encoding.Default.GetString(data, 0, bytes) == "1";
                 stream.Close();
             }
         }
         catch
         {
-            flag = false;
+            success = false;
         }
         client.Close();
-        return flag;
+        return success;
     }
 }

@@ -15,11 +15,11 @@ public partial class admin_admin_AgentPayList : BasePage
         {
             this.ViewState["agentID"] = 0;
 
-            foreach (string str in Request.QueryString.AllKeys)
+            foreach (string key in Request.QueryString.AllKeys)
             {
                 try
                 {
-                    this.ViewState["agentID"] = Convert.ToInt32(Request.QueryString[str].Trim());
+                    this.ViewState["agentID"] = Convert.ToInt32(Request.QueryString[key].Trim());
                 }
                 catch
                 {
@@ -39,23 +39,23 @@ public partial class admin_admin_AgentPayList : BasePage
     {
         for (int i = 0; i < repList.Items.Count; i++)
         {
-            string PayMoney = "";
+            string payMoney = "";
             string remark = "";
             try
             {
-                PayMoney = ((TextBox)repList.Items[i].FindControl("txtPayMoney")).Text.Trim();
+                payMoney = ((TextBox)repList.Items[i].FindControl("txtPayMoney")).Text.Trim();
                 remark = ((TextBox)repList.Items[i].FindControl("txtRemark")).Text.Trim();
                 decimal pay;
-                if (PayMoney == "0" || !decimal.TryParse(PayMoney, out pay)){ // none, or no number: this row is not settled
-                    PayMoney = "";
+                if (payMoney == "0" || !decimal.TryParse(payMoney, out pay)){ // none, or no number: this row is not settled
+                    payMoney = "";
                 }
             }
             catch
             {
-                PayMoney = "";
+                payMoney = "";
             }
 
-            if (PayMoney != "")
+            if (payMoney != "")
             {
                 try
                 {
@@ -73,13 +73,13 @@ public partial class admin_admin_AgentPayList : BasePage
                     clearEntity.bankType = ds.Tables["ds"].Rows[0]["bankType"].ToString();
                     clearEntity.bankCard = ds.Tables["ds"].Rows[0]["bankCard"].ToString();
                     clearEntity.remark = remark;
-                    clearEntity.payMoney = decimal.Parse(PayMoney);
+                    clearEntity.payMoney = decimal.Parse(payMoney);
 
                     int rt = SystemBLL.Sys.ClearingRecordBLL.InsertData(clearEntity);
 
                     SystemModel.Order.OrderModel orderEntity = new SystemModel.Order.OrderModel();
                     orderEntity.userID = int.Parse(agentID);
-                    orderEntity.price = decimal.Parse(PayMoney);
+                    orderEntity.price = decimal.Parse(payMoney);
 
                     int upAgentPay = SystemBLL.Order.OrderBLL.UpdateAgentPay(orderEntity);
                 }

@@ -64,13 +64,13 @@ public partial class Agent_AddGm : System.Web.UI.Page
         {
             if (!UserInfoBLL.Exists(txtUserName.Text.Trim()))
             {
-                int ret = UserInfoBLL.InsertData(model);
-                if (ret > 0)
+                int newUserID = UserInfoBLL.InsertData(model);
+                if (newUserID > 0)
                 {
                     try
                     {
                         GroupsModel gmodel = new GroupsModel();
-                        gmodel.userID = ret;
+                        gmodel.userID = newUserID;
                         gmodel.groupName = "默认分组";
                         gmodel.sort = 0;
                         gmodel.remark = "";

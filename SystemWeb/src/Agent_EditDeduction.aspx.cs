@@ -52,10 +52,10 @@ public partial class Agent_EditDeduction : System.Web.UI.Page
 
     private void DeleteData(int userID)
     {
-        SystemModel.Order.DeductionOrderModel tocModel = new SystemModel.Order.DeductionOrderModel();
-        tocModel.userID = userID;
-        tocModel.agentID = agentID;
-        int rt = SystemBLL.Order.DeductionOrderBLL.DeleteData(tocModel);
+        SystemModel.Order.DeductionOrderModel model = new SystemModel.Order.DeductionOrderModel();
+        model.userID = userID;
+        model.agentID = agentID;
+        int rt = SystemBLL.Order.DeductionOrderBLL.DeleteData(model);
         if (rt > 0)
         {
             Response.Write("<script>alert('删除成功！');location.href = 'DeductionOrder.aspx';</script>");
@@ -92,19 +92,19 @@ public partial class Agent_EditDeduction : System.Web.UI.Page
                 Response.Write("<script>alert('扣除短信比例只能为整数！');</script>"); return;
             }
         }
-        DeductionOrderModel tocModel = new DeductionOrderModel();
-        tocModel.userID = int.Parse(this.ViewState["userID"].ToString());
-        tocModel.agentID = agentID;
-        tocModel.cardCount = cardCount;
-        tocModel.mobileCount = mobileCount;
+        DeductionOrderModel model = new DeductionOrderModel();
+        model.userID = int.Parse(this.ViewState["userID"].ToString());
+        model.agentID = agentID;
+        model.cardCount = cardCount;
+        model.mobileCount = mobileCount;
         int rt;
-        if (DeductionOrderBLL.Exists(tocModel))
+        if (DeductionOrderBLL.Exists(model))
         {
-            rt = DeductionOrderBLL.UpdateData(tocModel);
+            rt = DeductionOrderBLL.UpdateData(model);
         }
         else
         {
-            rt = DeductionOrderBLL.InsertData(tocModel);
+            rt = DeductionOrderBLL.InsertData(model);
         }
         Response.Write("<script>alert('设置成功！');location.href = 'DeductionOrder.aspx';</script>");
 

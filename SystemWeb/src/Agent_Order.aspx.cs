@@ -25,12 +25,10 @@ public partial class Agent_Order : System.Web.UI.Page
 
         if (!IsPostBack)
         {
-            string key;
             string[] keys = Request.QueryString.AllKeys;
 
-            foreach (string i in keys)
+            foreach (string key in keys)
             {
-                key = i;
                 try
                 {
                     string value = Request.QueryString[key].Trim();
@@ -163,7 +161,7 @@ public partial class Agent_Order : System.Web.UI.Page
 
     protected void PageButtonClick(object sender, EventArgs e)
     {
-        string arg = ((LinkButton)sender).CommandArgument.ToString();
+        string arg = ((LinkButton)sender).CommandArgument;
         
        switch (arg)
        {

@@ -104,14 +104,14 @@ public partial class Agent_SysDeduction : System.Web.UI.Page
         model.cardCount = cardInt;
         model.mobileCount = mobileInt;
 
-        int resule = 0;
+        int result = 0;
         if (DeductionOrderBLL.ExistsSysDeduction(model))
         {
-            resule = DeductionOrderBLL.UpdateSysDeduction(model);
+            result = DeductionOrderBLL.UpdateSysDeduction(model);
         }
         else
         {
-            resule = DeductionOrderBLL.AddSysDeduction(model);
+            result = DeductionOrderBLL.AddSysDeduction(model);
         }
         Response.Write("<script>alert('设置成功！');location.href = 'SysDeduction.aspx';</script>");
     }

@@ -36,9 +36,9 @@ public partial class Pay_vovline_CallBack : System.Web.UI.Page
         string payDate = Request["p_refdate"];
         string remark = Request["remark"];
         string signature = Request["p_signature"];
-        string mySingature = merId + Language + orderNo + orderDate + priceType + price + remark +
+        string mySignature = merId + Language + orderNo + orderDate + priceType + price + remark +
             refId + payDate + status + strKey;
-        string mySignHash = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(mySingature, "MD5");
+        string mySignHash = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(mySignature, "MD5");
         if (string.IsNullOrEmpty(signature) || !string.Equals(signature.Trim(), mySignHash, StringComparison.OrdinalIgnoreCase))
         {
             Response.Write("[error]");
@@ -60,7 +60,7 @@ public partial class Pay_vovline_CallBack : System.Web.UI.Page
                 {
                     OrderState.OrderUpdateState(orderNo);
                     SensYb sb = new SensYb();
-                    sb.SendYb(orderNo, 0);
+                    sb.SendYb(orderNo, CBType.Pt);
                 }
             }
             Response.Write("[Succeed]");

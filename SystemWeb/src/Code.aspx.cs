@@ -36,19 +36,19 @@ public partial class Pay_Code : System.Web.UI.Page
     private void InitData()
     {
 
-        string w = "";
+        string imagePath = "";
 
         switch (id)
         {
-            case "1": w = "image/ad1.jpg"; break;
-            case "2": w = "image/ad2.jpg"; break;
-            case "3": w = "image/ad3.jpg"; break;
+            case "1": imagePath = "image/ad1.jpg"; break;
+            case "2": imagePath = "image/ad2.jpg"; break;
+            case "3": imagePath = "image/ad3.jpg"; break;
         }
 
         string host = Request.Url.Port == 80 ? Request.Url.Host : Request.Url.Authority;
         Response.Write("document.write(\"<div id='floatimg' style='Z-INDEX: 100; WIDTH: 250px; HEIGHT: 160px;'>\");\r\n");
         Response.Write("document.write(\"<a title='点击充值' href='http://" + host + "/pay/?id=" + uid + "' target='_blank'>\");\r\n");
-        Response.Write("document.write(\"<img src='http://" + host + "/pay/" + w + "' border='0'></a>\");\r\n");
+        Response.Write("document.write(\"<img src='http://" + host + "/pay/" + imagePath + "' border='0'></a>\");\r\n");
         Response.Write("document.write(\"</div>\");\r\n");
         Response.Write("document.write(\"<script src='http://" + host + "/pay/ScriptCode.aspx'></scr\" + \"ipt>\");");
         Response.End();

@@ -138,7 +138,7 @@ public partial class UserApp_CopyServer : BasePage
             {
                 TemplateModel tempMod = TemplateBLL.Temp_GetModel(gmod.TempletID);
                 UserInfoModel uModel = UserInfoBLL.GetModel(userID);
-                string sb = InstallInfo(uModel, txtPath.Text.Trim(), tempMod, UserNAME);
+                string installInfo = InstallInfo(uModel, txtPath.Text.Trim(), tempMod, UserNAME);
                 TcpClient tcpc = new TcpClient(); //创建客户端
                 bool isOk = false;
                 try
@@ -146,13 +146,13 @@ public partial class UserApp_CopyServer : BasePage
                     tcpc.Connect(System.Net.IPAddress.Parse(txtHost.Text), int.Parse(txtPort.Text));   //连接服务器的IP
                     NetworkStream ns = tcpc.GetStream();   //获取数据流
                     ns.ReadTimeout = 20000;
-                    byte[] sBytes = System.Text.Encoding.Default.GetBytes(sb.ToString());
+                    byte[] sBytes = System.Text.Encoding.Default.GetBytes(installInfo);
                     ns.Write(sBytes, 0, sBytes.Length);    //发送数据
 
                     byte[] bytes = new byte[1024];
                     int i = ns.Read(bytes, 0, bytes.Length);    //接收数据
-                    string receiveReslut = System.Text.Encoding.Default.GetString(bytes, 0, i);
-                    if (receiveReslut == "1")
+                    string receiveResult = System.Text.Encoding.Default.GetString(bytes, 0, i);
+                    if (receiveResult == "1")
                     {
                         isOk = true;
                     }

@@ -83,14 +83,14 @@ public partial class Pay_Cz : System.Web.UI.Page
             PayModel payModel = (PayModel)Session["PayInfo"];
             labGameUserName.Text = payModel.gameUserName;
 
-            DataSet GetGame = PayBLL.GetPayGameInfo(payModel);
-            labGameName.Text = GetGame.Tables["ds"].Rows[0]["gameName"].ToString();
+            DataSet gameDs = PayBLL.GetPayGameInfo(payModel);
+            labGameName.Text = gameDs.Tables["ds"].Rows[0]["gameName"].ToString();
 
 
-            labYuanbao.Text = "一元人民币= " + GetGame.Tables["ds"].Rows[0]["yuanbao"].ToString() + "元宝";
+            labYuanbao.Text = "一元人民币= " + gameDs.Tables["ds"].Rows[0]["yuanbao"].ToString() + "元宝";
             try
             {
-                labJiangli.Text = GetGame.Tables["ds"].Rows[0]["jiangli"].ToString() != "" ? ("额外奖励：" + GetGame.Tables["ds"].Rows[0]["jiangli"].ToString() + "%元宝") : "";
+                labJiangli.Text = gameDs.Tables["ds"].Rows[0]["jiangli"].ToString() != "" ? ("额外奖励：" + gameDs.Tables["ds"].Rows[0]["jiangli"].ToString() + "%元宝") : "";
             }
             catch
             {
@@ -98,9 +98,9 @@ public partial class Pay_Cz : System.Web.UI.Page
             }
             PayListModel payListModel = new PayListModel();
             payListModel.id = payModel.payType;
-            DataSet GetPayType = PayListDLL.GetPayTypeInfo(payListModel);
-            labPayType.Text = GetPayType.Tables["ds"].Rows[0]["pname"].ToString();
-            string moneyList = GetPayType.Tables["ds"].Rows[0]["moneyList"].ToString();
+            DataSet payTypeDs = PayListDLL.GetPayTypeInfo(payListModel);
+            labPayType.Text = payTypeDs.Tables["ds"].Rows[0]["pname"].ToString();
+            string moneyList = payTypeDs.Tables["ds"].Rows[0]["moneyList"].ToString();
             string[] moneys = moneyList.Split('|');
             dropMoney.DataSource = moneys;
             dropMoney.DataBind();
@@ -139,10 +139,10 @@ public partial class Pay_Cz : System.Web.UI.Page
         PayModel payModel = (PayModel)Session["PayInfo"];
         PayListModel payListModel = new PayListModel();
         payListModel.id = payModel.payType;
-        DataSet GetInterfaceInfo = PayListDLL.GetInterfaceInfo(payListModel);
+        DataSet interfaceDs = PayListDLL.GetInterfaceInfo(payListModel);
         //判断该游戏的支付方式属于明华ian或是易宝
-        string sptye = GetInterfaceInfo.Tables["ds"].Rows[0]["pType"].ToString().Trim();
-        switch (sptye)
+        string providerType = interfaceDs.Tables["ds"].Rows[0]["pType"].ToString().Trim();
+        switch (providerType)
         {
             case "51Card": //明华接口
                 SendCard();
@@ -183,11 +183,11 @@ public partial class Pay_Cz : System.Web.UI.Page
         PayModel payModel = (PayModel)Session["PayInfo"];
         PayListModel payListModel = new PayListModel();
         payListModel.id = payModel.payType;
-        DataSet GetInterfaceInfo = PayListDLL.GetCardKEY(payListModel);
-        customerID = GetInterfaceInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
+        DataSet interfaceDs = PayListDLL.GetCardKEY(payListModel);
+        customerID = interfaceDs.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
         billMoney = dropMoney.SelectedValue.Trim();
-        key = GetInterfaceInfo.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
-        cardType = GetInterfaceInfo.Tables["ds"].Rows[0]["network"].ToString().Trim();
+        key = interfaceDs.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
+        cardType = interfaceDs.Tables["ds"].Rows[0]["network"].ToString().Trim();
         cardMoney = klMoneyType(payModel.payType, dropMoney.SelectedValue.Trim()).Substring(0, 2);
         cardNum = txtCardNo.Text.Trim();
         cardPass = txtPass.Text.Trim();
@@ -196,14 +196,14 @@ public partial class Pay_Cz : System.Web.UI.Page
         mark = "paycenter";
         string signValue = "customerid=" + customerID + "&ordernumber=" + billNo + "&cardno=" + cardType + "&cardnum=" + cardNum + "&cardpass=" + cardPass + "&ordermoney=" + billMoney + "&key=" + key;
         sign = Encrypt.MD5Encrypt(signValue).ToUpper();
-        klsends();
+        SubmitKlCard();
     }
-    private void klsends()
+    private void SubmitKlCard()
     {
         try
         {
-            string repCard = "0000";
-            string faceno = cardType + repCard.Substring(0, Math.Max(0, 3 - billMoney.Length)) + billMoney;
+            string zeroPad = "0000";
+            string faceno = cardType + zeroPad.Substring(0, Math.Max(0, 3 - billMoney.Length)) + billMoney;
             postAddress = "http://Gate.cardla.net/service/gateway.aspx";
             WebClient client = new WebClient();
             NameValueCollection data = new NameValueCollection();
@@ -689,7 +689,7 @@ public partial class Pay_Cz : System.Web.UI.Page
     {
         InterfaceModel interfaceModel = new InterfaceModel();
         interfaceModel.id = 12;
-        DataSet GetIntInfo = InterfaceBLL.GetList(interfaceModel);
+        DataSet interfaceDs = InterfaceBLL.GetList(interfaceModel);
         try
         {
             //支付通道，支付通道设置,对照说明
@@ -749,25 +749,25 @@ public partial class Pay_Cz : System.Web.UI.Page
             string money = dropMoney.SelectedValue; //充值卡面值
             string merchant_sp1 = "0"; //商家扩展字段1
             string webUrl = Request.Url.Port == 80 ? ("http://" + Request.Url.Host) : (Request.Url.Scheme + "://" + Request.Url.Authority);//回调地址
-            string weburl = webUrl + "/Pay/721k/Callback.aspx"; //网站回调地址
-            string cid = GetIntInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim(); //商户号
-            string key = GetIntInfo.Tables["ds"].Rows[0]["sKey"].ToString().Trim(); //加密所用KEY
+            string callbackUrl = webUrl + "/Pay/721k/Callback.aspx"; //网站回调地址
+            string cid = interfaceDs.Tables["ds"].Rows[0]["customerID"].ToString().Trim(); //商户号
+            string key = interfaceDs.Tables["ds"].Rows[0]["sKey"].ToString().Trim(); //加密所用KEY
 
-            string signsource = "type=" + cardname + "&parter=" + cid + "&cardno=" + cardnum + "&cardpwd=" + cardpwd + "&value=" + money + "&restrict=" + merchant_sp1 + "&orderid=" + billNo + "&callbackurl=" + weburl;
+            string signsource = "type=" + cardname + "&parter=" + cid + "&cardno=" + cardnum + "&cardpwd=" + cardpwd + "&value=" + money + "&restrict=" + merchant_sp1 + "&orderid=" + billNo + "&callbackurl=" + callbackUrl;
 
             string sign = FormsAuthentication.HashPasswordForStoringInConfigFile(signsource + key, "MD5").ToLower();
 
-            string requestURL = string.Format("http://port.ekapay.cc/cardReceive.aspx?type={0}&parter={1}&cardno={2}&cardpwd={3}&value={4}&restrict={5}&orderid={6}&callbackurl={7}&sign={8}", cardname, cid, HttpUtility.UrlEncode(cardnum), HttpUtility.UrlEncode(cardpwd), money, merchant_sp1, billNo, weburl, sign);
+            string requestURL = string.Format("http://port.ekapay.cc/cardReceive.aspx?type={0}&parter={1}&cardno={2}&cardpwd={3}&value={4}&restrict={5}&orderid={6}&callbackurl={7}&sign={8}", cardname, cid, HttpUtility.UrlEncode(cardnum), HttpUtility.UrlEncode(cardpwd), money, merchant_sp1, billNo, callbackUrl, sign);
 
-            HttpWebRequest WebReq = (HttpWebRequest)WebRequest.Create(requestURL);
-            HttpWebResponse WebResp = (HttpWebResponse)WebReq.GetResponse();
-            Stream stream = WebResp.GetResponseStream();
+            HttpWebRequest webReq = (HttpWebRequest)WebRequest.Create(requestURL);
+            HttpWebResponse webResp = (HttpWebResponse)webReq.GetResponse();
+            Stream stream = webResp.GetResponseStream();
             using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
             {
                 string result = reader.ReadToEnd();
                 reader.Dispose();
                 reader.Close();
-                WebResp.Close();
+                webResp.Close();
                 PayStateInfoModel payStateInfo = new PayStateInfoModel();
 
                 if (result == "opstate=0")
@@ -816,13 +816,13 @@ public partial class Pay_Cz : System.Web.UI.Page
     {
         InterfaceModel interfaceModel = new InterfaceModel();
         interfaceModel.id = 11;
-        DataSet GetIntInfo = InterfaceBLL.GetList(interfaceModel);
+        DataSet interfaceDs = InterfaceBLL.GetList(interfaceModel);
         try
         {
             string web_url = "http://pay.19pay.com/pgworder/orderdirect.do"; //提交地址
             string version_id = "2.00";//协议版本号
-            string merchant_id = GetIntInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim(); //商户号
-            string merchant_key = GetIntInfo.Tables["ds"].Rows[0]["sKey"].ToString().Trim(); //密钥
+            string merchant_id = interfaceDs.Tables["ds"].Rows[0]["customerID"].ToString().Trim(); //商户号
+            string merchant_key = interfaceDs.Tables["ds"].Rows[0]["sKey"].ToString().Trim(); //密钥
             string verifystring = "";//MD5 签名
             string order_date = DateTime.Now.ToString("yyyyMMdd");//订单日期
             string order_id = billNo;//订单号
@@ -987,7 +987,7 @@ public partial class Pay_Cz : System.Web.UI.Page
         //交易接口商属性设置
         InterfaceModel interfaceModel = new InterfaceModel();
         interfaceModel.id = 2;
-        DataSet GetIntInfo = InterfaceBLL.GetList(interfaceModel);
+        DataSet interfaceDs = InterfaceBLL.GetList(interfaceModel);
 
         PayModel payModel = (PayModel)Session["PayInfo"];
         switch (payModel.payType)
@@ -1062,7 +1062,7 @@ public partial class Pay_Cz : System.Web.UI.Page
         Response.Write("<input type='hidden' name='pd_FrpId' value=" + cardType + ">");
         Response.Write("<input type='hidden' name='pr_NeedResponse' value='0'>");
         Response.Write("<input type='hidden' name='pz_userId' value=" +
-            GetIntInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim() + ">");
+            interfaceDs.Tables["ds"].Rows[0]["customerID"].ToString().Trim() + ">");
         Response.Write("<input type='hidden' name='pz1_userRegTime' value="
             + DateTime.Now.ToString() + ">");
         Response.Write("</form>");
@@ -1077,18 +1077,18 @@ public partial class Pay_Cz : System.Web.UI.Page
         {
             PayModel payModel = (PayModel)Session["PayInfo"];
 
-            DataSet getGame = PayBLL.GetPayGameInfo(payModel);
-            labGameName.Text = getGame.Tables["ds"].Rows[0]["gameName"].ToString();
+            DataSet gameDs = PayBLL.GetPayGameInfo(payModel);
+            labGameName.Text = gameDs.Tables["ds"].Rows[0]["gameName"].ToString();
 
 
-            int yuanbao = Convert.ToInt32(getGame.Tables["ds"].Rows[0]["yuanbao"].ToString());
+            int yuanbao = Convert.ToInt32(gameDs.Tables["ds"].Rows[0]["yuanbao"].ToString());
             decimal jiangli = 0;
             try
             {
-                if (getGame.Tables["ds"].Rows[0]["jiangli"].ToString() != "" &&
-                    getGame.Tables["ds"].Rows[0]["jiangli"].ToString() != "0")
+                if (gameDs.Tables["ds"].Rows[0]["jiangli"].ToString() != "" &&
+                    gameDs.Tables["ds"].Rows[0]["jiangli"].ToString() != "0")
                 {
-                    jiangli = Convert.ToInt32(getGame.Tables["ds"].Rows[0]["jiangli"].ToString());
+                    jiangli = Convert.ToInt32(gameDs.Tables["ds"].Rows[0]["jiangli"].ToString());
                 }
                 else
                 {
@@ -1104,9 +1104,9 @@ public partial class Pay_Cz : System.Web.UI.Page
             {
                 ybCount = jiangli / 100 * ybCount + ybCount;
             }
-            GameInfoModel gameIfomodel = new GameInfoModel();
-            gameIfomodel.id = payModel.gameID;
-            int userID = Convert.ToInt32(GameInfoDLL.GetGames(gameIfomodel).Tables["ds"].Rows[0]["userID"].ToString());
+            GameInfoModel gameInfoModel = new GameInfoModel();
+            gameInfoModel.id = payModel.gameID;
+            int userID = Convert.ToInt32(GameInfoDLL.GetGames(gameInfoModel).Tables["ds"].Rows[0]["userID"].ToString());
            
 
             //获得会员渠道费率
@@ -1116,10 +1116,10 @@ public partial class Pay_Cz : System.Web.UI.Page
             awardModel.userID = userID;
             awardModel.pid = payModel.payType;
 
-            DataSet PercentageStatus = PayListDLL.GetUserCard(awardModel);
+            DataSet userCardDs = PayListDLL.GetUserCard(awardModel);
             try
             {
-                userPercentage = decimal.Parse(PercentageStatus.Tables["ds"].Rows[0]["percentage"].ToString());
+                userPercentage = decimal.Parse(userCardDs.Tables["ds"].Rows[0]["percentage"].ToString());
             }
             catch
             {
@@ -1213,12 +1213,12 @@ public partial class Pay_Cz : System.Web.UI.Page
         PayModel payModel = (PayModel)Session["PayInfo"];
         PayListModel payListModel = new PayListModel();
         payListModel.id = payModel.payType;
-        DataSet GetInterfaceInfo = PayListDLL.GetCardKEY(payListModel);
-        customerID = GetInterfaceInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
+        DataSet interfaceDs = PayListDLL.GetCardKEY(payListModel);
+        customerID = interfaceDs.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
         billMoney = dropMoney.SelectedValue.Trim();
-        key = GetInterfaceInfo.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
-        cardType = GetInterfaceInfo.Tables["ds"].Rows[0]["network"].ToString().Trim();
-        InterfaceType(GetInterfaceInfo.Tables["ds"].Rows[0]["parent"].ToString().Trim());
+        key = interfaceDs.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
+        cardType = interfaceDs.Tables["ds"].Rows[0]["network"].ToString().Trim();
+        InterfaceType(interfaceDs.Tables["ds"].Rows[0]["parent"].ToString().Trim());
         cardNum = txtCardNo.Text.Trim();
         cardPass = txtPass.Text.Trim();
         remark = "www.paysite.example";
@@ -1227,7 +1227,7 @@ public partial class Pay_Cz : System.Web.UI.Page
         string signValue = "customerid=" + customerID + "&sdcustomno=" + billNo + "&noticeurl=" + returnUrl + "&mark=" + mark + "&key=" + key;
         sign = Encrypt.MD5Encrypt(signValue).ToUpper();
 
-        sends();
+        SubmitCard();
     }
 
     private void InterfaceType(string faceType)
@@ -1289,29 +1289,29 @@ public partial class Pay_Cz : System.Web.UI.Page
             PayModel payModel = (PayModel)Session["PayInfo"];
             PayListModel payListModel = new PayListModel();
             payListModel.id = payModel.payType;
-            DataSet GetInterfaceInfo = PayListDLL.GetCardKEY(payListModel);
-            customerID = GetInterfaceInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
+            DataSet interfaceDs = PayListDLL.GetCardKEY(payListModel);
+            customerID = interfaceDs.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
             billMoney = dropMoney.SelectedValue.Trim();
-            key = GetInterfaceInfo.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
+            key = interfaceDs.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
             returnUrl = ViewState["host"].ToString()+"/Pay/721k/Callback.aspx";
             string signValue = "bargainor_id=" + customerID + "&sp_billno=" + billNo + "&pay_type=" + YwyqsCardType(payModel.payType) + "&return_url=" + returnUrl + "&attach=www.paysite.example&key=" + key;
             string sign = Encrypt.MD5Encrypt(signValue).ToUpper();
             string requestUrl = "http://api.721k.com/api/Pay_digate.aspx?bargainor_id=" + customerID + "&select_url=" + returnUrl + "&sp_billno=" + billNo + "&pay_type=" + YwyqsCardType(payModel.payType) + "&return_url=" + returnUrl + "&attach=www.paysite.example&sign=" + sign + "&total_fee=" + dropMoney.SelectedValue.Trim() + "&ka_type1=" + YwyqsMoneyType(payModel.payType, dropMoney.SelectedValue.Trim()) + "&ka_password1=" + HttpUtility.UrlEncode(txtPass.Text.Trim()) + "&ka_number1=" + HttpUtility.UrlEncode(txtCardNo.Text.Trim());
             WebRequest myRequest = System.Net.WebRequest.Create(requestUrl);
             WebResponse myResponse = myRequest.GetResponse();
-            Stream ReceiveStream = myResponse.GetResponseStream();
-            StreamReader readStream = new StreamReader(ReceiveStream, Encoding.Default);
-            string Res = readStream.ReadToEnd().ToString().Trim();
+            Stream receiveStream = myResponse.GetResponseStream();
+            StreamReader readStream = new StreamReader(receiveStream, Encoding.Default);
+            string result = readStream.ReadToEnd().Trim();
             myResponse.Close();
             PayStateInfoModel payStateInfo = new PayStateInfoModel();
-            if (Res == "OK")
+            if (result == "OK")
             {
                 payStateInfo.state = "1";
             }
             else
             {
                 payStateInfo.state = "0";
-                payStateInfo.errmsg = Res;
+                payStateInfo.errmsg = result;
             }
             payStateInfo.gameName = labGameName.Text.Trim();
             payStateInfo.gameUserName = labGameUserName.Text.Trim();
@@ -1678,12 +1678,12 @@ public partial class Pay_Cz : System.Web.UI.Page
         return theMoney;
     }
 
-    private void sends()
+    private void SubmitCard()
     {
         try
         {
-            string repCard = "0000";
-            string faceno = cardType + repCard.Substring(0, Math.Max(0, 3 - billMoney.Length)) + billMoney;
+            string zeroPad = "0000";
+            string faceno = cardType + zeroPad.Substring(0, Math.Max(0, 3 - billMoney.Length)) + billMoney;
             WebClient client = new WebClient();
             NameValueCollection data = new NameValueCollection();
             data.Add("customerid", customerID);
@@ -1737,28 +1737,28 @@ public partial class Pay_Cz : System.Web.UI.Page
         PayModel payModel = (PayModel)Session["PayInfo"];
         PayListModel payListModel = new PayListModel();
         payListModel.id = payModel.payType;
-        DataSet GetInterfaceInfo = PayListDLL.GetCardKEY(payListModel);
-        string customerID = GetInterfaceInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
-        string key = GetInterfaceInfo.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
+        DataSet interfaceDs = PayListDLL.GetCardKEY(payListModel);
+        string customerID = interfaceDs.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
+        string key = interfaceDs.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
         string cpOrderId = billNo;
         if (payModel.payType != 15)
         {
-            string co = KbMoneyType(payModel.payType, dropMoney.SelectedValue.Trim());
-            string ci = txtCardNo.Text.Trim();
-            string cja = txtPass.Text.Trim();
+            string spId = KbMoneyType(payModel.payType, dropMoney.SelectedValue.Trim());
+            string cardNumber = txtCardNo.Text.Trim();
+            string cardPassword = txtPass.Text.Trim();
             string returnUrl = ViewState["host"].ToString() + "/Pay/721k/bank/Return.aspx";
-            string peizhiData = "www.paysite.example";
-            string signSource = "user_id=" + customerID + "&sp_id=" + co + "&sp_billno=" + cpOrderId + "&sp_key=" + key + "&sp_returnurl=" + returnUrl + "&sp_extdata=" + peizhiData;
+            string extData = "www.paysite.example";
+            string signSource = "user_id=" + customerID + "&sp_id=" + spId + "&sp_billno=" + cpOrderId + "&sp_key=" + key + "&sp_returnurl=" + returnUrl + "&sp_extdata=" + extData;
             string sign1 = md5(signSource, 32).ToUpper();
             string parameterValue = "http://pay.kbpay.cn/gate/index.asp?user_id=" + customerID + "&sp_billno=" + cpOrderId + "&sp_id="
-                + co + "&sp_cardnumber=" + HttpUtility.UrlEncode(ci) + "&sp_cardpassword=" + HttpUtility.UrlEncode(cja) + "&sp_returnurl=" + returnUrl + "&sp_extdata=" + peizhiData
+                + spId + "&sp_cardnumber=" + HttpUtility.UrlEncode(cardNumber) + "&sp_cardpassword=" + HttpUtility.UrlEncode(cardPassword) + "&sp_returnurl=" + returnUrl + "&sp_extdata=" + extData
                  + "&sign=" + sign1;
             WebRequest myRequest = System.Net.WebRequest.Create(parameterValue);
             WebResponse myResponse = myRequest.GetResponse();
-            Stream ReceiveStream = myResponse.GetResponseStream();
-            StreamReader readStream = new StreamReader(ReceiveStream, Encoding.Default);
-            string jg = readStream.ReadToEnd();
-            ReceiveStream.Close();
+            Stream receiveStream = myResponse.GetResponseStream();
+            StreamReader readStream = new StreamReader(receiveStream, Encoding.Default);
+            string result = readStream.ReadToEnd();
+            receiveStream.Close();
             readStream.Close();
             myResponse.Close();
             PayStateInfoModel payStateInfo = new PayStateInfoModel();
@@ -1767,14 +1767,14 @@ public partial class Pay_Cz : System.Web.UI.Page
             payStateInfo.price = decimal.Parse(dropMoney.SelectedValue);
             payStateInfo.cardNum = txtCardNo.Text.Trim();
             payStateInfo.cardPass = txtPass.Text.Trim();
-            if (jg == "OK")
+            if (result == "OK")
             {
                 payStateInfo.state = "1";
             }
             else
             {
                 payStateInfo.state = "0";
-                payStateInfo.errmsg = "提交失败：" + jg;
+                payStateInfo.errmsg = "提交失败：" + result;
             }
             Session["PayState"] = payStateInfo;
             Response.Redirect("Result.aspx?OrderNo=" + billNo);
@@ -1785,19 +1785,19 @@ public partial class Pay_Cz : System.Web.UI.Page
             string cardnumberFirst = txtCardNo.Text.Trim();//档卡卡号
             string card_password = txtPass.Text.Trim(); //档卡密码
             string linkid = cpOrderId;
-            string peizhiData = "www.paysite.example";
-            string cip = Request.ServerVariables["Remote_Addr"]; //获得客户IP
-            string cu = Request.ServerVariables["Http_Referer"]; //获得提交URL
-            string signSource = "cpid=" + customerID + "&tel=" + cardnumberFirst + "&pwd=" + card_password +  "&spkey=" + key + "&linkid=" + linkid + "&extdata=" + peizhiData;
+            string extData = "www.paysite.example";
+            string clientIp = Request.ServerVariables["Remote_Addr"]; //获得客户IP
+            string refererUrl = Request.ServerVariables["Http_Referer"]; //获得提交URL
+            string signSource = "cpid=" + customerID + "&tel=" + cardnumberFirst + "&pwd=" + card_password +  "&spkey=" + key + "&linkid=" + linkid + "&extdata=" + extData;
             string sign1 = md5(signSource, 32).ToUpper();
             string parameterValue = "http://pay.kbpay.cn/16836512.asp?cpid=" + customerID + "&tel=" + HttpUtility.UrlEncode(cardnumberFirst) + "&pwd=" + HttpUtility.UrlEncode(card_password) +  
-             "&money=" + dk_money1 + "&linkid=" + linkid + "&extdata=" + peizhiData + "&sign=" + sign1 + "&ip=" + cip + "&url=" + HttpUtility.UrlEncode(cu);
+             "&money=" + dk_money1 + "&linkid=" + linkid + "&extdata=" + extData + "&sign=" + sign1 + "&ip=" + clientIp + "&url=" + HttpUtility.UrlEncode(refererUrl);
             WebRequest myRequest = System.Net.WebRequest.Create(parameterValue);
             WebResponse myResponse = myRequest.GetResponse();
-            Stream ReceiveStream = myResponse.GetResponseStream();
-            StreamReader readStream = new StreamReader(ReceiveStream, Encoding.Default);
-            string jg = readStream.ReadToEnd().PadRight(2).Substring(0, 2).Trim(); //应答码为一至两位
-            ReceiveStream.Close();
+            Stream receiveStream = myResponse.GetResponseStream();
+            StreamReader readStream = new StreamReader(receiveStream, Encoding.Default);
+            string result = readStream.ReadToEnd().PadRight(2).Substring(0, 2).Trim(); //应答码为一至两位
+            receiveStream.Close();
             readStream.Close();
             myResponse.Close();
             PayStateInfoModel payStateInfo = new PayStateInfoModel();
@@ -1806,13 +1806,13 @@ public partial class Pay_Cz : System.Web.UI.Page
             payStateInfo.price = decimal.Parse(dropMoney.SelectedValue);
             payStateInfo.cardNum = txtCardNo.Text.Trim();
             payStateInfo.cardPass = txtPass.Text.Trim();
-            if (jg == "5" || jg == "10" || jg == "15")
+            if (result == "5" || result == "10" || result == "15")
             {
                 payStateInfo.state = "1";
             }
             else
             {
-                switch (jg)
+                switch (result)
                 {
                     case "-1":
                         payStateInfo.errmsg = "充值卡不存在";
@@ -2261,9 +2261,9 @@ public partial class Pay_Cz : System.Web.UI.Page
         PayModel payModel = (PayModel)Session["PayInfo"];
         PayListModel payListModel = new PayListModel();
         payListModel.id = payModel.payType;
-        DataSet GetInterfaceInfo = PayListDLL.GetCardKEY(payListModel);
-        string userid = GetInterfaceInfo.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
-        string key = GetInterfaceInfo.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
+        DataSet interfaceDs = PayListDLL.GetCardKEY(payListModel);
+        string userid = interfaceDs.Tables["ds"].Rows[0]["customerID"].ToString().Trim();
+        string key = interfaceDs.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
         string orderid = billNo;
         if (payModel.payType != 15)
         {
@@ -2300,10 +2300,10 @@ public partial class Pay_Cz : System.Web.UI.Page
             string requestUrl = "http://tong.vips.yzch.net/sale.aspx";
             string receivedStr = SendRequest(requestUrl, postData, "GET");
                                                                                                                                           
-            string[] strArr = (receivedStr + "&&").Split('&'); //应答不足三段时其余为空，按数据验证错误处理
-            string returncode = strArr[0].Replace("returncode=", string.Empty);
-            string returnorderid = strArr[1].Replace("returnorderid=", string.Empty);
-            string returnsign = strArr[2].Replace("sign=", string.Empty);
+            string[] responseParts = (receivedStr + "&&").Split('&'); //应答不足三段时其余为空，按数据验证错误处理
+            string returncode = responseParts[0].Replace("returncode=", string.Empty);
+            string returnorderid = responseParts[1].Replace("returnorderid=", string.Empty);
+            string returnsign = responseParts[2].Replace("sign=", string.Empty);
             string compareSign = FormsAuthentication.HashPasswordForStoringInConfigFile(string.Format("returncode={0}&returnorderid={1}&keyvalue={2}", returncode, returnorderid, key).ToLower(), "md5").ToLower();
             PayStateInfoModel payStateInfo = new PayStateInfoModel();
             payStateInfo.gameName = labGameName.Text.Trim();
@@ -2399,15 +2399,15 @@ public partial class Pay_Cz : System.Web.UI.Page
                 request.Method = "GET";
                 WebResponse response = request.GetResponse();
                 //接收返回的内容
-                Stream responsereceiveStream = response.GetResponseStream();
-                Byte[] s = new Byte[512];
-                int j = responsereceiveStream.Read(s, 0, 512);
-                while (j > 0)
+                Stream responseStream = response.GetResponseStream();
+                Byte[] buffer = new Byte[512];
+                int bytesRead = responseStream.Read(buffer, 0, 512);
+                while (bytesRead > 0)
                 {
                     System.Text.Encoding encode = System.Text.Encoding.GetEncoding("gb2312");
                     //解码
-                    strValue += encode.GetString(s, 0, j);
-                    j = responsereceiveStream.Read(s, 0, 512);
+                    strValue += encode.GetString(buffer, 0, bytesRead);
+                    bytesRead = responseStream.Read(buffer, 0, 512);
                 }
                 response.Close();
             }
@@ -2428,7 +2428,7 @@ public partial class Pay_Cz : System.Web.UI.Page
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
             StringBuilder postData = new StringBuilder();
-            char[] chrD = new char[] { '?', '=', '&' };
+            char[] separators = new char[] { '?', '=', '&' };
             byte[] byteArray = null;
 
             // 根据查询字符串，分段url encode，保留查询结构字符
@@ -2438,7 +2438,7 @@ public partial class Pay_Cz : System.Web.UI.Page
                 int nPos = 0;
                 while (nPrevPos < para.Length)
                 {
-                    nPos = para.IndexOfAny(chrD, nPrevPos);
+                    nPos = para.IndexOfAny(separators, nPrevPos);
                     if (nPos == -1)
                     {
                         postData.Append(HttpUtility.UrlEncode(para.Substring(nPrevPos, para.Length - nPrevPos), Encoding.GetEncoding("gb2312")));
@@ -2469,14 +2469,14 @@ public partial class Pay_Cz : System.Web.UI.Page
                 // 获得响应流 
                 Stream responseStream = response.GetResponseStream();
 
-                Byte[] s = new Byte[512];
-                int j = responseStream.Read(s, 0, 512);
-                while (j > 0)
+                Byte[] buffer = new Byte[512];
+                int bytesRead = responseStream.Read(buffer, 0, 512);
+                while (bytesRead > 0)
                 {
                     System.Text.Encoding encode = System.Text.Encoding.GetEncoding("gb2312");
                     //解码
-                    strValue += encode.GetString(s, 0, j);
-                    j = responseStream.Read(s, 0, 512);
+                    strValue += encode.GetString(buffer, 0, bytesRead);
+                    bytesRead = responseStream.Read(buffer, 0, 512);
                 }
                 response.Close();
                 return strValue;

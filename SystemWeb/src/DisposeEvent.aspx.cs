@@ -19,8 +19,8 @@ public partial class Pay_DisposeEvent : System.Web.UI.Page
             {
                 OrderModel model = new OrderModel();
                 model.orderNo = Request.QueryString["orderNo"].Trim();
-                int count = OrderBLL.GetModel(model.orderNo).status;
-                if (count == 1)
+                int status = OrderBLL.GetModel(model.orderNo).status;
+                if (status == 1)
                 {
                     Response.Write("true");
                 }

@@ -24,13 +24,13 @@ public partial class UserApp_GameList : System.Web.UI.Page
             {
                 // With no type parameter, Trim throws and the catch reads gid instead. If both are
                 // missing, the page load fails.
-                string gtype1 = Request.QueryString["type"].Trim();
-                ViewState["type"] = gtype1;
+                string gameType = Request.QueryString["type"].Trim();
+                ViewState["type"] = gameType;
             }
             catch
             {
-                string gtype1 = Request.QueryString["gid"].Trim();
-                ViewState["gid"] = gtype1;
+                string groupId = Request.QueryString["gid"].Trim();
+                ViewState["gid"] = groupId;
             }
             InitData();
         }
@@ -145,7 +145,7 @@ public partial class UserApp_GameList : System.Web.UI.Page
     //判断是否在线
     private bool TestSocket(string hostIp, int port)
     {
-        bool if_con = true;
+        bool isConnected = true;
         try
         {
             TcpClient client = new TcpClient();
@@ -154,8 +154,8 @@ public partial class UserApp_GameList : System.Web.UI.Page
         }
         catch
         {
-            if_con = false;
+            isConnected = false;
         }
-        return if_con;
+        return isConnected;
     }
 }

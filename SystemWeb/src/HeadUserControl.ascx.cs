@@ -109,27 +109,27 @@ public partial class HeadUserControl : System.Web.UI.UserControl
                     Session["lastDate"] = ds.Tables["ds"].Rows[0]["lastTime"].ToString() == "" ? "" : ds.Tables["ds"].Rows[0]["lastTime"].ToString();
 
                     //插入登录日志
-                    LoginLogModel llmodel = new LoginLogModel();
-                    llmodel.type = 3;
-                    llmodel.userID = int.Parse(ds.Tables["ds"].Rows[0]["id"].ToString());
+                    LoginLogModel loginLogModel = new LoginLogModel();
+                    loginLogModel.type = 3;
+                    loginLogModel.userID = int.Parse(ds.Tables["ds"].Rows[0]["id"].ToString());
                     //判读是否通过代理访问
                     if (Request.ServerVariables["HTTP_VIA"] != null)
                     {
-                        llmodel.lastIP = (Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"]).ToString();
+                        loginLogModel.lastIP = (Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"]).ToString();
                     }
                     else
                     {
-                        llmodel.lastIP = Request.ServerVariables["REMOTE_ADDR"].ToString();
+                        loginLogModel.lastIP = Request.ServerVariables["REMOTE_ADDR"].ToString();
                     }
                     DateTime time = DateTime.Now;
 
-                    llmodel.address = GetIPInfo.GetIPAddress(llmodel.lastIP);
-                    llmodel.remark = GetIPInfo.GetIPAddressInfo(llmodel.lastIP);
+                    loginLogModel.address = GetIPInfo.GetIPAddress(loginLogModel.lastIP);
+                    loginLogModel.remark = GetIPInfo.GetIPAddressInfo(loginLogModel.lastIP);
 
-                    llmodel.lastTime = time;
-                    int result = LoginLogBLL.InsertData(llmodel);
+                    loginLogModel.lastTime = time;
+                    int result = LoginLogBLL.InsertData(loginLogModel);
 
-                    userModel.lastIP = llmodel.lastIP;
+                    userModel.lastIP = loginLogModel.lastIP;
                     userModel.lastTime = time;
                     int updateResult = UserInfoBLL.UpdateListInfo(userModel);
 

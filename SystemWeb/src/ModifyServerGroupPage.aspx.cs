@@ -80,8 +80,8 @@ public partial class UserApp_ModifyServerGroupPage : System.Web.UI.Page
             if (!GroupsBLL.ExistsIsGame(int.Parse(Request.QueryString["groupid"].Trim())))
             {
                 model.id = int.Parse(Request.QueryString["groupid"].Trim());
-                int k = GroupsBLL.DeleteData(model);
-                if (k > 0)
+                int row = GroupsBLL.DeleteData(model);
+                if (row > 0)
                 {
                     Response.Write("<script>alert('删除成功！');location.href = 'serverGroups.aspx';</script>");
                 }

@@ -24,9 +24,9 @@ public partial class admin_admin_NewsList : BasePage
             newsModel.typeID = 0;
 
             DataSet newsData = SystemBLL.Sys.NewsInfoBLL.GetAdminList(newsModel);
-            DataTable ds = Pager.GetPagedTable(newsData.Tables[0], pageindex, 20);
+            DataTable dt = Pager.GetPagedTable(newsData.Tables[0], pageindex, 20);
             ListPage.RecordCount = newsData.Tables[0].Rows.Count;
-            repList.DataSource = ds;
+            repList.DataSource = dt;
             repList.DataBind();
         }
     }

@@ -25,8 +25,7 @@ public partial class admin_admin_PayStatistics : BasePage
             SystemModel.Sys.ClearingRecordModel statisticsEntity = new SystemModel.Sys.ClearingRecordModel();
             statisticsEntity.types = type;
             DataSet dsList = SystemBLL.Sys.ClearingRecordBLL.PayStatistics(statisticsEntity);
-            DataTable dt = new DataTable();
-            dt = Pager.GetPagedTable(dsList.Tables[0], pageindex, 20);
+            DataTable dt = Pager.GetPagedTable(dsList.Tables[0], pageindex, 20);
             this.ListPage.RecordCount = dsList.Tables[0].Rows.Count;
             repList.DataSource = dt;
             repList.DataBind();

@@ -20,17 +20,13 @@ public partial class Pay_Default : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            string key;
             string[] keys = Request.QueryString.AllKeys;
 
-            foreach (string i in keys)
+            foreach (string key in keys)
             {
-                key = i;
                 try
                 {
-                    string value = Request.QueryString[key].Trim();
-
-                    ViewState["type"] = value;
+                    ViewState["type"] = Request.QueryString[key].Trim();
 
                     InitData();
                 }

@@ -124,9 +124,9 @@ public partial class Pay_Eka_Send : System.Web.UI.Page
             string rawInfo = string.Format(source, parter, type, value, orderid, callbackurl);
 
             //生成到网关的URL，签名时在拿到的信息后加上私钥
-            string URLS = string.Format("http://port.ekapay.cc/chargebank.aspx?{0}&sign={1}", rawInfo,
+            string url = string.Format("http://port.ekapay.cc/chargebank.aspx?{0}&sign={1}", rawInfo,
                 FormsAuthentication.HashPasswordForStoringInConfigFile(rawInfo + strKey, "MD5").ToLower());
-            Response.Redirect(URLS);
+            Response.Redirect(url);
         }
         catch
         {

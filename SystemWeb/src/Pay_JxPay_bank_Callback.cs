@@ -43,10 +43,10 @@ public partial class Pay_JxPay_bank_Callback : System.Web.UI.Page
         pc_id = Request["pc_id"];
         result = Request["result"];
         GamePayLog.wirteLog("call订单号：" + order_id);
-        String ValidStr = "version_id=" + version_id + "" + "&merchant_id=" + merchant_id + "" + "&order_date=" + order_date + "" + "&order_id=" + order_id + "" + "&amount=" + amount + "" + "&currency=" + currency + "" + "&pay_sq=" + pay_sq + "" + "&pay_date=" + pay_date + "" + "&pc_id=" + pc_id + "" + "&result=" + result + "" + "&merchant_key=" + merchant_key;
-        String VString = FormsAuthentication.HashPasswordForStoringInConfigFile(ValidStr, "md5").ToLower();
+        String signSource = "version_id=" + version_id + "" + "&merchant_id=" + merchant_id + "" + "&order_date=" + order_date + "" + "&order_id=" + order_id + "" + "&amount=" + amount + "" + "&currency=" + currency + "" + "&pay_sq=" + pay_sq + "" + "&pay_date=" + pay_date + "" + "&pc_id=" + pc_id + "" + "&result=" + result + "" + "&merchant_key=" + merchant_key;
+        String expectedSign = FormsAuthentication.HashPasswordForStoringInConfigFile(signSource, "md5").ToLower();
         GamePayLog.wirteLog("callback 1");
-        if (verifystring.Equals(VString))
+        if (verifystring.Equals(expectedSign))
         {
             
             if (result.Equals("Y")){
@@ -57,7 +57,7 @@ public partial class Pay_JxPay_bank_Callback : System.Web.UI.Page
                         if (SystemBLL.Order.OrderBLL.CheckStatus(order_id))
                         {
                             OrderState.OrderUpdateState(order_id);
-                            new SensYb().SendYb(order_id, 0);
+                            new SensYb().SendYb(order_id, CBType.Pt);
                         }
                     }
                     Response.Write("支付成功!<br>订单号:" + order_id + "<br>支付金额:" + amount + "<br><BR>");

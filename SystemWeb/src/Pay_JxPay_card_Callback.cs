@@ -57,9 +57,9 @@ public partial class Pay_JxPay_card_Callback : System.Web.UI.Page
         r1 = Request["r1"];
         
         /*支付验证有效性*/
-        String ValidStr = "version_id=" + version_id + "" + "&merchant_id=" + merchant_id + "" + "&order_id=" + order_id + "" + "&result=" + result + "" + "&order_date=" + order_date + "" + "&amount=" + amount + "" + "&currency=" + currency + "" + "&pay_sq=" + pay_sq + "" + "&pay_date=" + pay_date + "" + "&count=" + count + "" + "&card_num1=" + card_num1 + "" + "&card_pwd1=" + card_pwd1 + "" + "&pc_id1=" + pc_id1 + "" + "&card_status1=" + card_status1 + "" + "&card_code1=" + card_code1 + "" + "&card_date1=" + card_date1 + "" + "&r1=" + r1 + "" + "&merchant_key=" + merchant_key;
-        String VString = FormsAuthentication.HashPasswordForStoringInConfigFile(ValidStr, "md5").ToLower();
-        if (verifystring.Equals(VString))
+        String signSource = "version_id=" + version_id + "" + "&merchant_id=" + merchant_id + "" + "&order_id=" + order_id + "" + "&result=" + result + "" + "&order_date=" + order_date + "" + "&amount=" + amount + "" + "&currency=" + currency + "" + "&pay_sq=" + pay_sq + "" + "&pay_date=" + pay_date + "" + "&count=" + count + "" + "&card_num1=" + card_num1 + "" + "&card_pwd1=" + card_pwd1 + "" + "&pc_id1=" + pc_id1 + "" + "&card_status1=" + card_status1 + "" + "&card_code1=" + card_code1 + "" + "&card_date1=" + card_date1 + "" + "&r1=" + r1 + "" + "&merchant_key=" + merchant_key;
+        String expectedSign = FormsAuthentication.HashPasswordForStoringInConfigFile(signSource, "md5").ToLower();
+        if (verifystring.Equals(expectedSign))
         {
             if (result.Equals("Y")){
                 if (SystemBLL.Order.OrderBLL.GetOrderPrice(order_id) == float.Parse(amount))
@@ -68,9 +68,9 @@ public partial class Pay_JxPay_card_Callback : System.Web.UI.Page
                     {
                         if (SystemBLL.Order.OrderBLL.CheckStatus(order_id))
                         {
-                            int yxstatus = OrderState.OrderUpdateState(order_id);
-                            SensYb ybj = new SensYb();
-                            ybj.SendYb(order_id, 0);
+                            int updatedRows = OrderState.OrderUpdateState(order_id);
+                            SensYb ybSender = new SensYb();
+                            ybSender.SendYb(order_id, CBType.Pt);
                         }
                         
                     }

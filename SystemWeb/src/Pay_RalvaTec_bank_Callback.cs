@@ -55,9 +55,9 @@ public class Pay_RalvaTec_bank_Callback : System.Web.UI.Page
                         {
                             if (SystemBLL.Order.OrderBLL.CheckStatus(result.R6_Order))
                             {
-                                int yxstatus = OrderState.OrderUpdateState(result.R6_Order);
-                                SensYb ybj = new SensYb();
-                                ybj.SendYb(result.R6_Order, 0);
+                                int updatedRows = OrderState.OrderUpdateState(result.R6_Order);
+                                SensYb ybSender = new SensYb();
+                                ybSender.SendYb(result.R6_Order, CBType.Pt);
                             }
                         }
                         Response.Write("支付成功!,请到指定NPC领取元宝<br>订单号:" + result.R6_Order + "<br>支付金额:" + result.R3_Amt + "<br><BR>");
@@ -68,9 +68,9 @@ public class Pay_RalvaTec_bank_Callback : System.Web.UI.Page
                         {
                             if (SystemBLL.Order.OrderBLL.CheckStatus(result.R6_Order))
                             {
-                                int yxstatus = OrderState.OrderUpdateState(result.R6_Order);
-                                SensYb ybj = new SensYb();
-                                ybj.SendYb(result.R6_Order, 0);
+                                int updatedRows = OrderState.OrderUpdateState(result.R6_Order);
+                                SensYb ybSender = new SensYb();
+                                ybSender.SendYb(result.R6_Order, CBType.Pt);
                             }
                         }
                         Response.Write("SUCCESS");

@@ -63,9 +63,9 @@ public partial class Pay_RalvaTec_card_Callback : System.Web.UI.Page
                     SystemBLL.Order.UpdateOrders.RepairOrder(result.P2_Order, float.Parse(result.P3_Amt));
                 if (SystemBLL.Order.OrderBLL.CheckStatus(result.P2_Order))
                 {
-                    int yxstatus = OrderState.OrderUpdateState(result.P2_Order);
-                    SensYb ybj = new SensYb();
-                    ybj.SendYb(result.P2_Order, 0);
+                    int updatedRows = OrderState.OrderUpdateState(result.P2_Order);
+                    SensYb ybSender = new SensYb();
+                    ybSender.SendYb(result.P2_Order, CBType.Pt);
                 }
             }
         }

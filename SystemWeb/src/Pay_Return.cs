@@ -71,9 +71,9 @@ public partial class Pay_Return : System.Web.UI.Page
                 {
                     if (SystemBLL.Order.OrderBLL.CheckStatus(out_trade_no))
                     {
-                        int yxstatus = OrderState.OrderUpdateState(out_trade_no);
-                        SensYb ybj = new SensYb();
-                        ybj.SendYb(out_trade_no, 0);
+                        int updatedRows = OrderState.OrderUpdateState(out_trade_no);
+                        SensYb ybSender = new SensYb();
+                        ybSender.SendYb(out_trade_no, CBType.Pt);
                     }
                 }
                 Response.Write("支付成功!,请到指定NPC领取元宝<br>订单号:" + out_trade_no + "<br>支付金额:" + total_fee + "<br><BR>");

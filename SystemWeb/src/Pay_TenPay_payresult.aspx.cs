@@ -45,7 +45,7 @@ public partial class Pay_TenPay_payresult : System.Web.UI.Page
                         {
                             int result = OrderState.OrderUpdateState(pay.Transaction_id);
                             SensYb yb = new SensYb();
-                            yb.SendYb(pay.Transaction_id, 0);
+                            yb.SendYb(pay.Transaction_id, CBType.Pt);
                         }
                     }
                     Response.Write(redirect);

@@ -31,11 +31,9 @@ public partial class Pay_kb_bank_Return : System.Web.UI.Page
     {
         InterfaceModel iEntity = new InterfaceModel();
         iEntity.id = 14;
-        DataSet DsPayData = InterfaceBLL.GetList(iEntity);
+        DataSet dsPayData = InterfaceBLL.GetList(iEntity);
 
-        string connectID = DsPayData.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
-
-        string sp_key = connectID;
+        string sp_key = dsPayData.Tables["ds"].Rows[0]["sKey"].ToString().Trim();
 
         //画卡结果
         string result = Request.QueryString["result"];
@@ -76,10 +74,10 @@ public partial class Pay_kb_bank_Return : System.Web.UI.Page
                     }
                     if (OrderBLL.CheckStatus(sp_billno))
                     {
-                        int res = OrderState.OrderUpdateState(sp_billno);
+                        int updatedRows = OrderState.OrderUpdateState(sp_billno);
 
-                        SensYb s = new SensYb();
-                        s.SendYb(sp_billno, 0);
+                        SensYb ybSender = new SensYb();
+                        ybSender.SendYb(sp_billno, CBType.Pt);
                     }
                 }
 

@@ -43,9 +43,9 @@ public partial class Pay_kb_sx_Return : System.Web.UI.Page
                     {
                         if (SystemBLL.Order.OrderBLL.CheckStatus(sp_billno))
                         {
-                            int upState = OrderState.OrderUpdateState(sp_billno);
-                            SensYb sensing = new SensYb();
-                            sensing.SendYb(sp_billno, 0);
+                            int updatedRows = OrderState.OrderUpdateState(sp_billno);
+                            SensYb ybSender = new SensYb();
+                            ybSender.SendYb(sp_billno, CBType.Pt);
                         }
                     }
                     Response.Write("ok");

@@ -18,23 +18,23 @@ public partial class Register : System.Web.UI.Page
         if (!IsPostBack)
         {
             ViewState["parentID"] = 0;
-            foreach (string str in Request.QueryString.AllKeys)
+            foreach (string key in Request.QueryString.AllKeys)
             {
                 try
                 {
-                    ViewState["parentID"] = Convert.ToInt32(Request.QueryString[str].Trim());
+                    ViewState["parentID"] = Convert.ToInt32(Request.QueryString[key].Trim());
                 }
-                catch (Exception df)
+                catch (Exception ex)
                 {
-                    throw df;
+                    throw ex;
                 }
             }
             if (ViewState["parentID"].ToString() == "0")
             {
-                int sd = SysBLL.getAgentID();
-                if (sd != 0)
+                int agentID = SysBLL.getAgentID();
+                if (agentID != 0)
                 {
-                    ViewState["parentID"] = sd;
+                    ViewState["parentID"] = agentID;
                 }
             }
         }

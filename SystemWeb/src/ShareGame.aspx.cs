@@ -87,12 +87,12 @@ public partial class UserApp_ShareGame : System.Web.UI.Page
         {
             for (int i = 0; i < MGrid.Rows.Count + 1; i++)
             {
-                int xgid;
-                if (!int.TryParse(e.Row.Cells[1].Text, out xgid)) break; //没有分组时的空行
+                int groupID;
+                if (!int.TryParse(e.Row.Cells[1].Text, out groupID)) break; //没有分组时的空行
 
-                if (xgid == 126)
+                if (groupID == 126)
                 {
-                    GameInfoModel xgModel = new GameInfoModel();
+                    GameInfoModel gameModel = new GameInfoModel();
                 }
 
                 //向是否选中获取 数据
@@ -104,7 +104,7 @@ public partial class UserApp_ShareGame : System.Web.UI.Page
                 for (int j = 0; j < infods.Tables["ds"].Rows.Count; j++)
                 {
                     int id = int.Parse(infods.Tables["ds"].Rows[j]["id"].ToString());
-                    if (xgid == int.Parse(infods.Tables["ds"].Rows[j]["id"].ToString()))
+                    if (groupID == int.Parse(infods.Tables["ds"].Rows[j]["id"].ToString()))
                     {
                         CheckBox cb = e.Row.FindControl("CheckBox1") as CheckBox;
                         cb.Checked = true;
@@ -121,14 +121,14 @@ public partial class UserApp_ShareGame : System.Web.UI.Page
             int groupID;
             if (!int.TryParse(MGrid.Rows[i].Cells[1].Text.Trim(), out groupID)) break; //没有分组时的空行
             //能否查到勾选的元素
-            CheckBox lin = (CheckBox)MGrid.Rows[i].Cells[0].FindControl("CheckBox1");
+            CheckBox chkShare = (CheckBox)MGrid.Rows[i].Cells[0].FindControl("CheckBox1");
             ShareGameModel model = new ShareGameModel();
             model.gameID = int.Parse(ViewState["gameid"].ToString());
             model.groupID = groupID;
-            if (lin.Checked)
+            if (chkShare.Checked)
             {
                
-                bool aa = SystemBLL.Game.ShareGameBll.Exists(model);
+                bool exists = SystemBLL.Game.ShareGameBll.Exists(model);
                 if (!SystemBLL.Game.ShareGameBll.Exists(model))
                 {
                     SystemBLL.Game.ShareGameBll.InsertData(model); //插入

@@ -65,9 +65,9 @@ public partial class admin_admin_UserInfo : BasePage
         userInfoEntity.Card = int.Parse(txtCard.Text.Trim());
         userInfoEntity.id = Convert.ToInt32(Request.QueryString["id"].ToString());
 
-        int i = SystemBLL.User.UserInfoBLL.UpdateData(userInfoEntity);
+        int result = SystemBLL.User.UserInfoBLL.UpdateData(userInfoEntity);
 
-        if (i > 0)
+        if (result > 0)
         {
             ShowMessage("admin_UserList.aspx", "修改成功", 2500);
         }

@@ -24,8 +24,8 @@ public class admin_admin_UserSettlement : BasePage
 
     private void InitData()
     {
-        SystemModel.User.UserInfoModel m = new SystemModel.User.UserInfoModel();
-        DataSet ds = SystemBLL.User.UserInfoBLL.GetMoneyInfo(m);
+        SystemModel.User.UserInfoModel model = new SystemModel.User.UserInfoModel();
+        DataSet ds = SystemBLL.User.UserInfoBLL.GetMoneyInfo(model);
         repList.DataSource = ds;
         repList.DataBind();
     }
@@ -35,9 +35,9 @@ public class admin_admin_UserSettlement : BasePage
         {
             ShowMessage("goback", "商户名不能为空", 2500);
         }
-        SystemModel.User.UserInfoModel m = new SystemModel.User.UserInfoModel();
-        m.userName = txtUser.Text.Trim();
-        DataSet ds = SystemBLL.User.UserInfoBLL.GetMoneyInfo(m);
+        SystemModel.User.UserInfoModel model = new SystemModel.User.UserInfoModel();
+        model.userName = txtUser.Text.Trim();
+        DataSet ds = SystemBLL.User.UserInfoBLL.GetMoneyInfo(model);
         repList.DataSource = ds;
         repList.DataBind();
     }

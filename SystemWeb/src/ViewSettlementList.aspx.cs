@@ -24,14 +24,14 @@ public class admin_admin_ViewSettlementList : BasePage
         }
         if (!IsPostBack)
         {
-            SystemModel.Pay.SettlementModel m = new SystemModel.Pay.SettlementModel();
-            m.types = Convert.ToInt32(Request.QueryString["type"].Trim());
+            SystemModel.Pay.SettlementModel model = new SystemModel.Pay.SettlementModel();
+            model.types = Convert.ToInt32(Request.QueryString["type"].Trim());
             if (Request.QueryString["type"].Trim() != "false" && Request.QueryString["dd"] != null)
             {
                 string type = Request.QueryString["dd"].Trim();
-                m.remark = Request.QueryString["dd"].Trim() == "cdjs" ? "扣单结算" : "提成结算";
+                model.remark = Request.QueryString["dd"].Trim() == "cdjs" ? "扣单结算" : "提成结算";
             }
-            DataSet ds = SettlementBLL.GetList(m);
+            DataSet ds = SettlementBLL.GetList(model);
             DataTable dt = SystemComm.Pager.GetPagedTable(ds.Tables[0], pageindex, 20);
             ListPage.RecordCount = ds.Tables[0].Rows.Count;
             repList.DataSource = dt;

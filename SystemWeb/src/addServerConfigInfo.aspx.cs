@@ -537,23 +537,23 @@ public partial class UserApp_addServerConfigInfo : System.Web.UI.Page
         tm.CurrencyName = moneyname;
         tm.NPCName = npcname;
         tm.NPCCoordinate = npccoordinate;
-        int rp = int.Parse(scale);
-        if (rp == 0)
+        int rechargeProportion = int.Parse(scale);
+        if (rechargeProportion == 0)
         {
-            rp = 1;
+            rechargeProportion = 1;
         }
-        tm.RechargeProportion = rp;
+        tm.RechargeProportion = rechargeProportion;
         tm.IsPresentation = int.Parse(fujiabox);
         tm.ShowName = int.Parse(fujianame);
         tm.ScriptName = scriptName;
         tm.ReProportion = int.Parse(fujiascale);
         tm.IsIntegration = int.Parse(jifenbox);
-        int ip = int.Parse(jifenscale);
-        if (ip == 0)
+        int inProportion = int.Parse(jifenscale);
+        if (inProportion == 0)
         {
-            ip = 1;
+            inProportion = 1;
         }
-        tm.InProportion = ip;
+        tm.InProportion = inProportion;
         tm.name1 = val1;          //充值积分设置
         tm.address1 = valpath1;
         tm.name2 = val2;
@@ -611,8 +611,8 @@ public partial class UserApp_addServerConfigInfo : System.Web.UI.Page
                 if (int.TryParse(Request["mid"], out mid) && mid != 0)
                 {
                     tm.ID = mid;
-                    bool flag = TemplateBLL.Temp_GetModel(mid).UserId == userID && TemplateBLL.Temp_Update(tm);
-                    if (flag)
+                    bool updated = TemplateBLL.Temp_GetModel(mid).UserId == userID && TemplateBLL.Temp_Update(tm);
+                    if (updated)
                     {
                         Response.Write("<script>alert('模板修改成功！');location.href='serverConfigInfoList.aspx';</script>");
                         Response.End();

@@ -54,18 +54,18 @@ public partial class admin_admin_OrderStatistics : BasePage
 
     private void BindData()
     {
-        string dt=DateTime.Now.ToShortDateString();
+        string dateText=DateTime.Now.ToShortDateString();
         StringBuilder swhere = new StringBuilder();
         DateTime startDate;
         if (!string.IsNullOrEmpty(txtStartDate.Value) && DateTime.TryParse(txtStartDate.Value, out startDate))
         {
             swhere.AppendFormat(" status <>0 AND  DateDiff(dd,createdate,'{0}')=0 ", startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
-            dt = txtStartDate.Value;
+            dateText = txtStartDate.Value;
         }
         DataSet dsEntity = OrderBLL.GetOrderstSatistics(swhere.ToString());
 
         swhere = new StringBuilder();
-        swhere.AppendFormat("<chart caption='按天统计' subCaption='{0}' xAxisName='时间'  yAxisName='RMB' divLineDecimalPrecision='时间' showValues='0' numberPrefix='￥' formatNumber='0' showBorder='0' formatNumberScale='0' baseFontSize='12' bgColor='FFFFFF'>", dt);
+        swhere.AppendFormat("<chart caption='按天统计' subCaption='{0}' xAxisName='时间'  yAxisName='RMB' divLineDecimalPrecision='时间' showValues='0' numberPrefix='￥' formatNumber='0' showBorder='0' formatNumberScale='0' baseFontSize='12' bgColor='FFFFFF'>", dateText);
     
 
         StringBuilder strCate = new StringBuilder();

@@ -50,8 +50,8 @@ public partial class admin_admin_TimeStatistics : BasePage
         strXML = new StringBuilder();
         strXML.AppendFormat("<chart caption='按月统计' subCaption='{1}年{0}月' xAxisName='天'  yAxisName='RMB' divLineDecimalPrecision='时间' showValues='0' numberPrefix='￥' formatNumber='0' showBorder='0' formatNumberScale='0' bgColor='FFFFFF' baseFontSize='11'>", month,year);
         //-----------------常规图-------------------
-        StringBuilder cv = new StringBuilder();
-        cv.Append("<categories>");
+        StringBuilder strCategories = new StringBuilder();
+        strCategories.Append("<categories>");
         
         StringBuilder strDataOrder = new StringBuilder();
         strDataOrder.Append("<dataset seriesName='订单金额' >");
@@ -67,13 +67,13 @@ public partial class admin_admin_TimeStatistics : BasePage
 
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
-            cv.AppendFormat("<category label='{0}日' />", dr["天"]);
+            strCategories.AppendFormat("<category label='{0}日' />", dr["天"]);
             strDataOrder.AppendFormat("<set value='{0}' />", dr["订单金额"]);
             strData_PAY.AppendFormat("<set value='{0}' />", dr["商户金额"]);
             strData_AGENT.AppendFormat("<set value='{0}' />", dr["代理金额"]);
             strData_SYS.AppendFormat("<set value='{0}' />", dr["平台利润"]);
         }
-        cv.Append("</categories>");
+        strCategories.Append("</categories>");
 
         strDataOrder.Append("</dataset>");
 
@@ -83,7 +83,7 @@ public partial class admin_admin_TimeStatistics : BasePage
 
         strData_SYS.Append("</dataset>");
 
-        strXML.AppendFormat("{0}{1}{2}{3}{4}</chart>", cv, strDataOrder, strData_PAY, strData_AGENT, strData_SYS);        
+        strXML.AppendFormat("{0}{1}{2}{3}{4}</chart>", strCategories, strDataOrder, strData_PAY, strData_AGENT, strData_SYS);        
         Literal1.Text = InfoSoftGlobal.FusionCharts.RenderChart("../FusionCharts/MSColumn2D.swf ", "", strXML.ToString(), "myFirst", "1000", "300", false, true);
     }
     protected void btn_Search_Click(object sender, EventArgs e)

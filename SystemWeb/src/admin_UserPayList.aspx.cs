@@ -25,12 +25,10 @@ public partial class admin_admin_UserPayList : BasePage
         if (!IsPostBack)
         {
             ViewState["userID"] = 0;
-            string key;
             string[] keys = Request.QueryString.AllKeys;
 
-            foreach (string i in keys)
+            foreach (string key in keys)
             {
-                key = i;
                 try
                 {
                     ViewState["userID"] = Convert.ToInt32(Request.QueryString[key].Trim());

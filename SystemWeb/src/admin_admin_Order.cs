@@ -44,16 +44,16 @@ public partial class admin_admin_Order : BasePage
         CheckAdmin();
         if (!IsPostBack)
         {
-            String MM, VV;
+            String key, value;
 
             NameValueCollection coll = Request.QueryString;
-            String[] requestarr = coll.AllKeys;
-            for (int i = 0; i < requestarr.Length; i++)
+            String[] keys = coll.AllKeys;
+            for (int i = 0; i < keys.Length; i++)
             {
-                MM = requestarr[i];
-                VV = Request.QueryString[MM].Trim();
-                this.ViewState["status"] = VV;
-                if (VV != "0" && VV != "1" && VV != "2" && VV != "3" && VV != "-1")
+                key = keys[i];
+                value = Request.QueryString[key].Trim();
+                this.ViewState["status"] = value;
+                if (value != "0" && value != "1" && value != "2" && value != "3" && value != "-1")
                 {
                     ShowMessage("admin_body.aspx", "请选择正确的菜单", 2500);
                 }
@@ -65,7 +65,7 @@ public partial class admin_admin_Order : BasePage
             AgentMoneyList();
 
         }
-        DayMondy();
+        DayMoney();
         OrdersCountMoney();
     }
     /// <summary>
@@ -91,7 +91,7 @@ public partial class admin_admin_Order : BasePage
     protected DataSet dsData = null;
     private SystemModel.Order.OrderModel orderEntity = new SystemModel.Order.OrderModel();
 
-    private void DayMondy()
+    private void DayMoney()
     {
         daymoney = SystemBLL.Order.OrderBLL.GetOrdersMoney(orderEntity);
     }

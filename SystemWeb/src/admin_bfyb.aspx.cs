@@ -44,7 +44,7 @@ public partial class admin_admin_bfyb : BasePage
 
     string orderNo = "";
     DateTime orderDate = DateTime.Now;
-    bool IsDeduction = false;
+    bool isDeduction = false;
     int payId = 0;
     int userID = 0;
     string sendCode = "";
@@ -110,10 +110,10 @@ public partial class admin_admin_bfyb : BasePage
                 userID = int.Parse(gds.Tables["ds"].Rows[0]["userID"].ToString());
                 version = gds.Tables["ds"].Rows[0]["version"].ToString();
 
-                string Currency = gds.Tables["ds"].Rows[0]["Currency"].ToString();
+                string currency = gds.Tables["ds"].Rows[0]["Currency"].ToString();
                 // Currency amount is money times the per-unit rate, e.g. 10 × 100 = 1000.
-                float jine = price * yuanbao;
-                string yuanbaos = jine.ToString();
+                float amount = price * yuanbao;
+                string amountText = amount.ToString();
                 // gameType 0 to 2 (GamePay partitions are 1 and 2) uses the socket protocol in
                 // ClientServer; every other type writes to the game database.
                 if (int.Parse(gameType) < 3)
@@ -126,15 +126,15 @@ public partial class admin_admin_bfyb : BasePage
                     {
                         // gamePath holds '+'-separated fields: host, user, password and database
                         // name. Type 28 also reads fields 5 to 7.
-                        string[] mssql = gamePath.Split('+');
-                        string host = mssql[0].ToString();
-                        string user = mssql[1].ToString();
-                        string pass = mssql[2].ToString();
-                        string dbname = mssql[3].ToString();
+                        string[] pathFields = gamePath.Split('+');
+                        string host = pathFields[0];
+                        string user = pathFields[1];
+                        string pass = pathFields[2];
+                        string dbname = pathFields[3];
                         // npcName is "flag|sql template". A flag of "1" selects SQL Server;
                         // anything else selects MySQL.
-                        string[] ss = npcName.Split('|');
-                        if (ss[0] == "1")
+                        string[] npcFields = npcName.Split('|');
+                        if (npcFields[0] == "1")
                         {
                             // Quotes are doubled because the name is pasted into the template SQL
                             // text.
@@ -143,11 +143,11 @@ public partial class admin_admin_bfyb : BasePage
                             // to the game host over a socket.
                             if (SysBLL.getSendType() == 0)
                             {
-                                MsSql m = new MsSql();
+                                MsSql msSql = new MsSql();
 
                                 // hostIp is the server, and the first gamePath field is passed in
                                 // as the port.
-                                string msg = m.ExeSql(hostIp, host, user, pass, dbname, ss[1].ToString().Replace("{$point}", yuanbaos).Replace("{$username}", safeUser));
+                                string msg = msSql.ExeSql(hostIp, host, user, pass, dbname, npcFields[1].Replace("{$point}", amountText).Replace("{$username}", safeUser));
                                 if (msg.ToLower() == "ok")
                                 {
                                     state = 1;
@@ -166,7 +166,7 @@ public partial class admin_admin_bfyb : BasePage
 
                                 // Pipe-separated message. The "1" marks SQL Server, and the
                                 // template already has the points and user substituted in.
-                                SQLClientServer(gameKEY + "|" + hostIp + "|" + host + "|" + user + "|" + pass + "|" + dbname + "|1|" + ss[1].ToString().Replace("{$point}", yuanbaos).Replace("{$username}", safeUser) + "|" + IsDeduction + "|test");
+                                SQLClientServer(gameKEY + "|" + hostIp + "|" + host + "|" + user + "|" + pass + "|" + dbname + "|1|" + npcFields[1].Replace("{$point}", amountText).Replace("{$username}", safeUser) + "|" + isDeduction + "|test");
                             }
                         }
                         else
@@ -182,40 +182,40 @@ public partial class admin_admin_bfyb : BasePage
                                     // Type 28 reuses the same credentials but takes the target
                                     // database, table and point column from gamePath fields 5 to
                                     // 7.
-                                    dbname = mssql[5];
-                                    string user1 = mssql[6];
-                                    string spname = mssql[7];
+                                    dbname = pathFields[5];
+                                    string tableName = pathFields[6];
+                                    string pointColumn = pathFields[7];
 
                                     string connStr = "server=" + hostIp + ";password=" + pass + ";User Id=" + user + ";Persist Security Info=True;database=auditionlogin";
                                     string sql = "select Id9you ,usernick from member where userid=@userid";
 
                                     // The login name is looked up to get the account serial
                                     // (column 0) and the nickname (column 1).
-                                    DataRow drMy1 = MySqlHelper.ExecuteDataRow(connStr, sql, new MySqlParameter("@userid", txtGameUser.Text.Trim()));
-                                    if (drMy1 != null)
+                                    DataRow memberRow = MySqlHelper.ExecuteDataRow(connStr, sql, new MySqlParameter("@userid", txtGameUser.Text.Trim()));
+                                    if (memberRow != null)
                                     {
                                         connStr = "server=" + hostIp + ";password=" + pass + ";User Id=" + user + ";Persist Security Info=True;database=" + dbname + "";
                                         // The table and column names come from configuration and
                                         // cannot be bound as parameters; the amount and serial are
                                         // bound.
-                                        sql = "update " + user1 + " set " + spname + "=" + spname + "+@point where UserSN=@usersn";
-                                        int iMy = MySqlHelper.ExecuteNonQuery(connStr, sql, new MySqlParameter("@point", jine), new MySqlParameter("@usersn", drMy1[0]));
+                                        sql = "update " + tableName + " set " + pointColumn + "=" + pointColumn + "+@point where UserSN=@usersn";
+                                        int rows = MySqlHelper.ExecuteNonQuery(connStr, sql, new MySqlParameter("@point", amount), new MySqlParameter("@usersn", memberRow[0]));
                                         // The log row and the notice are written only after the
                                         // credit hits a row. msg is "ok" as soon as the credit
                                         // itself succeeds.
-                                        if (iMy > 0)
+                                        if (rows > 0)
                                         {
                                             msg = "ok";
                                             sql = "insert into rudolf_mark_log ( `ID`, `UserSN`, `consumer`, `RMPoint`, `Event`, `LastUpdate`, `IP` ) values (  '',  @usersn,  @consumer,  @point,  @event, now(),  '127.0.0.1' )";
-                                            iMy = MySqlHelper.ExecuteNonQuery(connStr, sql, new MySqlParameter("@usersn", drMy1[0]), new MySqlParameter("@consumer", "充值" + Currency), new MySqlParameter("@point", jine.ToString()), new MySqlParameter("@event", "你通过充值平台充值" + jine + "个" + Currency));
-                                            if (iMy > 0)
+                                            rows = MySqlHelper.ExecuteNonQuery(connStr, sql, new MySqlParameter("@usersn", memberRow[0]), new MySqlParameter("@consumer", "充值" + currency), new MySqlParameter("@point", amount.ToString()), new MySqlParameter("@event", "你通过充值平台充值" + amount + "个" + currency));
+                                            if (rows > 0)
                                             {
                                                 msg = "ok";
 
                                                 connStr = "server=" + hostIp + ";password=" + pass + ";User Id=" + user + ";Persist Security Info=True;database=gonggao"; ;
                                                 sql = "insert into notice ( `id`, `usernick`, `content`, `density`, `color`, `date`, `Level` ) values (  '',  '充值公告',  @content,  '876',  '123456',  now(),  '0' )";
-                                                iMy = MySqlHelper.ExecuteNonQuery(connStr, sql, new MySqlParameter("@content", "玩家【" + drMy1[1] + "】于【" + System.DateTime.Now + "】通过充值平台充值" + jine + "个" + Currency));
-                                                if (iMy > 0)
+                                                rows = MySqlHelper.ExecuteNonQuery(connStr, sql, new MySqlParameter("@content", "玩家【" + memberRow[1] + "】于【" + System.DateTime.Now + "】通过充值平台充值" + amount + "个" + currency));
+                                                if (rows > 0)
                                                 {
                                                     msg = "ok";
                                                 }
@@ -225,8 +225,8 @@ public partial class admin_admin_bfyb : BasePage
                                 }
                                 else
                                 {
-                                    MySqls m1 = new MySqls();
-                                    msg = m1.ExeSql(hostIp, host, user, pass, dbname, ss[1].ToString().Replace("{$point}", yuanbaos).Replace("{$username}", safeUser));
+                                    MySqls mySqls = new MySqls();
+                                    msg = mySqls.ExeSql(hostIp, host, user, pass, dbname, npcFields[1].Replace("{$point}", amountText).Replace("{$username}", safeUser));
 
 
                                 }
@@ -245,7 +245,7 @@ public partial class admin_admin_bfyb : BasePage
                             {
                                 // Same message shape as the SQL Server path, with "2" marking
                                 // MySQL.
-                                SQLClientServer(gameKEY + "|" + hostIp + "|" + host + "|" + user + "|" + pass + "|" + dbname + "|2|" + ss[1].ToString().Replace("{$point}", yuanbaos).Replace("{$username}", safeUser) + "|" + IsDeduction + "|test");
+                                SQLClientServer(gameKEY + "|" + hostIp + "|" + host + "|" + user + "|" + pass + "|" + dbname + "|2|" + npcFields[1].Replace("{$point}", amountText).Replace("{$username}", safeUser) + "|" + isDeduction + "|test");
                             }
                         }
                     }
@@ -360,12 +360,12 @@ public partial class admin_admin_bfyb : BasePage
 
                 stream.Write(byteInfo, 0, byteInfo.Length);
 
-                byte[] rt = new byte[1024];
+                byte[] buffer = new byte[1024];
                 // A single read of up to 1024 bytes. Only an exact reply of "1" counts as success.
-                int rtnum = stream.Read(rt, 0, rt.Length);
-                string yn = Encoding.Default.GetString(rt, 0, rtnum);
+                int bytesRead = stream.Read(buffer, 0, buffer.Length);
+                string reply = Encoding.Default.GetString(buffer, 0, bytesRead);
 
-                if (yn == "1")
+                if (reply == "1")
                 {
                     err = true;
                     state = 1;
@@ -434,24 +434,24 @@ public class MsSql
     public string TestSqlClient(string host, string port, string sqlUser, string sqlPass, string databaseName)
     {
         string tips = "连接正常";
-        string insert_connectstring = "server=" + host + ";user id=" + sqlUser + ";pwd=" + sqlPass + ";database=" + databaseName;
-        SqlConnection conn_insert = new SqlConnection(insert_connectstring);
+        string connectionString = "server=" + host + ";user id=" + sqlUser + ";pwd=" + sqlPass + ";database=" + databaseName;
+        SqlConnection conn = new SqlConnection(connectionString);
 
-        if (conn_insert.State == ConnectionState.Closed)
+        if (conn.State == ConnectionState.Closed)
         {
             try
             {
-                conn_insert.Open();
+                conn.Open();
                 tips = "连接正常";
             }
-            catch (Exception ss)
+            catch (Exception ex)
             {
                 tips = "连接失败,请检查连接配置";
 
             }
             finally
             {
-                conn_insert.Close();
+                conn.Close();
             }
         }
         return tips;
@@ -461,20 +461,20 @@ public class MsSql
     {
         string tips = "OK";
         // SQL Server takes the port after a comma in the server value.
-        string insert_connectstring = "server=" + host + "," + port + ";user id=" + sqlUser + ";pwd=" + sqlPass + ";database=" + databaseName;
-        SqlConnection conn_insert = new SqlConnection(insert_connectstring);
+        string connectionString = "server=" + host + "," + port + ";user id=" + sqlUser + ";pwd=" + sqlPass + ";database=" + databaseName;
+        SqlConnection conn = new SqlConnection(connectionString);
         try
         {
 
 
-            if (conn_insert.State == ConnectionState.Closed)
+            if (conn.State == ConnectionState.Closed)
             {
-                conn_insert.Open();
+                conn.Open();
             }
-            SqlCommand cmd = new SqlCommand(strSQL, conn_insert);
+            SqlCommand cmd = new SqlCommand(strSQL, conn);
 
-            int mm = cmd.ExecuteNonQuery();
-            if (mm > 0)
+            int rows = cmd.ExecuteNonQuery();
+            if (rows > 0)
             {
                 tips = "OK";
             }
@@ -482,15 +482,15 @@ public class MsSql
             {
                 tips = "用户不存在!";
             }
-            conn_insert.Close();
+            conn.Close();
         }
-        catch (Exception ss)
+        catch (Exception ex)
         {
             tips = "连接数据库失败,请检查配置信息!";
         }
         finally
         {
-            conn_insert.Close();
+            conn.Close();
         }
         return tips;
     }
@@ -507,24 +507,24 @@ public class MySqls
     {
         string tips = "连接正常";
         //服务器IP地址, 用户名, 密码, 数据库名称
-        string insert_connectstring = "server=" + host + ";user id=" + sqlUser + ";pwd=" + sqlPass + ";database=" + databaseName;
-        MySqlConnection conn_insert = new MySqlConnection(insert_connectstring);
+        string connectionString = "server=" + host + ";user id=" + sqlUser + ";pwd=" + sqlPass + ";database=" + databaseName;
+        MySqlConnection conn = new MySqlConnection(connectionString);
 
-        if (conn_insert.State == ConnectionState.Closed)
+        if (conn.State == ConnectionState.Closed)
         {
             try
             {
-                conn_insert.Open();
+                conn.Open();
                 tips = "连接正常";
             }
-            catch (Exception ss)
+            catch (Exception ex)
             {
                 tips = "连接失败,请检查连接配置";
 
             }
             finally
             {
-                conn_insert.Close();
+                conn.Close();
             }
         }
         return tips;
@@ -534,21 +534,21 @@ public class MySqls
     {
         string tips = "OK";
         // Allow Zero Datetime lets rows holding all-zero dates load without a conversion error.
-        string insert_connectstring = "server=" + host + ";user id=" + sqlUser + "; Port=" + port + ";password=" + sqlPass + "; database=" + databaseName + "; Allow Zero Datetime=true";
-        MySqlConnection conn_insert = new MySqlConnection(insert_connectstring);
+        string connectionString = "server=" + host + ";user id=" + sqlUser + "; Port=" + port + ";password=" + sqlPass + "; database=" + databaseName + "; Allow Zero Datetime=true";
+        MySqlConnection conn = new MySqlConnection(connectionString);
       
         try
         {
 
 
-            if (conn_insert.State == ConnectionState.Closed)
+            if (conn.State == ConnectionState.Closed)
             {
-                conn_insert.Open();
+                conn.Open();
             }
-            MySqlCommand cmd = new MySqlCommand(strSQL, conn_insert);
+            MySqlCommand cmd = new MySqlCommand(strSQL, conn);
 
-            int mm = cmd.ExecuteNonQuery();
-            if (mm > 0)
+            int rows = cmd.ExecuteNonQuery();
+            if (rows > 0)
             {
                 tips = "OK";
             }
@@ -556,7 +556,7 @@ public class MySqls
             {
                 tips = "用户：" + sqlUser + "不存在!";
             }
-            conn_insert.Close();
+            conn.Close();
         }
         catch
         {
@@ -564,7 +564,7 @@ public class MySqls
         }
         finally
         {
-            conn_insert.Close();
+            conn.Close();
         }
         return tips;
     }

@@ -67,11 +67,11 @@ public partial class agent_Default : System.Web.UI.Page
 
                 if (Request.ServerVariables["HTTP_VIA"] != null)
                 {
-                    aim.listIP = (Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"]).ToString();
+                    aim.listIP = Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"];
                 }
                 else
                 {
-                    aim.listIP = Request.ServerVariables["REMOTE_ADDR"].ToString();
+                    aim.listIP = Request.ServerVariables["REMOTE_ADDR"];
                 }
 
                 int rt = AgentInfoBLL.UpdateListInfo(aim);
@@ -81,11 +81,11 @@ public partial class agent_Default : System.Web.UI.Page
                 lm.userID = int.Parse(ds.Tables["ds"].Rows[0]["id"].ToString());
                 if (Request.ServerVariables["HTTP_VIA"] != null)
                 {
-                    lm.lastIP = (Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"]).ToString();
+                    lm.lastIP = Request.ServerVariables["HTTP_X_FORWARDED_FOR"] ?? Request.ServerVariables["REMOTE_ADDR"];
                 }
                 else
                 {
-                    lm.lastIP = Request.ServerVariables["REMOTE_ADDR"].ToString();
+                    lm.lastIP = Request.ServerVariables["REMOTE_ADDR"];
                 }
 
                 DateTime curTime = System.DateTime.Now;

@@ -31,10 +31,10 @@ public partial class UserApp_applySettlingPage : System.Web.UI.Page
 
             //给按钮赋值
             HiddenField1.Value = accountkeyong;
-            decimal moneyq = 0;
-            decimal.TryParse(accountkeyong, out moneyq);
+            decimal balance = 0;
+            decimal.TryParse(accountkeyong, out balance);
             Button1.Attributes.Add("class", "enable");
-            if (moneyq == 0)
+            if (balance == 0)
             {
                 Button1.Attributes.Add("class", "enable-hui");
                 Button1.Enabled = false;
@@ -83,27 +83,27 @@ public partial class UserApp_applySettlingPage : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        string kemoney = SystemBLL.Order.OrderBLL.GetZhangHuKeYongYuE(userID);  //可提余额
+        string balanceText = SystemBLL.Order.OrderBLL.GetZhangHuKeYongYuE(userID);  //可提余额
         decimal money = 0;
-        decimal.TryParse(kemoney, out money);
+        decimal.TryParse(balanceText, out money);
         if (money == 0)
         {
             Response.Write("<script>alert('余额不足!');history.go(-1);</script>");
             Response.End();
         }
-        SystemModel.Tixian.tixian models = new SystemModel.Tixian.tixian();
-        models.userid = userID;
-        models.money = money;
-        models.ischeck = 0;
-        models.createtime = DateTime.Now.ToString();
-        models.checktime = "";
-        models.shouxufei = 0;
-        models.actmoney = money;
-        int maxtixiannumber = int.Parse(SystemBLL.Sys.SysBLL.getSiteFenliuUrllist(19));//每天最大提现次数
-        int dqsj= SystemBLL.Tixian.tixianBLL.GetTxNumber(userID); //当前的提现次数
-        if (dqsj < maxtixiannumber)
+        SystemModel.Tixian.tixian withdrawal = new SystemModel.Tixian.tixian();
+        withdrawal.userid = userID;
+        withdrawal.money = money;
+        withdrawal.ischeck = 0;
+        withdrawal.createtime = DateTime.Now.ToString();
+        withdrawal.checktime = "";
+        withdrawal.shouxufei = 0;
+        withdrawal.actmoney = money;
+        int maxDailyWithdrawals = int.Parse(SystemBLL.Sys.SysBLL.getSiteFenliuUrllist(19));//每天最大提现次数
+        int todayWithdrawals= SystemBLL.Tixian.tixianBLL.GetTxNumber(userID); //当前的提现次数
+        if (todayWithdrawals < maxDailyWithdrawals)
         {
-            int result = SystemBLL.Tixian.tixianBLL.Add(models);
+            int result = SystemBLL.Tixian.tixianBLL.Add(withdrawal);
             if (result > 0)
             {
                 //把状态位全部进行改动

@@ -36,28 +36,28 @@ public partial class UserApp_changeState : System.Web.UI.Page
     private void InitData()
     {
         int id = 0;
-        int s = 3;
+        int currentStatus = 3;
         int bid = 0;
         string action = string.Empty;
         try
         {
-            id = int.Parse(Request["id"].ToString().Trim());
-            s = int.Parse(Request["s"].ToString().Trim());
-            bid = int.Parse(Request["bid"].ToString().Trim());
+            id = int.Parse(Request["id"].Trim());
+            currentStatus = int.Parse(Request["s"].Trim());
+            bid = int.Parse(Request["bid"].Trim());
         }
         catch
         {
             Response.Write("{\"result\":\"false\",\"action\":\"" + action + "\",\"msg\":\"参数错误！\"}");
             Response.End();
         }
-        if (id > 0 && s < 2)
+        if (id > 0 && currentStatus < 2)
         {
             if (bid == 0)
             {
                 PayListModel model = new PayListModel();
                 model.userID = userID;
                 model.pid = id;
-                if (s == 1)
+                if (currentStatus == 1)
                 {
                     //0代表关闭
                     model.status = 0;
@@ -82,7 +82,7 @@ public partial class UserApp_changeState : System.Web.UI.Page
                 PayListModel amodel = new PayListModel();
                 amodel.pid = id;
                 amodel.userID = userID;
-                if (s == 1)
+                if (currentStatus == 1)
                 {
                     //0代表关闭
                     amodel.status = 0;

@@ -23,19 +23,19 @@ public partial class UserApp_detailcont_ajax : System.Web.UI.Page
 
         string msgID = Request["mid"];
         string type = string.Empty;
-        string cont = string.Empty;
+        string content = string.Empty;
         if (!string.IsNullOrEmpty(msgID) && IsNumeric(msgID))
         {
-            DataSet dss = MessageboardBLL.GetOneMessageDS(Convert.ToInt32(msgID));
-            if (dss.Tables[0].Rows.Count > 0 && dss.Tables[0].Rows[0]["userid"].ToString() == userID.ToString())
+            DataSet ds = MessageboardBLL.GetOneMessageDS(Convert.ToInt32(msgID));
+            if (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["userid"].ToString() == userID.ToString())
             {
-                type = dss.Tables[0].Rows[0]["complaintstype"].ToString();
-                cont = dss.Tables[0].Rows[0]["detaileddescription"].ToString();
+                type = ds.Tables[0].Rows[0]["complaintstype"].ToString();
+                content = ds.Tables[0].Rows[0]["detaileddescription"].ToString();
 
                 bool isOK = MessageboardBLL.SwitchMessageBoard(Convert.ToInt32(msgID), 1);
             }
         }
-        Response.Write(type + "|" + cont);
+        Response.Write(type + "|" + content);
         Response.End();
     }
 

@@ -31,7 +31,7 @@ public class UserApp_getGifTypeSQLTemplate : System.Web.UI.Page
             var result = new StringBuilder();
             var result1 = new StringBuilder();
             var result2 = new StringBuilder();
-            var arra = new[]{
+            var channelRates = new[]{
                 model.wyzf, model.zfb, model.cft, model.ltczk, model.szxqgk,model.szxdfk,model.sdykt,
                 model.jwykt,model.qbk, model.ztykt,   model.jyykt, model.wmykt, model.wyykt, model.shykt,
                 model.dxczk, model.thykt, model.wyzfk, model.wyqsczk, model.gyykt, model.zyykt, model.txykt,
@@ -40,7 +40,7 @@ public class UserApp_getGifTypeSQLTemplate : System.Web.UI.Page
             {
                 result1.Append(@"            <ul id=""p-scale-ul"">");
                 string[] moneys = new string[7];
-                string g = @"<li><label class=""p-header-fill""></label>" +
+                string moneyHeader = @"<li><label class=""p-header-fill""></label>" +
                     @"<span class='p-scale-header-input'>不足<input name='moneys' value='50' class='text_input scale_input' />元&nbsp;&nbsp;</span>" +
                     @"<span class='p-scale-header-input'>满<input name='moneys' value='50' class='text_input scale_input' />元&nbsp;&nbsp;</span>" +
                     @"<span class='p-scale-header-input'>满<input name='moneys' value='100' class='text_input scale_input' />元&nbsp;&nbsp;</span>" +
@@ -52,7 +52,7 @@ public class UserApp_getGifTypeSQLTemplate : System.Web.UI.Page
                 /*
                  添加一键设置比例
                   * */
-                string j = @"<li><label class=""p-scale-channel-name one-key"">一键设置比例</label>" +
+                string oneKeyLine = @"<li><label class=""p-scale-channel-name one-key"">一键设置比例</label>" +
                     @"<span class='p-scale-item-input'><input index='i0' class='text_input scale_input set-listen' />%</span>" +
                     @"<span class='p-scale-item-input'><input index='i1' class='text_input scale_input set-listen' />%</span>" +
                     @"<span class='p-scale-item-input'><input index='i2' class='text_input scale_input set-listen' />%</span>" +
@@ -64,32 +64,32 @@ public class UserApp_getGifTypeSQLTemplate : System.Web.UI.Page
                 //遍历每个通道，赋值
                 for (int i = 0; i < 22; i++)
                 {
-                    aryswitch(i);
-                    if (!string.IsNullOrEmpty(arra[i]))
+                    SetChannel(i);
+                    if (!string.IsNullOrEmpty(channelRates[i]))
                     {
-                        string[] k = new string[7];
-                        if (arra[i].IndexOf(',') > 0)
+                        string[] rates = new string[7];
+                        if (channelRates[i].IndexOf(',') > 0)
                         {
-                            if (arra[i].IndexOf('|') > 0)
+                            if (channelRates[i].IndexOf('|') > 0)
                             {
-                                var arra1 = arra[i].Split('|');
-                                foreach (var item in arra1)
+                                var tiers = channelRates[i].Split('|');
+                                foreach (var item in tiers)
                                 {
                                     if (!string.IsNullOrEmpty(item))
                                     {
-                                        var arra2 = (item.Split(':'))[1].Split(',');
-                                        moneys[int.Parse((item.Split(':'))[0])] = arra2[0];
-                                        k[int.Parse((item.Split(':'))[0])] = arra2[1];
+                                        var moneyAndRate = (item.Split(':'))[1].Split(',');
+                                        moneys[int.Parse((item.Split(':'))[0])] = moneyAndRate[0];
+                                        rates[int.Parse((item.Split(':'))[0])] = moneyAndRate[1];
                                     }
                                 }
                             }
                             else
                             {
-                                var arra2 = (arra[i].Split(':'))[1].Split(',');
-                                moneys[int.Parse((arra[i].Split(':'))[0])] = arra2[0];
-                                k[int.Parse((arra[i].Split(':'))[0])] = arra2[1];
+                                var moneyAndRate = (channelRates[i].Split(':'))[1].Split(',');
+                                moneys[int.Parse((channelRates[i].Split(':'))[0])] = moneyAndRate[0];
+                                rates[int.Parse((channelRates[i].Split(':'))[0])] = moneyAndRate[1];
                             }
-                            g = @"                <li><label class=""p-header-fill""></label>" +
+                            moneyHeader = @"                <li><label class=""p-header-fill""></label>" +
                                 @"<span class='p-scale-header-input'>不足<input name='moneys' value='" + moneys[0] + @"' class='text_input scale_input' />元&nbsp;&nbsp;</span>" +
                                 @"<span class='p-scale-header-input'>满<input name='moneys' value='" + moneys[1] + @"' class='text_input scale_input' />元&nbsp;&nbsp;</span>" +
                                 @"<span class='p-scale-header-input'>满<input name='moneys' value='" + moneys[2] + @"' class='text_input scale_input' />元&nbsp;&nbsp;</span>" +
@@ -98,15 +98,15 @@ public class UserApp_getGifTypeSQLTemplate : System.Web.UI.Page
                                 @"<span class='p-scale-header-input'>满<input name='moneys' value='" + moneys[5] + @"' class='text_input scale_input' />元&nbsp;&nbsp;</span>" +
                                 @"<span class='p-scale-header-input'>满<input name='moneys' value='" + moneys[6] + @"' class='text_input scale_input' />元&nbsp;&nbsp;</span>" +
                                 "</li>";
-                            result.Append(@"                <li><label class=""p-scale-channel-name"">" + payname + @"</label>" +
-                                           @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i0-c"" value=""" + k[0] + @"""/>%</span>" +
-                                           @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i1-c"" value=""" + k[1] + @"""/>%</span>" +
-                                           @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i2-c"" value=""" + k[2] + @"""/>%</span>" +
-                                           @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i3-c"" value=""" + k[3] + @"""/>%</span>" +
-                                           @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i4-c"" value=""" + k[4] + @"""/>%</span>" +
-                                           @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i5-c"" value=""" + k[5] + @"""/>%</span>" +
-                                           @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i6-c"" value=""" + k[6] + @"""/>%</span>" +
-                                           @"<input type=""hidden"" name=""channelNames"" value=""" + idname + @"""/></li>");
+                            result.Append(@"                <li><label class=""p-scale-channel-name"">" + channelName + @"</label>" +
+                                           @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i0-c"" value=""" + rates[0] + @"""/>%</span>" +
+                                           @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i1-c"" value=""" + rates[1] + @"""/>%</span>" +
+                                           @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i2-c"" value=""" + rates[2] + @"""/>%</span>" +
+                                           @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i3-c"" value=""" + rates[3] + @"""/>%</span>" +
+                                           @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i4-c"" value=""" + rates[4] + @"""/>%</span>" +
+                                           @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i5-c"" value=""" + rates[5] + @"""/>%</span>" +
+                                           @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i6-c"" value=""" + rates[6] + @"""/>%</span>" +
+                                           @"<input type=""hidden"" name=""channelNames"" value=""" + channelInputName + @"""/></li>");
                         }
                         else
                         {
@@ -116,18 +116,18 @@ public class UserApp_getGifTypeSQLTemplate : System.Web.UI.Page
                         }
                     }
                     else
-                        result.Append(@"                <li><label class=""p-scale-channel-name"">" + payname + @"</label>" +
-                                          @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i0-c"" value=""""/>%</span>" +
-                                          @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i1-c"" value=""""/>%</span>" +
-                                          @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i2-c"" value=""""/>%</span>" +
-                                          @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i3-c"" value=""""/>%</span>" +
-                                          @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i4-c"" value=""""/>%</span>" +
-                                          @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i5-c"" value=""""/>%</span>" +
-                                          @"<span class=""p-scale-item-input""><input name=" + idname + @" class=""text_input scale_input i6-c"" value=""""/>%</span>" +
-                                          @"<input type=""hidden"" name=""channelNames"" value=""" + idname + @"""/></li>");
+                        result.Append(@"                <li><label class=""p-scale-channel-name"">" + channelName + @"</label>" +
+                                          @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i0-c"" value=""""/>%</span>" +
+                                          @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i1-c"" value=""""/>%</span>" +
+                                          @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i2-c"" value=""""/>%</span>" +
+                                          @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i3-c"" value=""""/>%</span>" +
+                                          @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i4-c"" value=""""/>%</span>" +
+                                          @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i5-c"" value=""""/>%</span>" +
+                                          @"<span class=""p-scale-item-input""><input name=" + channelInputName + @" class=""text_input scale_input i6-c"" value=""""/>%</span>" +
+                                          @"<input type=""hidden"" name=""channelNames"" value=""" + channelInputName + @"""/></li>");
                 }
-                result1.Append(g);
-                result1.Append(j);
+                result1.Append(moneyHeader);
+                result1.Append(oneKeyLine);
                 result1.Append(result.ToString());
                 result1.Append("            </ul>");
                 Response.Write(result1.ToString());
@@ -489,102 +489,102 @@ public class UserApp_getGifTypeSQLTemplate : System.Web.UI.Page
     /// 扣率ID转换渠道值
     /// </summary>
     /// <param name="index"></param>
-    private void aryswitch(int index)
+    private void SetChannel(int index)
     { 
         switch (index)
         {
             case 0:
-                payname = "网银支付";
-                idname = "c1";
+                channelName = "网银支付";
+                channelInputName = "c1";
                 break;
             case 1:
-                payname = "支付宝";
-                idname = "c2";
+                channelName = "支付宝";
+                channelInputName = "c2";
                 break;
             case 2:
-                payname = "财付通";
-                idname = "c3";
+                channelName = "财付通";
+                channelInputName = "c3";
                 break;
             case 3:
-                payname = "联通充值卡";
-                idname = "c8";
+                channelName = "联通充值卡";
+                channelInputName = "c8";
                 break;
             case 4:
-                payname = "神州行全国卡";
-                idname = "c7";
+                channelName = "神州行全国卡";
+                channelInputName = "c7";
                 break;
             case 5:
-                payname = "神州行地方卡";
-                idname = "c24";
+                channelName = "神州行地方卡";
+                channelInputName = "c24";
                 break;
             case 6:
-                payname = "盛大一卡通";
-                idname = "c9";
+                channelName = "盛大一卡通";
+                channelInputName = "c9";
                 break;
             case 7:
-                payname = "骏网一卡通";
-                idname = "c10";
+                channelName = "骏网一卡通";
+                channelInputName = "c10";
                 break;
             case 8:
-                payname = "QB卡";
-                idname = "c11";
+                channelName = "QB卡";
+                channelInputName = "c11";
                 break;
             case 9:
-                payname = "征途一卡通";
-                idname = "c12";
+                channelName = "征途一卡通";
+                channelInputName = "c12";
                 break;
             case 10:
-                payname = "久游一卡通";
-                idname = "c13";
+                channelName = "久游一卡通";
+                channelInputName = "c13";
                 break;
             case 11:
-                payname = "完美一卡通";
-                idname = "c14";
+                channelName = "完美一卡通";
+                channelInputName = "c14";
                 break;
             case 12:
-                payname = "网易一卡通";
-                idname = "c15";
+                channelName = "网易一卡通";
+                channelInputName = "c15";
                 break;
             case 13:
-                payname = "搜狐一卡通";
-                idname = "c16";
+                channelName = "搜狐一卡通";
+                channelInputName = "c16";
                 break;
             case 14:
-                payname = "电信充值卡";
-                idname = "c17";
+                channelName = "电信充值卡";
+                channelInputName = "c17";
                 break;
             case 15:
-                payname = "天宏一卡通";
-                idname = "c18";
+                channelName = "天宏一卡通";
+                channelInputName = "c18";
                 break;
             case 16:
-                payname = "51支付卡";
-                idname = "c19";
+                channelName = "51支付卡";
+                channelInputName = "c19";
                 break;
             case 17:
-                payname = "5173充值卡";
-                idname = "c20";
+                channelName = "5173充值卡";
+                channelInputName = "c20";
                 break;
             case 18:
-                payname = "光宇一卡通";
-                idname = "c21";
+                channelName = "光宇一卡通";
+                channelInputName = "c21";
                 break;
             case 19:
-                payname = "纵游一卡通";
-                idname = "c22";
+                channelName = "纵游一卡通";
+                channelInputName = "c22";
                 break;
             case 20:
-                payname = "天下一卡通";
-                idname = "c23";
+                channelName = "天下一卡通";
+                channelInputName = "c23";
                 break;
             case 21:
-                payname = "短信支付";
-                idname = "c4";
+                channelName = "短信支付";
+                channelInputName = "c4";
                 break;
         }
     }
 
     private int userID = 0;
-    private string payname = "";
-    private string idname = "";
+    private string channelName = "";
+    private string channelInputName = "";
 }

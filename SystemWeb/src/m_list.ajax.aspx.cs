@@ -25,10 +25,10 @@ public class payment_template_4_m_list_ajax : System.Web.UI.Page
         // Stops browsers from reusing an older list for the same ID.
         Response.CacheControl = "no-cache";
         Response.Expires = -1;
-        int num = 0;
+        int payListId = 0;
 
         // A missing, non-numeric or zero "val" gives an empty body.
-        if (!int.TryParse(Request["val"], out num) || num == 0)
+        if (!int.TryParse(Request["val"], out payListId) || payListId == 0)
         {
             Response.Write("");
             Response.End();
@@ -36,9 +36,9 @@ public class payment_template_4_m_list_ajax : System.Web.UI.Page
         else
         {
             SystemModel.Game.PayListModel model = new SystemModel.Game.PayListModel();
-            model.id = num;
+            model.id = payListId;
             DataSet list = SystemBLL.Game.PayListDLL.GetPayMoneyList(model);
-            string htmSb = "";
+            string optionsHtml = "";
 
             if (list.Tables[0].Rows.Count > 0)
             {
@@ -48,20 +48,20 @@ public class payment_template_4_m_list_ajax : System.Web.UI.Page
                 // one option. "10|20|" gives two options, 10 and 20.
                 if (moneylist.IndexOf('|') > 0)
                 {
-                    string[] arr = moneylist.Split('|');
-                    for (int i = 0; i < arr.Length; i++)
+                    string[] amounts = moneylist.Split('|');
+                    for (int i = 0; i < amounts.Length; i++)
                     {
                         // Skips the empty pieces left by doubled or trailing pipes.
-                        if (!string.IsNullOrEmpty(arr[i]))
-                            htmSb += "<option value=\"" + arr[i] + "\">" + arr[i] + "</option>";
+                        if (!string.IsNullOrEmpty(amounts[i]))
+                            optionsHtml += "<option value=\"" + amounts[i] + "\">" + amounts[i] + "</option>";
 
                     }
                 }
                 else
-                    htmSb += "<option value=\"" + moneylist + "\">" + moneylist + "</option>";
+                    optionsHtml += "<option value=\"" + moneylist + "\">" + moneylist + "</option>";
 
 
-                Response.Write(htmSb);
+                Response.Write(optionsHtml);
                 Response.End();
             }
             else

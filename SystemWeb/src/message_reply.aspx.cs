@@ -27,13 +27,13 @@ public partial class admin_admin_message_reply : BasePage
 
             if (Request["hidpost"] == "1")
             {
-                SystemModel.Sys.CompLaintsModel models = new SystemModel.Sys.CompLaintsModel();
-                models.replyMsg = Request["replyData"];
-                models.replyDate = DateTime.Now;
-                models.id = id;
+                SystemModel.Sys.CompLaintsModel replyModel = new SystemModel.Sys.CompLaintsModel();
+                replyModel.replyMsg = Request["replyData"];
+                replyModel.replyDate = DateTime.Now;
+                replyModel.id = id;
 
                 //执行提交
-                int i = SystemBLL.Sys.CompLaintsBLL.UpdateData(models);
+                int updatedRows = SystemBLL.Sys.CompLaintsBLL.UpdateData(replyModel);
                 Response.Write("<script>parent.rightMain.location.href = 'admin_Messages.aspx?type=" + Session["type"].ToString() + "';window.top.art.dialog({ id: 'reply' }).close();</script>");
                 Response.End();
             }

@@ -129,7 +129,7 @@ public partial class UserApp_orders : System.Web.UI.Page
 
     protected void PageButtonClick(object sender, EventArgs e)
     {
-        string arg = ((LinkButton)sender).CommandArgument.ToString();
+        string arg = ((LinkButton)sender).CommandArgument;
 
         switch (arg)
         {
@@ -202,7 +202,7 @@ public partial class UserApp_orders : System.Web.UI.Page
         dropGroup.Items.Insert(0, new System.Web.UI.WebControls.ListItem("---所有分组---", "-1"));
     }
 
-    private void DayMondy()
+    private void DayMoney()
     {
         orderEntity.userID = userID;
         daymoney = OrderBLL.GetOrdersMoney(orderEntity);
@@ -232,17 +232,17 @@ public partial class UserApp_orders : System.Web.UI.Page
             string savepath = Server.MapPath("output_" + userID + ".xls");
             Workbook book = new Workbook();
             Worksheet sheet = book.Worksheets[0];
-            Aspose.Cells.Style stytleTitle = new Aspose.Cells.Style();
-            int Rownum = 0;
+            Aspose.Cells.Style styleTitle = new Aspose.Cells.Style();
+            int rowNum = 0;
 
-            stytleTitle.HorizontalAlignment = TextAlignmentType.Center;
-            stytleTitle.Font.IsBold = true;
+            styleTitle.HorizontalAlignment = TextAlignmentType.Center;
+            styleTitle.Font.IsBold = true;
             sheet.Cells.SetRowHeight(0, 30);
             //set title
             for (int i = 0; i <= 8; i++)
             {
                 sheet.Cells.SetColumnWidthPixel(i, 150);
-                sheet.Cells[0, i].SetStyle(stytleTitle);
+                sheet.Cells[0, i].SetStyle(styleTitle);
             }
 
             sheet.Cells[0, 0].PutValue("订单号码");
@@ -257,16 +257,16 @@ public partial class UserApp_orders : System.Web.UI.Page
             //set values
             foreach (DataRow dr in dsData.Tables["ds"].Rows)
             {
-                Rownum++;
-                sheet.Cells[Rownum, 0].PutValue(dr["orderNo"]);
-                sheet.Cells[Rownum, 1].PutValue(dr["gameUser"]);
-                sheet.Cells[Rownum, 2].PutValue(dr["gameName"]);
-                sheet.Cells[Rownum, 3].PutValue(dr["type"]);
-                sheet.Cells[Rownum, 4].PutValue(dr["sendCode"]);
-                sheet.Cells[Rownum, 5].PutValue(dr["price"]);
-                sheet.Cells[Rownum, 6].PutValue(dr["userPrice"]);
-                sheet.Cells[Rownum, 7].PutValue(dr["createDate"]);
-                sheet.Cells[Rownum, 8].PutValue(getStatus(dr["status"].ToString()));
+                rowNum++;
+                sheet.Cells[rowNum, 0].PutValue(dr["orderNo"]);
+                sheet.Cells[rowNum, 1].PutValue(dr["gameUser"]);
+                sheet.Cells[rowNum, 2].PutValue(dr["gameName"]);
+                sheet.Cells[rowNum, 3].PutValue(dr["type"]);
+                sheet.Cells[rowNum, 4].PutValue(dr["sendCode"]);
+                sheet.Cells[rowNum, 5].PutValue(dr["price"]);
+                sheet.Cells[rowNum, 6].PutValue(dr["userPrice"]);
+                sheet.Cells[rowNum, 7].PutValue(dr["createDate"]);
+                sheet.Cells[rowNum, 8].PutValue(getStatus(dr["status"].ToString()));
             }
 
             book.Save(savepath);

@@ -17,7 +17,7 @@ public partial class Pay_TenPay_md5_pay : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            string Order;
+            string orderSign;
             ////订单号
             try
             {
@@ -25,9 +25,9 @@ public partial class Pay_TenPay_md5_pay : System.Web.UI.Page
                 ////充值金额
                 money = Request.QueryString["money"].Trim();
 
-                Order = Encrypt.MD5Encrypt(billNo + money).ToLower().Substring(5, 10);//md5校验
+                orderSign = Encrypt.MD5Encrypt(billNo + money).ToLower().Substring(5, 10);//md5校验
 
-                if (Request.QueryString["Order"].Trim() != Order || SystemBLL.Order.OrderBLL.GetOrderPrice(billNo) != float.Parse(money))
+                if (Request.QueryString["Order"].Trim() != orderSign || SystemBLL.Order.OrderBLL.GetOrderPrice(billNo) != float.Parse(money))
                 {
                     Response.Write("<script>alert('订单金额不符！');location.href = '../../../Default.aspx';</script>");
                     return;

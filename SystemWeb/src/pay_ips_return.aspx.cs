@@ -38,20 +38,20 @@ public partial class Pay_ips_Return : System.Web.UI.Page
         String signature = Request["signature"];
 
         string Md5_str = billno + amount + date + succ + ipsbillno + currency_type;
-        bool flag = false;
+        bool signValid = false;
 
         String SignMD5text = Md5_str + key;
         String sign = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(SignMD5text, "MD5").ToLower();
         if (sign == signature)
         {
-            flag = true;
+            signValid = true;
         }
 
 
 
 
 
-        if (flag)
+        if (signValid)
         {
 
 
@@ -68,15 +68,15 @@ public partial class Pay_ips_Return : System.Web.UI.Page
                         {
                             if (OrderBLL.CheckStatus(billno))
                             {
-                                int strs = 3;
+                                int updatedRows = 3;
 
 
-                                strs = OrderState.OrderUpdateState(billno);
+                                updatedRows = OrderState.OrderUpdateState(billno);
 
 
                                 SensYb updateYb = new SensYb();
 
-                                updateYb.SendYb(billno, 0);
+                                updateYb.SendYb(billno, CBType.Pt);
                             }
                         }
 

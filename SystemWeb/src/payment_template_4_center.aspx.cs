@@ -159,9 +159,9 @@ public partial class payment_template_4_center : System.Web.UI.Page
                  }
               
             }
-            catch (Exception eee)
+            catch (Exception ex)
             {
-                throw new Exception("参数错误:" + eee.Message);
+                throw new Exception("参数错误:" + ex.Message);
             }
            
         }
@@ -190,47 +190,47 @@ public partial class payment_template_4_center : System.Web.UI.Page
     /// <summary>
     /// 更具字符串生成字符
     /// </summary>
-    public string getstr(string sinput)
+    public string getstr(string input)
     {
-        string output_out = "";
-        if (sinput.IndexOf('|') > 0)
+        string output = "";
+        if (input.IndexOf('|') > 0)
         {
-            string[] sinput_array = sinput.Split('|');
-            for (int i_a = 0; i_a < sinput_array.Length; i_a++)
+            string[] items = input.Split('|');
+            for (int i = 0; i < items.Length; i++)
             {
-                if (!String.IsNullOrEmpty(sinput_array[i_a]))
+                if (!String.IsNullOrEmpty(items[i]))
                 {
-                    string sinput_array_c = sinput_array[i_a].Replace(':', ',');
-                    string[] sinput_array_c_a = sinput_array_c.Split(',');
-                    if (int.Parse(sinput_array_c_a[0]) == 0)
+                    string item = items[i].Replace(':', ',');
+                    string[] parts = item.Split(',');
+                    if (int.Parse(parts[0]) == 0)
                     {
-                        output_out = output_out + "<li>充值不足<font color=#FF6600>" + sinput_array_c_a[1] + "</font>元赠送<font color=#FF0000>" + sinput_array_c_a[2] + "%</font></li>";
+                        output = output + "<li>充值不足<font color=#FF6600>" + parts[1] + "</font>元赠送<font color=#FF0000>" + parts[2] + "%</font></li>";
                     }
                     else
                     {
-                        output_out = output_out + "<li>充值满<font color=#FF6600>" + sinput_array_c_a[1] + "</font>元赠送<font color=#FF0000>" + sinput_array_c_a[2] + "%</font></li>";
+                        output = output + "<li>充值满<font color=#FF6600>" + parts[1] + "</font>元赠送<font color=#FF0000>" + parts[2] + "%</font></li>";
                     }
                 }
             }
         }
-        else if (sinput.IndexOf(',') > 0)
+        else if (input.IndexOf(',') > 0)
         {
-            string sinput_array_c = sinput.Replace(':', ',');
-            string[] sinput_array_c_a = sinput_array_c.Split(',');
-            if (int.Parse(sinput_array_c_a[0]) == 0)
+            string item = input.Replace(':', ',');
+            string[] parts = item.Split(',');
+            if (int.Parse(parts[0]) == 0)
             {
-                output_out = output_out + "<li>充值不足<font color=#FF6600>" + sinput_array_c_a[1] + "</font>元赠送<font color=#FF0000>" + sinput_array_c_a[2] + "%</font></li>";
+                output = output + "<li>充值不足<font color=#FF6600>" + parts[1] + "</font>元赠送<font color=#FF0000>" + parts[2] + "%</font></li>";
             }
             else
             {
-                output_out = output_out + "<li>充值满<font color=#FF6600>" + sinput_array_c_a[1] + "</font>元赠送<font color=#FF0000>" + sinput_array_c_a[2] + "%</font></li>";
+                output = output + "<li>充值满<font color=#FF6600>" + parts[1] + "</font>元赠送<font color=#FF0000>" + parts[2] + "%</font></li>";
             }
         }
         else
         {
-            output_out = sinput;
+            output = input;
         }
-        return output_out;
+        return output;
     }
     /// <summary>
     /// 添加订单
@@ -246,8 +246,8 @@ public partial class payment_template_4_center : System.Web.UI.Page
             payInfo.payType = paylisttype;
             payInfo.gameID = gid;
             DataSet paylistData = PayBLL.GetPayGameInfo(payInfo);
-            int account = templatemodel.RechargeProportion;
-            decimal accountcount = 0;
+            int rechargeProportion = templatemodel.RechargeProportion;
+            decimal bonusCount = 0;
             try
             {
                 if (String.IsNullOrEmpty(zfpay))
@@ -256,26 +256,26 @@ public partial class payment_template_4_center : System.Web.UI.Page
                 }
                 if (templatemodel.PresentationType == 1)
                 {
-                    accountcount = decimal.Parse(account.ToString()) * (decimal.Parse(zfpay) / 100);    
+                    bonusCount = decimal.Parse(rechargeProportion.ToString()) * (decimal.Parse(zfpay) / 100);    
                 }
                 else if(templatemodel.PresentationType == 0)
                 {
-                    accountcount = Order.getgudingmoney(zfpay, account, money);
+                    bonusCount = Order.getgudingmoney(zfpay, rechargeProportion, money);
                 }
                 else
                 {
-                    accountcount = 0;
+                    bonusCount = 0;
                 }
             }
             catch
             {
-                accountcount = 0;
+                bonusCount = 0;
             }
 
-            decimal ybnum = decimal.Parse(account.ToString()) * money;
-            if (accountcount != 0)
+            decimal ybnum = decimal.Parse(rechargeProportion.ToString()) * money;
+            if (bonusCount != 0)
             {
-                ybnum = accountcount + ybnum;
+                ybnum = bonusCount + ybnum;
             }
 
             if (templatemodel.PresentationType == 1)
@@ -380,8 +380,8 @@ public partial class payment_template_4_center : System.Web.UI.Page
             payInfo.payType = paylisttype;
             payInfo.gameID = gid;
             DataSet paylistData = PayBLL.GetPayGameInfo(payInfo);
-            int account = templatemodel.RechargeProportion;
-            decimal accountcount = 0;
+            int rechargeProportion = templatemodel.RechargeProportion;
+            decimal bonusCount = 0;
             try
             {
                 if (String.IsNullOrEmpty(zfpay))
@@ -390,26 +390,26 @@ public partial class payment_template_4_center : System.Web.UI.Page
                 }
                 if (templatemodel.PresentationType == 1)
                 {
-                    accountcount = decimal.Parse(account.ToString()) * (decimal.Parse(zfpay) / 100);
+                    bonusCount = decimal.Parse(rechargeProportion.ToString()) * (decimal.Parse(zfpay) / 100);
                 }
                 else if (templatemodel.PresentationType == 0)
                 {
-                    accountcount = Order.getgudingmoney(zfpay, account, money);
+                    bonusCount = Order.getgudingmoney(zfpay, rechargeProportion, money);
                 }
                 else
                 {
-                    accountcount = 0;
+                    bonusCount = 0;
                 }
             }
             catch
             {
-                accountcount = 0;
+                bonusCount = 0;
             }
 
-            decimal ybnum = decimal.Parse(account.ToString()) * money;
-            if (accountcount != 0)
+            decimal ybnum = decimal.Parse(rechargeProportion.ToString()) * money;
+            if (bonusCount != 0)
             {
-                ybnum = accountcount + ybnum;
+                ybnum = bonusCount + ybnum;
             }
             //项目收费
             payInfo.gameUserName = passports;
@@ -510,8 +510,8 @@ public partial class payment_template_4_center : System.Web.UI.Page
             Response.Write("<script>alert('请选择充值银行！')</script>");
             return;
         }
-        int pause = 0;
-        if (!int.TryParse(czmoney.Text.Trim(), out pause) || pause == 0)
+        int enteredMoney = 0;
+        if (!int.TryParse(czmoney.Text.Trim(), out enteredMoney) || enteredMoney == 0)
         {
             Response.Write("<script>alert('请正确填写充值金额！')</script>");
             return;
@@ -670,8 +670,8 @@ public partial class payment_template_4_center : System.Web.UI.Page
                 return;
             }
         }
-        int pause = 0;
-        if (!int.TryParse(tczmoney.Text.Trim(), out pause) || pause == 0)
+        int enteredMoney = 0;
+        if (!int.TryParse(tczmoney.Text.Trim(), out enteredMoney) || enteredMoney == 0)
         {
             Response.Write("<script>alert('请正确填写充值金额！')</script>");
             return;
@@ -717,7 +717,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
         string orderSign = Encrypt.MD5Encrypt(billNo + money).ToLower().Substring(5, 10);
         if (paylisttypei == 3)
         {
-            int rints3 = AddOrder(tm_w.cft, 3, tm_w);
+            int orderId = AddOrder(tm_w.cft, 3, tm_w);
             PayListModel pm = new PayListModel();
             pm.id = 3;
             DataSet paykeydata = PayListDLL.GetInterfaceInfo(pm);
@@ -733,14 +733,13 @@ public partial class payment_template_4_center : System.Web.UI.Page
         }
         else if (paylisttypei == 2)
         {
-            int rints2 = AddOrder(tm_w.zfb, 2, tm_w);
+            int orderId = AddOrder(tm_w.zfb, 2, tm_w);
             PayListModel pm = new PayListModel();
             pm.id = 2;
             DataSet paykeydata = PayListDLL.GetInterfaceInfo(pm);
             if (paykeydata.Tables["ds"].Rows[0]["pType"].ToString().Trim() == "ykpay")
             {
-                string urlstr = "../../Pay/721k/send.aspx?billNo=" + billNo + "&money=" + money + "&Order=" + orderSign + "&type=zfb";
-                Response.Redirect(urlstr);
+                Response.Redirect("../../Pay/721k/send.aspx?billNo=" + billNo + "&money=" + money + "&Order=" + orderSign + "&type=zfb");
             }
             else
             {
@@ -778,8 +777,8 @@ public partial class payment_template_4_center : System.Web.UI.Page
                 return;
             }
         }
-        int pause = 0;
-        if (!int.TryParse(dpdcardnum.SelectedValue.Trim(), out pause) || pause == 0)
+        int cardCount = 0;
+        if (!int.TryParse(dpdcardnum.SelectedValue.Trim(), out cardCount) || cardCount == 0)
         {
             Response.Write("<script>alert('请正确选择充值张数！')</script>");
             return;
@@ -848,23 +847,23 @@ public partial class payment_template_4_center : System.Web.UI.Page
         }
         if (cardnumbers.IndexOf(',') > 0)
         {
-            string[] ssb = cardnumbers.Split(',');
-            string[] passsa = cardpass.Split(',');
-            string[] moneysaa = cardmoney.Split(',');
+            string[] cardNos = cardnumbers.Split(',');
+            string[] cardPasses = cardpass.Split(',');
+            string[] cardMoneys = cardmoney.Split(',');
 
-            for (int i = 0; i < ssb.Length; i++)
+            for (int i = 0; i < cardNos.Length; i++)
             {
-                if (!String.IsNullOrEmpty(ssb[i]) && !String.IsNullOrEmpty(passsa[i]) && !String.IsNullOrEmpty(moneysaa[i]))
+                if (!String.IsNullOrEmpty(cardNos[i]) && !String.IsNullOrEmpty(cardPasses[i]) && !String.IsNullOrEmpty(cardMoneys[i]))
                 {
                     billNo = cardBillNos[i] = Order.GetCardBillno();
-                    AddOrder_card(Order.getPaylistType_card(paylisttypeint, tm), paylisttypeint, decimal.Parse(moneysaa[i].ToString()), PayListDLL.GetModel(paylisttypeint).pname, ssb[i].ToString(), passsa[i].ToString(), tm);
+                    AddOrder_card(Order.getPaylistType_card(paylisttypeint, tm), paylisttypeint, decimal.Parse(cardMoneys[i]), PayListDLL.GetModel(paylisttypeint).pname, cardNos[i], cardPasses[i], tm);
                 }
             }
         }
         else
         {
             billNo = Order.GetCardBillno();
-            AddOrder_card(Order.getPaylistType_card(paylisttypeint, tm), paylisttypeint, decimal.Parse(cardmoney.ToString()), PayListDLL.GetModel(paylisttypeint).pname, cardnumbers.ToString(), cardpass.ToString(), tm);
+            AddOrder_card(Order.getPaylistType_card(paylisttypeint, tm), paylisttypeint, decimal.Parse(cardmoney), PayListDLL.GetModel(paylisttypeint).pname, cardnumbers, cardpass, tm);
         }
 
         PayListModel pm5 = new PayListModel();
@@ -875,44 +874,44 @@ public partial class payment_template_4_center : System.Web.UI.Page
             case "ralvaTec":
                 if (cardnumbers.IndexOf(',') > 0)
                 {
-                    string[] ssb = cardnumbers.Split(',');
-                    string[] passsa = cardpass.Split(',');
-                    string[] moneysaa = cardmoney.Split(',');
-                    sendcardnumber = ssb.Length;
-                    for (int i = 0; i < ssb.Length; i++)
+                    string[] cardNos = cardnumbers.Split(',');
+                    string[] cardPasses = cardpass.Split(',');
+                    string[] cardMoneys = cardmoney.Split(',');
+                    sendcardnumber = cardNos.Length;
+                    for (int i = 0; i < cardNos.Length; i++)
                     {
-                        if (!String.IsNullOrEmpty(ssb[i]) && !String.IsNullOrEmpty(passsa[i]) && !String.IsNullOrEmpty(moneysaa[i]))
+                        if (!String.IsNullOrEmpty(cardNos[i]) && !String.IsNullOrEmpty(cardPasses[i]) && !String.IsNullOrEmpty(cardMoneys[i]))
                         {
                             billNo = cardBillNos.ContainsKey(i) ? cardBillNos[i] : billNo;
-                            SendRalvatecCard(decimal.Parse(moneysaa[i].ToString()), ssb[i], passsa[i]);
+                            SendRalvatecCard(decimal.Parse(cardMoneys[i]), cardNos[i], cardPasses[i]);
                         }
                     }
                 }
                 else
                 {
-                    SendRalvatecCard(decimal.Parse(cardmoney.ToString()), cardnumbers, cardpass);
+                    SendRalvatecCard(decimal.Parse(cardmoney), cardnumbers, cardpass);
                 }
                 break;
             case "cardla":
                 if (cardnumbers.IndexOf(',') > 0)
                 {
-                    string[] ssb = cardnumbers.Split(',');
-                    string[] passsa = cardpass.Split(',');
-                    string[] moneysaa = cardmoney.Split(',');
-                    sendcardnumber = ssb.Length;
-                    for (int i = 0; i < ssb.Length; i++)
+                    string[] cardNos = cardnumbers.Split(',');
+                    string[] cardPasses = cardpass.Split(',');
+                    string[] cardMoneys = cardmoney.Split(',');
+                    sendcardnumber = cardNos.Length;
+                    for (int i = 0; i < cardNos.Length; i++)
                     {
-                        if (!String.IsNullOrEmpty(ssb[i]) && !String.IsNullOrEmpty(passsa[i]) && !String.IsNullOrEmpty(moneysaa[i]))
+                        if (!String.IsNullOrEmpty(cardNos[i]) && !String.IsNullOrEmpty(cardPasses[i]) && !String.IsNullOrEmpty(cardMoneys[i]))
                         {
                             billNo = cardBillNos.ContainsKey(i) ? cardBillNos[i] : billNo;
-                            SendKlPay(decimal.Parse(moneysaa[i].ToString()), ssb[i], passsa[i], paylisttypei);
+                            SendKlPay(decimal.Parse(cardMoneys[i]), cardNos[i], cardPasses[i], paylisttypei);
                         }
                     }
                 }
                 else
                 {
                     sendcardnumber = 1;
-                    SendKlPay(decimal.Parse(cardmoney.ToString()), cardnumbers, cardpass, paylisttypei);
+                    SendKlPay(decimal.Parse(cardmoney), cardnumbers, cardpass, paylisttypei);
                 }
                 break;
             default:
@@ -926,7 +925,7 @@ public partial class payment_template_4_center : System.Web.UI.Page
     /// <summary>
     /// 单面值卡提交单条
     /// </summary>
-    private void SendKlPay(decimal smoney, string sCardNo, string sCardPss, int paylistid)
+    private void SendKlPay(decimal smoney, string sCardNo, string sCardPass, int paylistid)
     {
         PayModel payInfo = new PayModel();
         payInfo.payType = paylistid;
@@ -939,13 +938,13 @@ public partial class payment_template_4_center : System.Web.UI.Page
         cardType = Order.Get_CardLa_PayType(paykeydata.Tables["ds"].Rows[0]["network"].ToString().Trim());
         string faceno = SystemBLL.Pay.PayInfoBLL.GetCardFaceNo("cardla", smoney, cardType);
         cardNum = sCardNo;
-        cardPass = sCardPss;
+        cardPass = sCardPass;
         returnUrl = (Request.Url.Port == 80 ? "http://" + Request.Url.Host : Request.Url.Scheme + "://" + Request.Url.Authority) + "/Pay/cardla/Receive.aspx";
         remark = "samplemark";
         mark = "samplemark";
         string signstr = "customerid=" + customerID + "&ordernumber=" + billNo + "&cardno=" + cardType + "&cardnum=" + cardNum + "&cardpass=" + cardPass + "&ordermoney=" + billMoney + "&key=" + key;
         sign = Encrypt.MD5Encrypt(signstr).ToUpper();
-        klsends(smoney, sCardNo, sCardPss, faceno);
+        klsends(smoney, sCardNo, sCardPass, faceno);
         
     }
     /// <param name="smoney">游戏币面值</param>
@@ -980,28 +979,28 @@ public partial class payment_template_4_center : System.Web.UI.Page
             //失败返回错误信息及编号举例（龟博通卡说明：0001 为支付请求参数格式错误，0002 为签名验证错误，0003 为卡密验证失败，0004 为此卡已支付，0005 为此卡已被占用(禁止一卡多充提交)，0006 为提交充值面额错误(库存不足)）
             //正确返回OK$码，其他返回错误信息
 
-            SystemModel.Pay.PayStateInfoModel psim = new SystemModel.Pay.PayStateInfoModel();
+            SystemModel.Pay.PayStateInfoModel payState = new SystemModel.Pay.PayStateInfoModel();
             if (result.Split('$')[0] == "OK")
             {
-                psim.state = "1";
+                payState.state = "1";
             }
             else
             {
-                psim.state = result;
+                payState.state = result;
 
-                psim.errmsg = result;
+                payState.errmsg = result;
             }
-            psim.gameName = gamename;
-            psim.gameUserName = passports;
-            psim.price = smoney;
-            psim.cardNum = scardnumber;
-            psim.cardPass = scardpass;
-            Session["PayState"] = psim;
+            payState.gameName = gamename;
+            payState.gameUserName = passports;
+            payState.price = smoney;
+            payState.cardNum = scardnumber;
+            payState.cardPass = scardpass;
+            Session["PayState"] = payState;
 
             cardnumbersresult = cardnumbersresult + 1;
             OrderNoResult = OrderNoResult + billNo + "|";
-            suborderstate = suborderstate + psim.state + "|";
-            errmessage = errmessage + psim.errmsg + "|";
+            suborderstate = suborderstate + payState.state + "|";
+            errmessage = errmessage + payState.errmsg + "|";
             sendcardnumberstr = sendcardnumberstr + scardnumber + "|";
             Session["OrderNoResult"] = OrderNoResult;
             Session["suborderstate"] = suborderstate;
@@ -1022,97 +1021,97 @@ public partial class payment_template_4_center : System.Web.UI.Page
 
     private void SendRalvatecCard(decimal smoney, string scardnumber, string scardpass)
     {
-        string Pc = "";
+        string frpId = "";
         InterfaceModel im = new InterfaceModel();
         im.id = 2;
-        DataSet nidsdata1 = InterfaceBLL.GetList(im);
+        DataSet interfaceData = InterfaceBLL.GetList(im);
         PayModel payInfo = new PayModel();
         payInfo.payType = int.Parse(paylisttype.Value.Trim());
         switch (payInfo.payType)
         {
             case 2:
                 {
-                    Pc = "SOHU";
+                    frpId = "SOHU";
                     break;
                 }
             case 3:
                 {
-                    Pc = "JIUYOU";
+                    frpId = "JIUYOU";
                     break;
                 }
             case 4:
                 {
-                    Pc = "SZX";
+                    frpId = "SZX";
                     break;
                 }
             case 5:
                 {
-                    Pc = "WANMEI";
+                    frpId = "WANMEI";
                     break;
                 }
             case 9:
                 {
-                    Pc = "SNDACARD";
+                    frpId = "SNDACARD";
                     break;
                 }
             case 10:
                 {
-                    Pc = "JUNNET";
+                    frpId = "JUNNET";
                     break;
                 }
             case 11:
                 {
-                    Pc = "NETEASE";
+                    frpId = "NETEASE";
                     break;
                 }
             case 12:
                 {
-                    Pc = "QQCARD";
+                    frpId = "QQCARD";
                     break;
                 }
             case 13:
                 {
-                    Pc = "ZHENGTU";
+                    frpId = "ZHENGTU";
                     break;
                 }
             case 14:
                 {
-                    Pc = "UNICOM";
+                    frpId = "UNICOM";
                     break;
                 }
             case 18:
                 {
-                    Pc = "YPCARD";
+                    frpId = "YPCARD";
                     break;
                 }
             case 19:
                 {
-                    Pc = "LIANHUAOKCARD";
+                    frpId = "LIANHUAOKCARD";
                     break;
                 }
             case 20:
                 {
-                    Pc = "TELECOM";
+                    frpId = "TELECOM";
                     break;
                 }
             case 24:
                 {
-                    Pc = "ZONGYOU";
+                    frpId = "ZONGYOU";
                     break;
                 }
             case 25:
                 {
-                    Pc = "TIANXIA";
+                    frpId = "TIANXIA";
                     break;
                 }
             case 26:
                 {
-                    Pc = "TIANHONG";
+                    frpId = "TIANHONG";
                     break;
                 }
             default:
                 {
-                    Pc = "XXXX";
+                    frpId = "XXXX";
                     break;
                 }
         }
@@ -1146,12 +1145,12 @@ public partial class payment_template_4_center : System.Web.UI.Page
         //卡密
         Response.Write("<input type='hidden' name='pa9_cardPwd' value=\"" + HttpUtility.HtmlAttributeEncode(scardpass) + "\">");
         //支付通道编码
-        Response.Write("<input type='hidden' name='pd_FrpId' value=" + Pc + ">");
+        Response.Write("<input type='hidden' name='pd_FrpId' value=" + frpId + ">");
         //是否需要响应
         Response.Write("<input type='hidden' name='pr_NeedResponse' value='0'>");
         //值为”Y”或 “N”，目前第三方支付平台的支付流程已全面改版，所以该参数无论设置为” Y”或者 “N”都只返回前台连接。请商户将页面跳转到支付平台返回的 URL 上。
         //userId
-        Response.Write("<input type='hidden' name='pz_userId' value=" + nidsdata1.Tables["ds"].Rows[0]["customerID"].ToString().Trim() + ">");
+        Response.Write("<input type='hidden' name='pz_userId' value=" + interfaceData.Tables["ds"].Rows[0]["customerID"].ToString().Trim() + ">");
         //用户在支付平台的可注册时间
         Response.Write("<input type='hidden' name='pz1_userRegTime' value=" + System.DateTime.Now.ToString() + ">");
         Response.Write("</form>");

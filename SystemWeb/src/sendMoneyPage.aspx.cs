@@ -112,7 +112,7 @@ public partial class UserApp_sendMoneyPage : BasePage
         TemplateModel tempEntity = new TemplateModel();
         TemplateSQLModel sqlTemp = new TemplateSQLModel();
 
-        UserInfoModel lsModel = UserInfoBLL.GetModel(userID);
+        UserInfoModel userModel = UserInfoBLL.GetModel(userID);
 
         //补发日志
         stateEntity.userID = userID;
@@ -140,14 +140,14 @@ public partial class UserApp_sendMoneyPage : BasePage
             //商品赠送几率
             int rate=0;
             int.TryParse(giftScale.Text, out rate);
-            int flmpoint = money_sum*rate/100 + money_sum;
+            int totalPoint = money_sum*rate/100 + money_sum;
 
             StringBuilder strInfo = new StringBuilder();
-            strInfo.Append(lsModel.secretkey + "^");
+            strInfo.Append(userModel.secretkey + "^");
             strInfo.Append(gameInfoEntity.gamePath + "^");
             strInfo.Append(username.Text.Trim() + "^");
             strInfo.Append(money_sum + "^");
-            strInfo.Append(flmpoint + "^");
+            strInfo.Append(totalPoint + "^");
 
             if (tempEntity.IsPresentation == 1) //开启礼包
             {
@@ -168,9 +168,9 @@ public partial class UserApp_sendMoneyPage : BasePage
             }
             strInfo.Append(tempEntity.IsIncentivegift + "^");
             strInfo.Append("GM补发" + "^");
-            strInfo.Append(SystemComm.Utils.MD5(lsModel.secretkey + lsModel.userName, false) + "^");
+            strInfo.Append(SystemComm.Utils.MD5(userModel.secretkey + userModel.userName, false) + "^");
             strInfo.Append(gameInfoEntity.gameName);
-            if (SQLClientServer(gameInfoEntity.host, gameInfoEntity.port, strInfo.ToString()))
+            if (ClientServer(gameInfoEntity.host, gameInfoEntity.port, strInfo.ToString()))
             {
                 Msg("发送成功");
             }
@@ -190,9 +190,9 @@ public partial class UserApp_sendMoneyPage : BasePage
     /// <param name="port"></param>
     /// <param name="strInfo"></param>
     /// <returns></returns>
-    private bool SQLClientServer(string hostIp, int port, string strInfo)
+    private bool ClientServer(string hostIp, int port, string strInfo)
     {
-        bool flag = false;
+        bool success = false;
         try
         {
             TcpClient client = new TcpClient();
@@ -200,10 +200,10 @@ public partial class UserApp_sendMoneyPage : BasePage
             client.Connect(hostIp, port);
             NetworkStream stream = client.GetStream();
             stream.ReadTimeout = 15000;
-            Byte[] data1 = System.Text.Encoding.Default.GetBytes(strInfo);
+            Byte[] sendData = System.Text.Encoding.Default.GetBytes(strInfo);
             stateEntity.state = 0;
 
-            stream.Write(data1, 0, data1.Length);
+            stream.Write(sendData, 0, sendData.Length);
 
             Byte[] data = new Byte[1024];
             int bytes = 0;
@@ -212,12 +212,12 @@ public partial class UserApp_sendMoneyPage : BasePage
             String responseData = System.Text.Encoding.Default.GetString(data, 0, bytes);
             if (responseData == "1")
             {
-                flag = true;
+                success = true;
                 stateEntity.state = 1;
             }
             else
             {
-                flag = false;
+                success = false;
                 stateEntity.state = 0;
             }
 
@@ -228,9 +228,9 @@ public partial class UserApp_sendMoneyPage : BasePage
         }
         catch
         {
-            flag = false;
+            success = false;
         }
-        return flag;
+        return success;
     }
 
     /// <summary>

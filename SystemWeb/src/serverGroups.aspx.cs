@@ -62,7 +62,7 @@ public partial class UserApp_serverGroups : BasePage
             mytable.Columns.Add("payUrls");
 
             //获取分流地址
-            string cjUrls = SystemBLL.Sys.SysBLL.getSiteFenliuUrllist(11);
+            string fenliuUrls = SystemBLL.Sys.SysBLL.getSiteFenliuUrllist(11);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 DataRow dr=mytable.NewRow();
@@ -71,29 +71,29 @@ public partial class UserApp_serverGroups : BasePage
 
 
 
-                string exUrls="<br />";
-                if (!string.IsNullOrEmpty(cjUrls))
+                string payUrls="<br />";
+                if (!string.IsNullOrEmpty(fenliuUrls))
                 {
                     // 有 | 分隔符
-                    if (cjUrls.IndexOf('|') > 0)
+                    if (fenliuUrls.IndexOf('|') > 0)
                     {
-                        string[] urlList = cjUrls.Split('|');
+                        string[] urlList = fenliuUrls.Split('|');
                         for (int j = 0; j < urlList.Length; j++)
                         {
                             int k=j+1;
                             if (!string.IsNullOrEmpty(urlList[j]))
                             {
-                            exUrls += "分流地址" + k + ":【<a href=\"#\" id=\"fl" + j + ""+i+"" + "\" title=\"http://" + urlList[j] + "/payment/template_4/group.aspx?gid=" + SystemComm.Encry.Encrypt(ds.Tables[0].Rows[i]["id"].ToString(), "YOUR_KEY") + "\" class=\"djfz\">点击复制</a>】<br />";
+                            payUrls += "分流地址" + k + ":【<a href=\"#\" id=\"fl" + j + ""+i+"" + "\" title=\"http://" + urlList[j] + "/payment/template_4/group.aspx?gid=" + SystemComm.Encry.Encrypt(ds.Tables[0].Rows[i]["id"].ToString(), "YOUR_KEY") + "\" class=\"djfz\">点击复制</a>】<br />";
                             }
                         }
                     }
                     else
                     {
-                        exUrls += "分流地址:【<a href=\"#\" id=\"fls" + i + "" + "\" title=\"http://" + cjUrls + "/payment/template_4/group.aspx?gid=" + SystemComm.Encry.Encrypt(ds.Tables[0].Rows[i]["id"].ToString(), "YOUR_KEY") + "\" class=\"djfz\" >点击复制</a>】<br />";
+                        payUrls += "分流地址:【<a href=\"#\" id=\"fls" + i + "" + "\" title=\"http://" + fenliuUrls + "/payment/template_4/group.aspx?gid=" + SystemComm.Encry.Encrypt(ds.Tables[0].Rows[i]["id"].ToString(), "YOUR_KEY") + "\" class=\"djfz\" >点击复制</a>】<br />";
                     }
                 
                 }
-                dr["payUrls"] = exUrls;
+                dr["payUrls"] = payUrls;
                 mytable.Rows.Add(dr);
             }
             MGrid.DataSource = mytable;

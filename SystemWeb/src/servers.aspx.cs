@@ -22,13 +22,13 @@ public partial class UserApp_servers : BasePage
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 sb.Append(userinfo.secretkey);
                 sb.Append("^" + gameinfo.gamePath + "^delete");
-                sb.Append("^" + SystemComm.Utils.MD5(userinfo.secretkey + UserNAME, false).ToString());
+                sb.Append("^" + SystemComm.Utils.MD5(userinfo.secretkey + UserNAME, false));
 
                 if (row > 0)
                 {
                     //执行SDK命令
                     System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient();
-                    bool flag = false;
+                    bool sent = false;
                     try
                     {
                         // Connect
@@ -40,11 +40,11 @@ public partial class UserApp_servers : BasePage
                         byte[] cmd = System.Text.Encoding.Default.GetBytes(sb.ToString());
                         netStream.Write(cmd, 0, cmd.Length);
                         // read buffer
-                        if ((byte)'1' == netStream.ReadByte()) flag = true;
+                        if ((byte)'1' == netStream.ReadByte()) sent = true;
                     }
                     catch
                     {
-                        flag = false;
+                        sent = false;
                     }
 
                     Msg("删除成功");
@@ -64,10 +64,10 @@ public partial class UserApp_servers : BasePage
         }
         if (!IsPostBack)
         {
-            SystemModel.Game.GroupsModel modelGames = new SystemModel.Game.GroupsModel();
-            modelGames.id = 0;
-            modelGames.userID = userID;
-            System.Data.DataSet ds = SystemBLL.Game.GroupsBLL.GetList(modelGames);
+            SystemModel.Game.GroupsModel groupModel = new SystemModel.Game.GroupsModel();
+            groupModel.id = 0;
+            groupModel.userID = userID;
+            System.Data.DataSet ds = SystemBLL.Game.GroupsBLL.GetList(groupModel);
             dpdGameGroup.DataSource = ds.Tables[0].DefaultView;
             dpdGameGroup.DataTextField = "groupName";
             dpdGameGroup.DataValueField = "id";
@@ -124,18 +124,18 @@ public partial class UserApp_servers : BasePage
     }
     public string getTempName(object gameType, object tempID)
     {
-        string str = "";
+        string tempName = "";
         if (gameType.ToString() == "3")
         {
             SystemModel.Template.TemplateSQLModel m = SystemBLL.Template.TemplateSQLBLL.GetModel(Convert.ToInt32(tempID));
-            str = m.templatename;
+            tempName = m.templatename;
         }
         else
         {
             SystemModel.Template.TemplateModel m = SystemBLL.Template.TemplateBLL.Temp_GetModel(Convert.ToInt32(tempID));
-            str = m.TemplateName;
+            tempName = m.TemplateName;
         }
-        return str;
+        return tempName;
     }
     protected void deleteServers_Click(object sender, EventArgs e)
     {
@@ -144,14 +144,14 @@ public partial class UserApp_servers : BasePage
             Msg("参数错误");
             goBack();
         }
-        string[] dlist = Request["serverid"].Split(',');
-        foreach (string item in dlist)
+        string[] serverIds = Request["serverid"].Split(',');
+        foreach (string item in serverIds)
         {
-            int tempid = 0;
-            if (int.TryParse(item, out tempid))
+            int gameId = 0;
+            if (int.TryParse(item, out gameId))
             {
                 SystemModel.Game.GameInfoModel gameinfo = new SystemModel.Game.GameInfoModel();
-                gameinfo.id = tempid;
+                gameinfo.id = gameId;
                 gameinfo.userID = userID;
                 SystemBLL.Game.GameInfoDLL.DeleteData(gameinfo);
             }
@@ -161,17 +161,17 @@ public partial class UserApp_servers : BasePage
     }
     protected void saveIndex_Click(object sender, EventArgs e)
     {
-        foreach (string k in Request.Form.Keys)
+        foreach (string key in Request.Form.Keys)
         {
-            if (k.IndexOf("sort_") > -1)
+            if (key.IndexOf("sort_") > -1)
             {
-                string[] kb = k.Split('_');
-                string gameid = kb[1];
+                string[] parts = key.Split('_');
+                string gameid = parts[1];
 
                 SystemModel.Game.GameInfoModel gameinfo = new SystemModel.Game.GameInfoModel();
                 gameinfo.userID = userID;
                 gameinfo.id = Convert.ToInt32(gameid);
-                gameinfo.sort = Convert.ToInt32(Request[k]);//sort值
+                gameinfo.sort = Convert.ToInt32(Request[key]);//sort值
                 SystemBLL.Game.GameInfoDLL.UpdateSort(gameinfo);
             }
         }

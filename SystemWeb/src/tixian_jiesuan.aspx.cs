@@ -23,18 +23,18 @@ public partial class admin_admin_tixian_jiesuan : BasePage
         string userid = "";
         int id = 0;
         int.TryParse(tid, out id);
-        DataSet txda = SystemBLL.Sys.ReckoningBLL.GetSingleNoPayInfo(id);
-        if (txda.Tables[0].Rows.Count > 0)
+        DataSet ds = SystemBLL.Sys.ReckoningBLL.GetSingleNoPayInfo(id);
+        if (ds.Tables[0].Rows.Count > 0)
         {
-            gmaccount = txda.Tables[0].Rows[0]["userName"].ToString();
-            bankUser = txda.Tables[0].Rows[0]["bankUser"].ToString();
-            bankType = txda.Tables[0].Rows[0]["bankType"].ToString();
-            bankCard = txda.Tables[0].Rows[0]["bankCard"].ToString();
-            decimal cxed = decimal.Parse(txda.Tables[0].Rows[0]["pay"].ToString()) + decimal.Parse(txda.Tables[0].Rows[0]["actmoney"].ToString());
-            pay = cxed.ToString();
-            money = txda.Tables[0].Rows[0]["money"].ToString();
-            actmoney = txda.Tables[0].Rows[0]["actmoney"].ToString();
-            userid = txda.Tables[0].Rows[0]["userid"].ToString();
+            gmaccount = ds.Tables[0].Rows[0]["userName"].ToString();
+            bankUser = ds.Tables[0].Rows[0]["bankUser"].ToString();
+            bankType = ds.Tables[0].Rows[0]["bankType"].ToString();
+            bankCard = ds.Tables[0].Rows[0]["bankCard"].ToString();
+            decimal totalPay = decimal.Parse(ds.Tables[0].Rows[0]["pay"].ToString()) + decimal.Parse(ds.Tables[0].Rows[0]["actmoney"].ToString());
+            pay = totalPay.ToString();
+            money = ds.Tables[0].Rows[0]["money"].ToString();
+            actmoney = ds.Tables[0].Rows[0]["actmoney"].ToString();
+            userid = ds.Tables[0].Rows[0]["userid"].ToString();
             HiddenField1.Value = id.ToString();
             HiddenField2.Value = userid;
             HiddenField3.Value = money;
@@ -56,9 +56,9 @@ public partial class admin_admin_tixian_jiesuan : BasePage
         // a withdrawal already paid (ischeck 1) is not paid again
         if (tid != 0 && userid != 0 && SystemBLL.Sys.ReckoningBLL.GetSingleNoPayInfo(tid).Tables[0].Select("ischeck=0").Length > 0)
         {
-           bool cxed = SystemBLL.Tixian.tixianBLL.UpdateTxCheckedData(tid);//状态更新
-            bool addue = cxed && SystemBLL.User.UserInfoBLL.UpdatePayMoneyFromTxian(userid, money);
-            Response.Write(addue ? "<script>alert('支付成功！');location.href='admin_tixian.aspx';</script>" : "<script>alert('支付操作失败！');location.href='admin_tixian.aspx';</script>");
+           bool marked = SystemBLL.Tixian.tixianBLL.UpdateTxCheckedData(tid);//状态更新
+            bool paid = marked && SystemBLL.User.UserInfoBLL.UpdatePayMoneyFromTxian(userid, money);
+            Response.Write(paid ? "<script>alert('支付成功！');location.href='admin_tixian.aspx';</script>" : "<script>alert('支付操作失败！');location.href='admin_tixian.aspx';</script>");
             Response.End();
         }
         else

@@ -84,10 +84,10 @@ public partial class UserApp_welcome : BasePage
             dsData.Tables[0].Rows.Add(dsData.Tables[0].NewRow());
             MGrid.DataSource = dsData.Tables[0];
             MGrid.DataBind();
-            int ssd = MGrid.Rows[0].Cells.Count;
+            int colNum = MGrid.Rows[0].Cells.Count;
             MGrid.Rows[0].Cells.Clear();
             MGrid.Rows[0].Cells.Add(new TableCell());
-            MGrid.Rows[0].Cells[0].ColumnSpan = ssd;
+            MGrid.Rows[0].Cells[0].ColumnSpan = colNum;
             MGrid.Rows[0].Cells[0].Text = "当前没有符合条件的数据！";
             MGrid.RowStyle.HorizontalAlign = HorizontalAlign.Center;
         }
@@ -107,47 +107,47 @@ public partial class UserApp_welcome : BasePage
 
         if (dsData.Tables["ds"].Rows[0]["orderNo"] != DBNull.Value)
         {
-            string gofilename = Server.MapPath("output_20_" + userID + ".xls");
+            string fileName = Server.MapPath("output_20_" + userID + ".xls");
             Aspose.Cells.Workbook excel = new Aspose.Cells.Workbook();
-            Aspose.Cells.Worksheet sheetnew = excel.Worksheets[0];
+            Aspose.Cells.Worksheet sheet = excel.Worksheets[0];
 
             Aspose.Cells.Style style = new Aspose.Cells.Style();
             int i = 0;
             style.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Center;
             style.Font.IsBold = true;
-            sheetnew.Cells.SetRowHeight(0, 30);
+            sheet.Cells.SetRowHeight(0, 30);
 
             for (int k = 0; k <= 8; k++)//创建表头
             {
-                sheetnew.Cells.SetColumnWidthPixel(k, 150);
-                sheetnew.Cells[0, k].SetStyle(style);
+                sheet.Cells.SetColumnWidthPixel(k, 150);
+                sheet.Cells[0, k].SetStyle(style);
             }
-            sheetnew.Cells[0, 0].PutValue("订单号码");
-            sheetnew.Cells[0, 1].PutValue("充值账号");
-            sheetnew.Cells[0, 2].PutValue("所属分区");
-            sheetnew.Cells[0, 3].PutValue("充值方式");
-            sheetnew.Cells[0, 4].PutValue("支付号码");
-            sheetnew.Cells[0, 5].PutValue("充值金额");
-            sheetnew.Cells[0, 6].PutValue("实得金额");
-            sheetnew.Cells[0, 7].PutValue("充值时间");
-            sheetnew.Cells[0, 8].PutValue("订单状态");
+            sheet.Cells[0, 0].PutValue("订单号码");
+            sheet.Cells[0, 1].PutValue("充值账号");
+            sheet.Cells[0, 2].PutValue("所属分区");
+            sheet.Cells[0, 3].PutValue("充值方式");
+            sheet.Cells[0, 4].PutValue("支付号码");
+            sheet.Cells[0, 5].PutValue("充值金额");
+            sheet.Cells[0, 6].PutValue("实得金额");
+            sheet.Cells[0, 7].PutValue("充值时间");
+            sheet.Cells[0, 8].PutValue("订单状态");
 
             foreach (DataRow dr in dsData.Tables["ds"].Rows)
             {
                 i++;
-                sheetnew.Cells[i, 0].PutValue(dr["orderNo"]);
-                sheetnew.Cells[i, 1].PutValue(dr["gameUser"]);
-                sheetnew.Cells[i, 2].PutValue(dr["gameName"]);
-                sheetnew.Cells[i, 3].PutValue(dr["type"]);
-                sheetnew.Cells[i, 4].PutValue(dr["sendCode"]);
-                sheetnew.Cells[i, 5].PutValue(dr["price"]);
-                sheetnew.Cells[i, 6].PutValue(dr["userPrice"]);
-                sheetnew.Cells[i, 7].PutValue(dr["createDate"]);
-                sheetnew.Cells[i, 8].PutValue(getStatus(dr["status"].ToString()));
+                sheet.Cells[i, 0].PutValue(dr["orderNo"]);
+                sheet.Cells[i, 1].PutValue(dr["gameUser"]);
+                sheet.Cells[i, 2].PutValue(dr["gameName"]);
+                sheet.Cells[i, 3].PutValue(dr["type"]);
+                sheet.Cells[i, 4].PutValue(dr["sendCode"]);
+                sheet.Cells[i, 5].PutValue(dr["price"]);
+                sheet.Cells[i, 6].PutValue(dr["userPrice"]);
+                sheet.Cells[i, 7].PutValue(dr["createDate"]);
+                sheet.Cells[i, 8].PutValue(getStatus(dr["status"].ToString()));
                 
             }
-            excel.Save(gofilename);
-            SystemBLL.Order.pub.DownloadFile(gofilename, "订单详细.xls", true);
+            excel.Save(fileName);
+            SystemBLL.Order.pub.DownloadFile(fileName, "订单详细.xls", true);
         }
         else
         {

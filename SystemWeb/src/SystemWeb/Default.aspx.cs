@@ -47,22 +47,22 @@ namespace SystemWeb
 
                 ddlHours.SelectedValue = dt.Hour.ToString();
                 ddlMinutes.SelectedValue = dt.Minute.ToString();
-                string strgid = Request["sign"];
+                string encryptedGid = Request["sign"];
 
 
-                if (!string.IsNullOrEmpty(strgid))
+                if (!string.IsNullOrEmpty(encryptedGid))
                 {
                     try
                     {
-                        string des = Encry.Decrypt(strgid.Replace(' ', '+'), keycode);
-                        if (!int.TryParse(des, out gid) || gid == 0)
+                        string gidText = Encry.Decrypt(encryptedGid.Replace(' ', '+'), keycode);
+                        if (!int.TryParse(gidText, out gid) || gid == 0)
                         {
-                            Response.Write("<script>alert('请通过充值所在区域留言！" + des + "');history.go(-1);</script>");
+                            Response.Write("<script>alert('请通过充值所在区域留言！" + gidText + "');history.go(-1);</script>");
                             Response.End();
                         }
                         else
                         {
-                            gid = int.Parse(des);
+                            gid = int.Parse(gidText);
 
                             GameInfoModel gimodel = new GameInfoModel();
                             gimodel.id = gid;
@@ -122,23 +122,23 @@ namespace SystemWeb
                 Response.End();
             }
 
-            string Type = ddlType.SelectedValue;
+            string complaintType = ddlType.SelectedValue;
 
-            string Time = tbtime.Text.Trim();
+            string messageTime = tbtime.Text.Trim();
 
             DateTime dt = DateTime.Now;
 
-            if (Time == "" || !System.Text.RegularExpressions.Regex.IsMatch(Time, @"^((((1[6-9]|[2-9]\d)\d{2})-(0?[13578]|1[02])-(0?[1-9]|[12]\d|3[01]))|(((1[6-9]|[2-9]\d)\d{2})-(0?[13456789]|1[012])-(0?[1-9]|[12]\d|30))|(((1[6-9]|[2-9]\d)\d{2})-0?2-(0?[1-9]|1\d|2[0-8]))|(((1[6-9]|[2-9]\d)(0[48]|[2468][048]|[13579][26])|((16|[2468][048]|[3579][26])00))-0?2-29))$"))
+            if (messageTime == "" || !System.Text.RegularExpressions.Regex.IsMatch(messageTime, @"^((((1[6-9]|[2-9]\d)\d{2})-(0?[13578]|1[02])-(0?[1-9]|[12]\d|3[01]))|(((1[6-9]|[2-9]\d)\d{2})-(0?[13456789]|1[012])-(0?[1-9]|[12]\d|30))|(((1[6-9]|[2-9]\d)\d{2})-0?2-(0?[1-9]|1\d|2[0-8]))|(((1[6-9]|[2-9]\d)(0[48]|[2468][048]|[13579][26])|((16|[2468][048]|[3579][26])00))-0?2-29))$"))
             {
-                Time = dt.ToString("yyyy-MM-dd");
+                messageTime = dt.ToString("yyyy-MM-dd");
             }
 
 
-            Time = Time + " " + ddlHours.SelectedValue + ":" + ddlMinutes.SelectedValue + ":" + dt.Second;
+            messageTime = messageTime + " " + ddlHours.SelectedValue + ":" + ddlMinutes.SelectedValue + ":" + dt.Second;
 
-            string Description = tbDescription.Text.Trim();
+            string description = tbDescription.Text.Trim();
 
-            if (string.IsNullOrEmpty(Description))
+            if (string.IsNullOrEmpty(description))
             {
                 Response.Write("<script>alert('详细描述必须填写！');history.go(-1);</script>");
                 Response.End();
@@ -155,9 +155,9 @@ namespace SystemWeb
             mmodel.gamename = game["gameName"].ToString();
             mmodel.gamepassport = gamepassport;
             mmodel.QQ = qq;
-            mmodel.complaintstype = Type;
-            mmodel.detaileddescription = Description;
-            mmodel.messagetime = Time;
+            mmodel.complaintstype = complaintType;
+            mmodel.detaileddescription = description;
+            mmodel.messagetime = messageTime;
             mmodel.userip = pub.GetIp();
             mmodel.state = 0;
             mmodel.userid = int.Parse(game["userID"].ToString());

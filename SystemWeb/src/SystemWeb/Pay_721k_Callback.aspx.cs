@@ -134,8 +134,8 @@ namespace SystemWeb
                             if (OrderBLL.CheckStatus(sp_billno))
                             {
                                 int result = OrderState.OrderUpdateState(sp_billno);//修改订单状态
-                                SensYb sensYOb = new SensYb();
-                                sensYOb.SendYb(sp_billno, CBType.Gw);
+                                SensYb sensYb = new SensYb();
+                                sensYb.SendYb(sp_billno, CBType.Gw);
                             }
                         }
                         Response.Write("OK");

@@ -96,7 +96,7 @@ namespace SystemWeb
         //设置比例
         private void SetBili()
         {
-            string strbili = "";
+            string refusedNames = "";
 
             for (int i = 0; i < MGrid.Rows.Count; i++)
             {
@@ -113,7 +113,7 @@ namespace SystemWeb
                         if (float.Parse(MGrid.Rows[i].Cells[2].Text.Trim()) < float.Parse(((TextBox)MGrid.Rows[i].Cells[3].FindControl("txtBili")).Text.Trim()))
                         {
                             bili = "";
-                            strbili =  strbili+ " " + MGrid.Rows[i].Cells[1].Text.Trim();
+                            refusedNames =  refusedNames+ " " + MGrid.Rows[i].Cells[1].Text.Trim();
                             continue; // refused: the stored ratio stays
                         }
                     }
@@ -125,35 +125,35 @@ namespace SystemWeb
                 }
 
                 string pID = MGrid.Rows[i].Cells[0].Text.Trim();
-                UserPriceModel Model = new UserPriceModel();
-                Model.userID = int.Parse(ViewState["userID"].ToString());
-                Model.pID = int.Parse(pID);
+                UserPriceModel priceModel = new UserPriceModel();
+                priceModel.userID = int.Parse(ViewState["userID"].ToString());
+                priceModel.pID = int.Parse(pID);
                 int result;
                 if (bili != "")
                 {
-                    Model.percentage = float.Parse(bili);
-                    if (UserPriceBLL.Exists(Model))
+                    priceModel.percentage = float.Parse(bili);
+                    if (UserPriceBLL.Exists(priceModel))
                     {
-                        result = UserPriceBLL.UpdateData(Model);
+                        result = UserPriceBLL.UpdateData(priceModel);
                     }
                     else
                     {
-                        result = UserPriceBLL.InsertData(Model);
+                        result = UserPriceBLL.InsertData(priceModel);
                     }
                 }
                 else
                 {
-                    result = UserPriceBLL.DeleteData(Model);
+                    result = UserPriceBLL.DeleteData(priceModel);
                 }
             }
 
-            if(strbili == "")
+            if(refusedNames == "")
             {
                 Response.Write("<script>alert('设置成功！');location.href = 'UserSetPrice.aspx?id=" + ViewState["userID"].ToString() + "';</script>");
             }
             else
             {
-                Response.Write("<script>alert('设置成功！其中："+strbili+" 设置价格比成本价格高，设置失败。');location.href = 'UserSetPrice.aspx?id=" + ViewState["userID"].ToString() + "';</script>");
+                Response.Write("<script>alert('设置成功！其中："+refusedNames+" 设置价格比成本价格高，设置失败。');location.href = 'UserSetPrice.aspx?id=" + ViewState["userID"].ToString() + "';</script>");
             
             }
         }

@@ -72,9 +72,9 @@ namespace SystemWeb
         {
             AdminInfoModel model = new AdminInfoModel();
             model.id = int.Parse(ViewState["id"].ToString());
-            DataSet mReader = AdminInfoBLL.GetList(model);
-            txtUser.Text = mReader.Tables["ds"].Rows[0]["userName"].ToString();
-            txtRemark.Text = mReader.Tables["ds"].Rows[0]["remark"].ToString();
+            DataSet ds = AdminInfoBLL.GetList(model);
+            txtUser.Text = ds.Tables["ds"].Rows[0]["userName"].ToString();
+            txtRemark.Text = ds.Tables["ds"].Rows[0]["remark"].ToString();
         }
 
         protected void btn_Submit_Click(object sender, EventArgs e)

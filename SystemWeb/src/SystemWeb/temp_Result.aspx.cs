@@ -98,21 +98,21 @@ namespace SystemWeb
                 //获取所有状态字
                 if (orderNoAry.IndexOf('|') > 0)
                 {
-                    string[] sAry = orderNoAry.Split('|');
-                    string[] sAry2 = orderNoAry2.Split('|');
-                    string[] sAry3 = orderNoAry3.Split('|');
+                    string[] orderNos = orderNoAry.Split('|');
+                    string[] subStates = orderNoAry2.Split('|');
+                    string[] errMessages = orderNoAry3.Split('|');
 
-                    for (int i = 0; i < sAry.Length; i++)
+                    for (int i = 0; i < orderNos.Length; i++)
                     {
-                        if (sAry2[i] == "1")
+                        if (subStates[i] == "1")
                         {
-                            int ordercheckstat = OrderBLL.GetOrderStatus(sAry[i]);
-                            if (ordercheckstat == 1)
+                            int orderStatus = OrderBLL.GetOrderStatus(orderNos[i]);
+                            if (orderStatus == 1)
                             {
                                 sysMsg += "成功！|";
 
                             }
-                            else if (ordercheckstat == 2)
+                            else if (orderStatus == 2)
                             {
                                 sysMsg += "<img alt='充值中' src='imagescz/loding.gif' /> 处理中|";
 
@@ -125,7 +125,7 @@ namespace SystemWeb
                         else
                         {
                             //直接记录错误正确
-                            sysMsg += sAry3[i] + "|";
+                            sysMsg += errMessages[i] + "|";
                         }
                     }
                     sysMsg = sysMsg.Substring(0, sysMsg.Length - 1);
@@ -135,15 +135,15 @@ namespace SystemWeb
                     //通知页面
                     if (orderNoAry2 == "1")
                     {
-                        int ordercheckstat = OrderBLL.GetOrderStatus(orderNoAry);
+                        int orderStatus = OrderBLL.GetOrderStatus(orderNoAry);
 
                         
-                        if (ordercheckstat == 1)
+                        if (orderStatus == 1)
                         {
                             sysMsg = "成功！";
                           
                         }
-                        else if (ordercheckstat == 2)
+                        else if (orderStatus == 2)
                         {
                             sysMsg = "<img alt='充值中' src='imagescz/loding.gif' /> 处理中";
                           
@@ -155,7 +155,7 @@ namespace SystemWeb
                     }
                     else
                     {
-                        sysMsg = orderNoAry3.ToString();
+                        sysMsg = orderNoAry3;
                   
                     }
                 }
@@ -169,7 +169,7 @@ namespace SystemWeb
         }
 
         //订单状态字段（0未知订单状态 1成功 2正在充值 3失败【取消】）
-        private int OderState(string billNo)
+        private int UpdateOrderState(string billNo)
         {
             try
             {

@@ -22,8 +22,8 @@ namespace SystemWeb.UserApp
  
             if (SystemBLL.Order.OrderBLL.CheckClientStatus(strOrder))
             {
-                SensYb ybs = new SensYb();
-                if (ybs.SendYb(strOrder, 0))
+                SensYb sensYb = new SensYb();
+                if (sensYb.SendYb(strOrder, CBType.Pt))
                 {
                     Response.Write("<script>alert('补发成功！');localhost='" + HttpUtility.JavaScriptStringEncode(Request["url"]) + "';</script>");
                 }

@@ -49,15 +49,15 @@ namespace SystemWeb.admin
 
         private void OrderState(string billNo)
         {
-            int cardState = SystemBLL.Order.OrderBLL.GetOrderStatus(billNo);
-            int mobileState = SystemBLL.Order.OrderBLL.GetOrderState(billNo);
+            int orderStatus = SystemBLL.Order.OrderBLL.GetOrderStatus(billNo);
+            int orderState = SystemBLL.Order.OrderBLL.GetOrderState(billNo);
             int agentState = SystemBLL.Order.OrderBLL.GetOrderAgentState(billNo);
 
-            if (cardState == 0)
+            if (orderStatus == 0)
             {
                 ShowMessage(Request.UrlReferrer.ToString(), "操作失败", 2500);
             }
-            if (status == 2 && cardState != 3)
+            if (status == 2 && orderStatus != 3)
             {
                 ShowMessage(Request.UrlReferrer.ToString(), "操作失败", 2500);
             }
@@ -69,13 +69,13 @@ namespace SystemWeb.admin
 
             if (status == 1)
             {
-                if (mobileState != 0)
+                if (orderState != 0)
                 {
                     ShowMessage(Request.UrlReferrer.ToString(), "操作失败", 2500);
                 }
             }
 
-            if (cardState == 0 || mobileState == 1 || agentState == 1)
+            if (orderStatus == 0 || orderState == 1 || agentState == 1)
             {
                 ShowMessage(Request.UrlReferrer.ToString(), "操作失败", 2500);
             }
@@ -83,8 +83,8 @@ namespace SystemWeb.admin
             SystemModel.Order.OrderModel updateOrderModel = new SystemModel.Order.OrderModel();
             updateOrderModel.status = status;
             updateOrderModel.orderNo = billNo;
-            int rt = SystemBLL.Order.OrderBLL.UpdateOrderState(updateOrderModel);
-            if (rt > 0)
+            int result = SystemBLL.Order.OrderBLL.UpdateOrderState(updateOrderModel);
+            if (result > 0)
             {
                 ShowMessage(Request.UrlReferrer.ToString(), "操作成功", 2500);
             }

@@ -116,7 +116,7 @@ namespace SystemWeb.Pay.payment.template_1
             string pids = Request["channelid"];
             int  pid = 0;
             int.TryParse(pids, out pid);
-            string tmpids="";
+            string templateIdText="";
  
 
             SystemModel.Template.TemplateModel model = null;
@@ -129,13 +129,13 @@ namespace SystemWeb.Pay.payment.template_1
             if (gamesDS.Tables[0].Rows.Count > 0)
             {
                 gamename = gamesDS.Tables[0].Rows[0]["gameName"].ToString();
-                tmpids =gamesDS.Tables[0].Rows[0]["TempletID"].ToString();
+                templateIdText =gamesDS.Tables[0].Rows[0]["TempletID"].ToString();
 
-                int tid = 0;
+                int templateId = 0;
 
-                if (int.TryParse(tmpids, out tid) && tid != 0)
+                if (int.TryParse(templateIdText, out templateId) && templateId != 0)
                 {
-                    model = SystemBLL.Template.TemplateBLL.Temp_GetModel(tid);
+                    model = SystemBLL.Template.TemplateBLL.Temp_GetModel(templateId);
 
                 }
                 else
@@ -190,14 +190,14 @@ namespace SystemWeb.Pay.payment.template_1
                             if ((!string.IsNullOrEmpty(splitSCardNo[i])) && (!string.IsNullOrEmpty(splitSCardPss[i])) && (!string.IsNullOrEmpty(splitTxtMoney[i])))
                             {
                                 billNo = cardBillNos[i];
-                                SendRalvatecCard(decimal.Parse(splitTxtMoney[i].ToString()), splitSCardNo[i], splitSCardPss[i], paycode);
+                                SendRalvatecCard(decimal.Parse(splitTxtMoney[i]), splitSCardNo[i], splitSCardPss[i], paycode);
                             }
                         }
 
                         return;
                     }
                     else {
-                        SendRalvatecCard(decimal.Parse(txtMoney.ToString()), sCardNo, sCardPss, paycode);
+                        SendRalvatecCard(decimal.Parse(txtMoney), sCardNo, sCardPss, paycode);
                     }
                     return;
 
@@ -215,13 +215,13 @@ namespace SystemWeb.Pay.payment.template_1
                             if ((!string.IsNullOrEmpty(splitSCardNo[i])) && (!string.IsNullOrEmpty(splitSCardPss[i])) && (!string.IsNullOrEmpty(splitTxtMoney[i])))
                             {
                                 billNo = cardBillNos[i];
-                                SendKlPay(decimal.Parse(splitTxtMoney[i].ToString()), splitSCardNo[i], splitSCardPss[i], paycode);
+                                SendKlPay(decimal.Parse(splitTxtMoney[i]), splitSCardNo[i], splitSCardPss[i], paycode);
                             }
                         }
                         return;
                     }
                     sendcardnumber = 1;
-                    SendKlPay(decimal.Parse(txtMoney.ToString()), sCardNo, sCardPss, paycode);
+                    SendKlPay(decimal.Parse(txtMoney), sCardNo, sCardPss, paycode);
                     return;
 
                 case "15173"://神机王
@@ -238,13 +238,13 @@ namespace SystemWeb.Pay.payment.template_1
                             if ((!string.IsNullOrEmpty(splitSCardNo[i])) && (!string.IsNullOrEmpty(splitSCardPss[i])) && (!string.IsNullOrEmpty(splitTxtMoney[i])))
                             {
                                 billNo = cardBillNos[i];
-                                Sendsywyqs(decimal.Parse(splitTxtMoney[i].ToString()), splitSCardNo[i], splitSCardPss[i], paycode);
+                                Sendsywyqs(decimal.Parse(splitTxtMoney[i]), splitSCardNo[i], splitSCardPss[i], paycode);
                             }
                         }
                         return;
                     }
                     sendcardnumber = 1;
-                    Sendsywyqs(decimal.Parse(txtMoney.ToString()), sCardNo, sCardPss, paycode);
+                    Sendsywyqs(decimal.Parse(txtMoney), sCardNo, sCardPss, paycode);
                     return;
  
                 default:
@@ -261,7 +261,7 @@ namespace SystemWeb.Pay.payment.template_1
         /// 添加订单--充值卡类型
         /// </summary>
         /// <returns></returns>
-        private int AddOrder_card(string zfpay, int paylisttype, decimal selmoney, string labPayType, string txtCardNo, string txtCardPass,SystemModel.Template.TemplateModel templatemodel)
+        private int AddOrder_card(string zfpay, int paylisttype, decimal selmoney, string payTypeName, string cardNo, string cardPassword,SystemModel.Template.TemplateModel templatemodel)
         {
             try
             {
@@ -274,8 +274,8 @@ namespace SystemWeb.Pay.payment.template_1
 
 
 
-                int Rechargeproportion = templatemodel.RechargeProportion;//充值比例//比如1人民币等于多少点卡//这是公式计算出来的结果//
-                decimal comandmoney = 0;
+                int rechargeProportion = templatemodel.RechargeProportion;//充值比例//比如1人民币等于多少点卡//这是公式计算出来的结果//
+                decimal givemoney = 0;
 
                 #region 计算附加金额
 
@@ -288,32 +288,32 @@ namespace SystemWeb.Pay.payment.template_1
                     if (templatemodel.PresentationType == 1)//百分比    例如充了100但是百分之5则多送5元宝
                     {
 
-                        comandmoney = decimal.Parse(Rechargeproportion.ToString()) * (decimal.Parse(zfpay) / 100);
+                        givemoney = decimal.Parse(rechargeProportion.ToString()) * (decimal.Parse(zfpay) / 100);
                     }
                     else if (templatemodel.PresentationType == 0)//固定金额   充值满100送50固定金额
                     {
 
-                        comandmoney =Order.getgudingmoney(zfpay, Rechargeproportion, money);
+                        givemoney =Order.getgudingmoney(zfpay, rechargeProportion, money);
                     }
                     else
                     {
-                        comandmoney = 0;
+                        givemoney = 0;
                     }
                 }
                 catch
                 {
 
 
-                    comandmoney = 0;
+                    givemoney = 0;
                 }
                 #endregion
-                decimal allmoney = (decimal.Parse(Rechargeproportion.ToString()) * money);
+                decimal allmoney = (decimal.Parse(rechargeProportion.ToString()) * money);
 
 
 
-                if (comandmoney != 0)
+                if (givemoney != 0)
                 {
-                    allmoney = comandmoney + allmoney;
+                    allmoney = givemoney + allmoney;
                 }
                 paymodel.gameUserName = passports;
                 SystemModel.Game.GameInfoModel gameInfo = new SystemModel.Game.GameInfoModel();
@@ -345,51 +345,51 @@ namespace SystemWeb.Pay.payment.template_1
 
                 decimal usermoney =0M ;//超手续费
 
-                decimal money3 =0M ;//成本
-                decimal money4 =0M ;//成本
+                decimal cost =0M ;//成本
+                decimal sysPrice =0M ;//成本
 
                 SystemModel.Game.PayListModel paylistmodels = new SystemModel.Game.PayListModel();
                 paylistmodels.id = paymodel.payType;
-                money3 = decimal.Parse(SystemBLL.Game.PayListDLL.GetPayTypeInfo(paylistmodels).Tables["ds"].Rows[0]["cost"].ToString()); ;
-                if (money3 != 0)
+                cost = decimal.Parse(SystemBLL.Game.PayListDLL.GetPayTypeInfo(paylistmodels).Tables["ds"].Rows[0]["cost"].ToString()); ;
+                if (cost != 0)
                 {
-                    money4 =(money3 - percentage - agentmoney ) / 100 * selmoney;
+                    sysPrice =(cost - percentage - agentmoney ) / 100 * selmoney;
 
 
                 }
                 else
                 {
-                    money4 = 0;
+                    sysPrice = 0;
                 }
 
 
 
-                SystemModel.Order.OrderModel Ordermodel = new SystemModel.Order.OrderModel();
-                Ordermodel.userID = userID;
-                Ordermodel.gameID = paymodel.gameID;
-                Ordermodel.gameUser = paymodel.gameUserName;
-                Ordermodel.orderNo = billNo;
-                Ordermodel.state = 0;
-                Ordermodel.agentState = 0;
-                Ordermodel.status = -1;
-                Ordermodel.price = selmoney;
-                Ordermodel.ybCount =0;
-                Ordermodel.description = (percentage / 100 * selmoney) + " (" + percentage + "%)";
-                Ordermodel.userPrice = (percentage / 100 * selmoney);
-                Ordermodel.agentPrice = agentmoney;
-                Ordermodel.sysPrice = money4;
-                Ordermodel.type = labPayType;
-                Ordermodel.sendCode = txtCardNo;
-                Ordermodel.createDate =System.DateTime.Now ;
-                Ordermodel.qq = Request["qqnum"];
-                Ordermodel.sendPass = "";
+                SystemModel.Order.OrderModel orderModel = new SystemModel.Order.OrderModel();
+                orderModel.userID = userID;
+                orderModel.gameID = paymodel.gameID;
+                orderModel.gameUser = paymodel.gameUserName;
+                orderModel.orderNo = billNo;
+                orderModel.state = 0;
+                orderModel.agentState = 0;
+                orderModel.status = -1;
+                orderModel.price = selmoney;
+                orderModel.ybCount =0;
+                orderModel.description = (percentage / 100 * selmoney) + " (" + percentage + "%)";
+                orderModel.userPrice = (percentage / 100 * selmoney);
+                orderModel.agentPrice = agentmoney;
+                orderModel.sysPrice = sysPrice;
+                orderModel.type = payTypeName;
+                orderModel.sendCode = cardNo;
+                orderModel.createDate =System.DateTime.Now ;
+                orderModel.qq = Request["qqnum"];
+                orderModel.sendPass = "";
 
 
                 //游戏客户端增加
                 //有元宝记录
-                Ordermodel.clientstate = 0;
-                Ordermodel.totoalprice = 0;
-                return SystemBLL.Order.OrderBLL.InsertData(Ordermodel);
+                orderModel.clientstate = 0;
+                orderModel.totoalprice = 0;
+                return SystemBLL.Order.OrderBLL.InsertData(orderModel);
             }
             catch (System.Exception ex)
             {
@@ -421,8 +421,8 @@ namespace SystemWeb.Pay.payment.template_1
             mark = "elrira";
 
             //生成sign
-            string signSrt = "customerid=" + customerID + "&ordernumber=" + billNo + "&cardno=" + cardType + "&cardnum=" + cardNum + "&cardpass=" + cardPass + "&ordermoney=" + billMoney + "&key=" + key;
-            sign = Encrypt.MD5Encrypt(signSrt).ToUpper();
+            string signStr = "customerid=" + customerID + "&ordernumber=" + billNo + "&cardno=" + cardType + "&cardnum=" + cardNum + "&cardpass=" + cardPass + "&ordermoney=" + billMoney + "&key=" + key;
+            sign = Encrypt.MD5Encrypt(signStr).ToUpper();
 
             klsends(smoney, sCardNo, sCardPss, txtFaceNo);//处理订单
         }
@@ -450,30 +450,30 @@ namespace SystemWeb.Pay.payment.template_1
                 nv.Add("reMarks", remark);
                 nv.Add("Mark", mark);
                 nv.Add("sign", sign);
-                byte[] ba = wc.UploadValues(postAddress, "POST", nv);
+                byte[] responseBytes = wc.UploadValues(postAddress, "POST", nv);
 
-                string ss = Encoding.Default.GetString(ba);
+                string resultText = Encoding.Default.GetString(responseBytes);
 
-                SystemModel.Pay.PayStateInfoModel ikInfoModel = new SystemModel.Pay.PayStateInfoModel();
-                if (ss.Split('$')[0] == "OK") //成功返回 OK$订单号
+                SystemModel.Pay.PayStateInfoModel payState = new SystemModel.Pay.PayStateInfoModel();
+                if (resultText.Split('$')[0] == "OK") //成功返回 OK$订单号
                 {
-                    ikInfoModel.state = "1";
+                    payState.state = "1";
                 }
                 else
                 {
-                    ikInfoModel.state = ss;
-                    ikInfoModel.errmsg = ss;
+                    payState.state = resultText;
+                    payState.errmsg = resultText;
                 }
 
 
-                ikInfoModel.gameName = gamename;
-                ikInfoModel.gameUserName = passports;
-                ikInfoModel.price = smoney;
+                payState.gameName = gamename;
+                payState.gameUserName = passports;
+                payState.price = smoney;
 
-                ikInfoModel.cardNum = scardnumber;
-                ikInfoModel.cardPass = scardpass;
+                payState.cardNum = scardnumber;
+                payState.cardPass = scardpass;
 
-                Session["PayState"] = ikInfoModel;
+                Session["PayState"] = payState;
 
 
                   
@@ -481,8 +481,8 @@ namespace SystemWeb.Pay.payment.template_1
                         cardnumbersresult++;
 
                         OrderNoResult = OrderNoResult + billNo + "|";
-                        suborderstate = suborderstate + ikInfoModel.state + "|";
-                        errmessage = errmessage + ikInfoModel.errmsg + "|";
+                        suborderstate = suborderstate + payState.state + "|";
+                        errmessage = errmessage + payState.errmsg + "|";
                         sendcardnumberstr = sendcardnumberstr + scardnumber + "|";
 
                         Session["OrderNoResult"] = OrderNoResult;
@@ -500,7 +500,7 @@ namespace SystemWeb.Pay.payment.template_1
             }
             catch (Exception ex)
             {
-                Response.Write("提交失败，请联系接口商！" + ex.Message.ToString());
+                Response.Write("提交失败，请联系接口商！" + ex.Message);
                 return;
             }
 
@@ -516,7 +516,7 @@ namespace SystemWeb.Pay.payment.template_1
         {
             #region 判断支付类型     WANMEI SZX
 
-            string txtPayType = "";
+            string frpId = "";
             SystemModel.Sys.InterfaceModel inModel = new SystemModel.Sys.InterfaceModel();
             inModel.id = 2;
             DataSet ds_yee = SystemBLL.Sys.InterfaceBLL.GetList(inModel);
@@ -528,55 +528,55 @@ namespace SystemWeb.Pay.payment.template_1
             switch (paymodel.payType)
             {
                 case 14:    // 搜狐
-                    txtPayType = "SOHU";
+                    frpId = "SOHU";
                     break;
                 case 11:    // 久游
-                    txtPayType = "JIUYOU";
+                    frpId = "JIUYOU";
                     break;
                 case 5:     // 盛大
-                    txtPayType = "SZX";
+                    frpId = "SZX";
                     break;
                 case 12:    // 完美
-                    txtPayType = "WANMEI";
+                    frpId = "WANMEI";
                     break;
                 case 7:     // 征途
-                    txtPayType = "SNDACARD";
+                    frpId = "SNDACARD";
                     break;
                 case 8:     // 骏网一卡通
-                    txtPayType = "JUNNET";
+                    frpId = "JUNNET";
                     break;
                 case 13:    // 网易
-                    txtPayType = "NETEASE";
+                    frpId = "NETEASE";
                     break;
                 case 9:     // QQ卡
-                    txtPayType = "QQCARD";
+                    frpId = "QQCARD";
                     break;
                 case 10:    // 征途
-                    txtPayType = "ZHENGTU";
+                    frpId = "ZHENGTU";
                     break;
                 case 4:       // 联通
-                    txtPayType = "UNICOM";
+                    frpId = "UNICOM";
                     break;
                 case 18:   // 征途2
-                    txtPayType = "YPCARD";
+                    frpId = "YPCARD";
                     break;
                 case 129: // 连华OK卡
-                    txtPayType = "LIANHUAOKCARD";
+                    frpId = "LIANHUAOKCARD";
                     break;
                 case 15:   // 电信
-                    txtPayType = "TELECOM";
+                    frpId = "TELECOM";
                     break;
                 case 19:   // 纵游
-                    txtPayType = "ZONGYOU";
+                    frpId = "ZONGYOU";
                     break;
                 case 20:   // 天下
-                    txtPayType = "TIANXIA";
+                    frpId = "TIANXIA";
                     break;
                 case 16:   // 天宏
-                    txtPayType = "TIANHONG";
+                    frpId = "TIANHONG";
                     break;
                 default:
-                    txtPayType = "XXXX";
+                    frpId = "XXXX";
                     break;
                     #endregion
             }
@@ -605,7 +605,7 @@ namespace SystemWeb.Pay.payment.template_1
             Response.Write("<input type='hidden' name='pa8_cardNo' value='" + System.Web.HttpUtility.HtmlAttributeEncode(scardnumber) + "'>");
             Response.Write("<input type='hidden' name='pa9_cardPwd' value='" + System.Web.HttpUtility.HtmlAttributeEncode(scardpass) + "'>");
 
-            Response.Write("<input type='hidden' name='pd_FrpId' value=" + txtPayType + ">");
+            Response.Write("<input type='hidden' name='pd_FrpId' value=" + frpId + ">");
             Response.Write("<input type='hidden' name='pr_NeedResponse' value='0'>");
             Response.Write("<input type='hidden' name='pz_userId' value=" + ds_yee.Tables["ds"].Rows[0]["customerID"].ToString().Trim() + ">");
             Response.Write("<input type='hidden' name='pz1_userRegTime' value=" + System.DateTime.Now.ToString() + ">");
@@ -644,7 +644,7 @@ namespace SystemWeb.Pay.payment.template_1
 
                     string signmd5 =Encrypt.MD5Encrypt(signmd5temp).ToUpper();
 
-                    string ServerURL = "http://api.721k.com/api/Pay_digate.aspx?"+
+                    string serverUrl = "http://api.721k.com/api/Pay_digate.aspx?"+
                         "bargainor_id=" +customerID+
                         "&select_url=" + returnUrl+
                         "&sp_billno=" + billNo +
@@ -657,41 +657,41 @@ namespace SystemWeb.Pay.payment.template_1
                           "&ka_number1="+System.Web.HttpUtility.UrlEncode(sCardNo);
 
    
-                    System.Net.WebRequest request = System.Net.WebRequest.Create(ServerURL);
+                    System.Net.WebRequest request = System.Net.WebRequest.Create(serverUrl);
                     System.Net.WebResponse response = request.GetResponse();
                     System.IO.Stream streamIn = response.GetResponseStream();
-                    System.IO.StreamReader sreader = new System.IO.StreamReader(streamIn, System.Text.Encoding.Default);
-                    string ss = sreader.ReadToEnd().ToString().Trim();
+                    System.IO.StreamReader reader = new System.IO.StreamReader(streamIn, System.Text.Encoding.Default);
+                    string resultText = reader.ReadToEnd().Trim();
                     response.Close();
 
                     //支付返回状态
-                    SystemModel.Pay.PayStateInfoModel ikInfoModel = new SystemModel.Pay.PayStateInfoModel();
-                    if (ss == "OK")
+                    SystemModel.Pay.PayStateInfoModel payState = new SystemModel.Pay.PayStateInfoModel();
+                    if (resultText == "OK")
                     {
-                        ikInfoModel.state = "1";
+                        payState.state = "1";
                     }
                     else
                     {
-                        ikInfoModel.state = "0";
-                        ikInfoModel.errmsg = ss;
+                        payState.state = "0";
+                        payState.errmsg = resultText;
                     }
 
-                    ikInfoModel.gameName = gamename;
-                    ikInfoModel.gameUserName = passports;
-                    ikInfoModel.price = smoney;
+                    payState.gameName = gamename;
+                    payState.gameUserName = passports;
+                    payState.price = smoney;
 
-                    ikInfoModel.cardNum = sCardNo;
-                    ikInfoModel.cardPass = sCardPss;
+                    payState.cardNum = sCardNo;
+                    payState.cardPass = sCardPss;
 
 
                     cardnumbersresult++;
 
                     OrderNoResult = OrderNoResult + billNo + "|";
-                    suborderstate = suborderstate + ikInfoModel.state + "|";
-                    errmessage = errmessage + ikInfoModel.errmsg + "|";
+                    suborderstate = suborderstate + payState.state + "|";
+                    errmessage = errmessage + payState.errmsg + "|";
                     sendcardnumberstr = sendcardnumberstr + sCardNo + "|";
 
-                    Session["PayState"] = ikInfoModel;
+                    Session["PayState"] = payState;
 
                     Session["OrderNoResult"] = OrderNoResult;
                     Session["suborderstate"] = suborderstate;
@@ -705,7 +705,7 @@ namespace SystemWeb.Pay.payment.template_1
                     }
                     catch (Exception ex)
                     {
-                        Response.Write("提交失败，请联系接口商！" + ex.Message.ToString());
+                        Response.Write("提交失败，请联系接口商！" + ex.Message);
                     }
                 }
 

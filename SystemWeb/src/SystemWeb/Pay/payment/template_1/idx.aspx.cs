@@ -111,19 +111,19 @@ namespace SystemWeb.Pay.payment.template_1
                 #endregion
 
                 //创建订单处理
-                string sTemp = "";
-                string tpid = "";
+                string gameName = "";
+                string templateIdText = "";
                 GameInfoModel gmodel = new GameInfoModel();
                 gmodel.id = gid;
                 DataSet ds = GameInfoDLL.GetGames(gmodel);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    sTemp = ds.Tables[0].Rows[0]["gameName"].ToString();
-                    tpid = ds.Tables[0].Rows[0]["TempletID"].ToString();
-                    int tpid1 = 0;
-                    if (int.TryParse(tpid, out tpid1) && tpid1 != 0)
+                    gameName = ds.Tables[0].Rows[0]["gameName"].ToString();
+                    templateIdText = ds.Tables[0].Rows[0]["TempletID"].ToString();
+                    int templateId = 0;
+                    if (int.TryParse(templateIdText, out templateId) && templateId != 0)
                     {
-                        TemplateModel templatemodel = TemplateBLL.Temp_GetModel(tpid1);
+                        TemplateModel templatemodel = TemplateBLL.Temp_GetModel(templateId);
                         int iOrderResult = AddOrder(templatemodel.wyzf, 1, templatemodel);
                     }
                     else
@@ -208,7 +208,7 @@ namespace SystemWeb.Pay.payment.template_1
                     }
                     else if (templatemodel.PresentationType == 0)
                     {
-                        givemoney =(decimal) Order.getgudingmoney(zfpay, rechargeprop, money);
+                        givemoney = Order.getgudingmoney(zfpay, rechargeprop, money);
                     }
                     else
                     {
@@ -246,28 +246,28 @@ namespace SystemWeb.Pay.payment.template_1
                 model.gameUserName = passports;
 
 
-                GameInfoModel g_model = new GameInfoModel();
-                g_model.id = model.gameID;
-                int iSellerID = Convert.ToInt32(GameInfoDLL.GetGames(g_model).Tables["ds"].Rows[0]["userID"].ToString());
+                GameInfoModel gameModel = new GameInfoModel();
+                gameModel.id = model.gameID;
+                int iSellerID = Convert.ToInt32(GameInfoDLL.GetGames(gameModel).Tables["ds"].Rows[0]["userID"].ToString());
 
 
-                decimal iUserResult = new decimal(0);
+                decimal userPercentage = new decimal(0);
 
-                AwardModel Awardmodel = new AwardModel();
-                Awardmodel.userID = iSellerID;
-                Awardmodel.pid = paylisttype;
-                DataSet dsw = PayListDLL.GetUserCard(Awardmodel);
+                AwardModel awardModel = new AwardModel();
+                awardModel.userID = iSellerID;
+                awardModel.pid = paylisttype;
+                DataSet dsw = PayListDLL.GetUserCard(awardModel);
                 //读取该商户的自定义扣量
                 try
                 {
-                    iUserResult = decimal.Parse(dsw.Tables["ds"].Rows[0]["percentage"].ToString());
+                    userPercentage = decimal.Parse(dsw.Tables["ds"].Rows[0]["percentage"].ToString());
                 }
                 catch
                 {
                     PayListModel modelpaylist = new PayListModel();
                     modelpaylist.id = model.payType;
 
-                    iUserResult = decimal.Parse(PayListDLL.GetPayTypeInfo(modelpaylist).Tables["ds"].Rows[0]["percentage"].ToString());
+                    userPercentage = decimal.Parse(PayListDLL.GetPayTypeInfo(modelpaylist).Tables["ds"].Rows[0]["percentage"].ToString());
                 }
 
                
@@ -275,7 +275,7 @@ namespace SystemWeb.Pay.payment.template_1
 
                 decimal iSysResult = new decimal(0);
 
-                decimal sysc = new decimal(0);
+                decimal sysPrice = new decimal(0);
 
                 decimal cost = new decimal(0);
 
@@ -285,11 +285,11 @@ namespace SystemWeb.Pay.payment.template_1
                 
                 if (cost != new decimal(0))
                 {
-                    sysc = (cost - iUserResult - iAgentResult) / 100 * money;
+                    sysPrice = (cost - userPercentage - iAgentResult) / 100 * money;
                 }
                 else
                 {
-                    sysc = new decimal(0);
+                    sysPrice = new decimal(0);
                 }
                 
                 SystemModel.Order.OrderModel omodel = new SystemModel.Order.OrderModel();
@@ -304,10 +304,10 @@ namespace SystemWeb.Pay.payment.template_1
                 omodel.status = -1;
                 omodel.price = money;
                 omodel.ybCount = Convert.ToInt32(ybcount);
-                omodel.description = (iUserResult / 100) * money + " (" + iUserResult + "%)";
-                omodel.userPrice = (iUserResult / 100) * money;
+                omodel.description = (userPercentage / 100) * money + " (" + userPercentage + "%)";
+                omodel.userPrice = (userPercentage / 100) * money;
                 omodel.agentPrice = iAgentResult;
-                omodel.sysPrice = sysc;
+                omodel.sysPrice = sysPrice;
                 omodel.totoalprice = actmoney;
                 omodel.clientstate = 0;
                 if (paylisttype == 1)
