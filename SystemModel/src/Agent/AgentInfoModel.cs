@@ -37,7 +37,7 @@ namespace SystemModel.Agent
         /// dateBegin and dateEnd are plain strings. Nothing here checks their format or whether one
         /// comes before the other.
         /// </summary>
-        private string _datebgein = "";
+        private string _datebegin = "";
         private string _dateend = "";
 
         public AgentInfoModel()
@@ -181,8 +181,8 @@ namespace SystemModel.Agent
 
         public string dateBegin
         {
-            set { _datebgein = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
-            get { return _datebgein.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            set { _datebegin = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            get { return _datebegin.Replace("'", "").Replace("=", "").Replace("--", ""); }
         }
 
         public string dateEnd

@@ -135,8 +135,8 @@ namespace SystemModel.Order//默认的就是这样，指名了该类是相对于
         {
             // dateBegin and dateEnd are query bounds kept as text, and single dashes survive the
             // strip.
-            set { _datebgein = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
-            get { return _datebgein.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            set { _datebegin = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            get { return _datebegin.Replace("'", "").Replace("=", "").Replace("--", ""); }
         }
         public string dateEnd
         {
@@ -178,7 +178,7 @@ namespace SystemModel.Order//默认的就是这样，指名了该类是相对于
         private string _qq = "";
         private int _groupid = -1;
         private int _gametype = -1;
-        private string _datebgein = "";
+        private string _datebegin = "";
         private string _dateend = "";
         private int _agentID = 0;
         private string _userName = "";

@@ -25,7 +25,7 @@ namespace SystemModel.Order
         private float _price = 0f;
         private string _userName = "";
         private string _gameName = "";
-        private string _datebgein;
+        private string _datebegin;
         private string _dateend;
 
         public YbStateModel()
@@ -47,8 +47,8 @@ namespace SystemModel.Order
 
         public string dateBegin
         {
-            set { _datebgein = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
-            get { return _datebgein.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            set { _datebegin = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            get { return _datebegin.Replace("'", "").Replace("=", "").Replace("--", ""); }
         }
 
         public string dateEnd

@@ -27,7 +27,7 @@ namespace SystemModel.Sys
         /// payDate defaults to the moment the object is constructed, not to any payment time.
         /// </summary>
         private DateTime _paydate = DateTime.Now;
-        private string _datebgein = "";
+        private string _datebegin = "";
         private string _dateend = "";
 
         #endregion Model
@@ -95,8 +95,8 @@ namespace SystemModel.Sys
         {
             // dateBegin and dateEnd are strings under the same filter, so a date text containing
             // "--" loses those characters.
-            set { _datebgein = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
-            get { return _datebgein.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            set { _datebegin = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            get { return _datebegin.Replace("'", "").Replace("=", "").Replace("--", ""); }
         }
 
         public string dateEnd

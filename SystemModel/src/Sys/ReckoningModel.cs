@@ -16,7 +16,7 @@ namespace SystemModel.Sys
         /// date takes DateTime.Now when the instance is built.
         /// </summary>
         private DateTime _date = DateTime.Now;
-        private string _datebgein = "";
+        private string _datebegin = "";
         private string _dateend = "";
 
         public ReckoningModel()
@@ -62,8 +62,8 @@ namespace SystemModel.Sys
         {
             // dateBegin and dateEnd are free strings. Their format and order are not checked, and
             // setting either to null throws NullReferenceException.
-            set { _datebgein = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
-            get { return _datebgein.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            set { _datebegin = value.Replace("'", "").Replace("=", "").Replace("--", ""); }
+            get { return _datebegin.Replace("'", "").Replace("=", "").Replace("--", ""); }
         }
 
         public string dateEnd
