@@ -194,7 +194,7 @@ namespace SystemWeb.Pay.payment.template_1
 
                 int rechargeprop = templatemodel.RechargeProportion;
 
-                decimal givemoney = new decimal(0);
+                decimal givemoney = 0m;
 
                 try 
                 {
@@ -212,17 +212,17 @@ namespace SystemWeb.Pay.payment.template_1
                     }
                     else
                     {
-                        givemoney = new decimal(0);
+                        givemoney = 0m;
                     }
                 }
                 catch
                 {
-                    givemoney = new decimal(0);
+                    givemoney = 0m;
                 }
 
                 decimal ybcount = decimal.Parse(rechargeprop.ToString()) * money;
 
-                if (givemoney != new decimal(0))
+                if (givemoney != 0m)
                 {
                     ybcount = givemoney + ybcount;
                 }
@@ -251,7 +251,7 @@ namespace SystemWeb.Pay.payment.template_1
                 int iSellerID = Convert.ToInt32(GameInfoDLL.GetGames(gameModel).Tables["ds"].Rows[0]["userID"].ToString());
 
 
-                decimal userPercentage = new decimal(0);
+                decimal userPercentage = 0m;
 
                 AwardModel awardModel = new AwardModel();
                 awardModel.userID = iSellerID;
@@ -271,25 +271,25 @@ namespace SystemWeb.Pay.payment.template_1
                 }
 
                
-                decimal iAgentResult = new decimal(0);
+                decimal iAgentResult = 0m;
 
-                decimal iSysResult = new decimal(0);
+                decimal iSysResult = 0m;
 
-                decimal sysPrice = new decimal(0);
+                decimal sysPrice = 0m;
 
-                decimal cost = new decimal(0);
+                decimal cost = 0m;
 
                 PayListModel modellist = new PayListModel();
                 modellist.id = model.payType;
                 cost = decimal.Parse(PayListDLL.GetPayTypeInfo(modellist).Tables["ds"].Rows[0]["cost"].ToString());
                 
-                if (cost != new decimal(0))
+                if (cost != 0m)
                 {
                     sysPrice = (cost - userPercentage - iAgentResult) / 100 * money;
                 }
                 else
                 {
-                    sysPrice = new decimal(0);
+                    sysPrice = 0m;
                 }
                 
                 SystemModel.Order.OrderModel omodel = new SystemModel.Order.OrderModel();
