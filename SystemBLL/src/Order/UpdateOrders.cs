@@ -177,7 +177,7 @@ namespace SystemBLL.Order
                     {
                         //公司利润
                         sysMoney = ((cost - userPercent - agentPercent) / 100) * money;
-                        File.AppendAllText(AppDomain.CurrentDomain.BaseDirectory + "log\\" + System.DateTime.Now.ToString("yyyyMMdd") + ".log", "num8=" + cost + ",num4=" + userPercent + ",num6=" + agentPercent + ",money=" + money);
+                        File.AppendAllText(AppDomain.CurrentDomain.BaseDirectory + "log\\" + System.DateTime.Now.ToString("yyyyMMdd") + ".log", "cost=" + cost + ",userPercent=" + userPercent + ",agentPercent=" + agentPercent + ",money=" + money);
                     }else{
                         sysMoney = 0;
                     }
